@@ -1,0 +1,21 @@
+using Common.Operations.RequestAndResponse;
+using CustomNetwork.Operations;
+using UnityEngine;
+using Obravel.Logger;
+using Obravel.Operations.CustomOperations;
+
+public class ChooseGymName : MMAScreen{
+	[SerializeField] private UIInput textField;
+
+	public void Apply () {
+
+		UpdateUserInfoOp.SendRequest(
+			response => {
+				Log.i("[CredentialsManager] UpdateUserInfoRequest succeded. name: {0}", textField.value);
+			},
+			new UpdateUserInfoRequest(null, textField.value),
+			failCode => OperationErrorHandler.SimpleMessageShowPopup(failCode)
+		);
+
+	}
+}

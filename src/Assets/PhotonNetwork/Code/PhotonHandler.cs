@@ -1,0 +1,4 @@
+public enum ServerConnection
+{
+    MasterServer, GameServer, NameServer
+}

@@ -1,0 +1,3 @@
+/// <summary>Enumerates available log levels for Photon. The order of values aims to make checks easier.</summary>
+/// \ingroup optionalGui
+public enum PhotonLogLevel { ErrorsOnly, Informational, Full }

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+namespace ProCore.Decals
+{	
+	public enum DecalView { Organizational, Atlas }
+	public enum Placement { Fixed, Random }
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class ArenaEnergyBar : ArenaBar {
+
+	void Start () {
+	}
+	
+	void Update () {
+
+	
+	}
+    
+}

@@ -1,0 +1,6 @@
+public enum MoveCameraGroup
+{
+    Standing,
+    Clinch,
+    Ground,
+}

@@ -1,0 +1,18 @@
+namespace Assets.Scripts.User
+{
+    /// <summary>
+    /// Raised when a fighter activity is interrupted.
+    /// </summary>
+    public delegate void ActivityInterruptedEventHandler();
+
+    /// <summary>
+    /// Current activity of a fighter.
+    /// </summary>
+    public enum FighterActivity
+    {
+        FREE = 0,
+        RESTING = 1,
+        TRAINING = 2,
+        PREPARING = 3
+    }
+}

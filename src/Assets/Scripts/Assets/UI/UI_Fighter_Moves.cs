@@ -1,0 +1,36 @@
+/// <summary>
+/// Fighter move animations shown in the UI.
+/// </summary>
+public enum UI_Fighter_Moves
+{
+    INVISIBLE = 0,
+    PUNCH = 1,
+    HIGHKICK = 2,
+    LOWKICK = 3,
+    ELBOW = 4,
+    KNEE = 5,
+    STRIKEDEFENSE = 7,
+    TAKEDOWN = 8,
+    TAKEDOWNDEFENSE = 9,
+    SUBMISSION = 10,
+    SUBMISSIONDEFENSE = 11,
+    CLINCHWORK = 12,
+    GRAPPLING = 13,
+    KNEEDEFENSE = 14,
+    KICKDEFENSE = 15,
+    AGILITY = 16,
+    STRENGTH = 17,
+    CONDITIONING = 18,
+    IDLE = 19,
+    KNOCKDOWN = 20,
+    CLINCHVICTIM = 112,
+    SUBMISSIONVICTIM = 110,
+    TAKEDOWNVICTIM = 108,
+    GRAPPLINGVICTIM = 113,
+    KNOCKDOWNVICTIM = 120,
+    FAILEDSTRIKE = 107,
+    FAILEDKICK = 115,
+    FAILEDKNEE = 114,
+    FAILEDSUBMISSION = 111,
+    FAILEDTAKEDOWN = 109
+}

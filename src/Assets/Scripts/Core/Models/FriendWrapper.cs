@@ -1,0 +1,20 @@
+using JsonFx.Json;
+using JsonFx.Serialization;
+
+using SimpleJSON;
+
+using Common.Operations;
+using Common.Operations.DataTransferObjects;
+
+using Obravel.Operations;
+
+public class FriendWrapper
+{
+    public Common.Operations.DataTransferObjects.FriendRelationDTO dto;
+    public bool selected;
+
+    public FriendWrapper(Common.Operations.DataTransferObjects.FriendRelationDTO _dto)
+    {
+        dto = _dto;
+    }   
+}

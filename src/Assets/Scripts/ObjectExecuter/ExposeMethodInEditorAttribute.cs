@@ -1,0 +1,9 @@
+using System;
+
+namespace ObjectExecuter
+{
+	[AttributeUsage(AttributeTargets.Method)]
+	public class ExposeMethodInEditorAttribute : Attribute
+	{
+	}
+}

@@ -1,0 +1,6 @@
+using I2.Loc;
+using UnityEngine;
+
+public class EventScreen : MMAScreen {
+
+}

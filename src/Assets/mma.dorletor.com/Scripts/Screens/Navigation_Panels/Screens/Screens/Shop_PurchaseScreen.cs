@@ -1,0 +1,3 @@
+public class Shop_PurchaseScreen : MMAScreen
+{
+}

@@ -1,0 +1,24 @@
+using PELRIZO.ByteParser;
+using XData.ByteParser;
+using Obravel.Operations.Operations;
+using Obravel.Operations.RequestAndResponse;
+using Obravel.Operations.Types;
+
+namespace Common.Operations.RequestAndResponse
+{
+    public class BuyBankItemRequest : BaseRequest
+    {
+        public BuyBankItemRequest() : base()
+        {
+
+        }
+
+        public BuyBankItemRequest(byte storageBankItemId) : base()
+        {
+            StorageBankItemId = storageBankItemId;
+        }
+
+        [DataMember(Code = (byte)154, IsOptional = false)]
+        public byte StorageBankItemId { get; set; }
+    }
+}

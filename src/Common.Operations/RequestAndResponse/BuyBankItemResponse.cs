@@ -1,0 +1,16 @@
+using PELRIZO.ByteParser;
+using XData.ByteParser;
+using Obravel.Operations.Operations;
+using Obravel.Operations.RequestAndResponse;
+using Obravel.Operations.Types;
+
+namespace Common.Operations.RequestAndResponse
+{
+    public class BuyBankItemResponse : BaseResponse
+    {
+        public BuyBankItemResponse() : base()
+        {
+
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using Obravel.Common.Extensions;
+using Obravel.Operations.RequestAndResponse;
+using Obravel.Operations.Types;
+using Common.Operations.DataTransferObjects.Clan;
+
+namespace Common.Operations.RequestAndResponse.Clans
+{
+    public class ClanInvitationResponse : BaseResponse
+    {
+        public ClanInvitationResponse()
+            : base()
+        {
+        }
+    }
+}

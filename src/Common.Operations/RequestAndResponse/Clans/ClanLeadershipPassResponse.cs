@@ -1,0 +1,16 @@
+using PELRIZO.ByteParser;
+using XData.ByteParser;
+using Obravel.Common.Extensions;
+using Obravel.Operations.RequestAndResponse;
+using Obravel.Operations.Types;
+
+namespace Common.Operations.RequestAndResponse.Clans
+{
+    public class ClanLeadershipPassResponse : BaseResponse
+    {
+        public ClanLeadershipPassResponse()
+            : base()
+        {
+        }
+    }
+}

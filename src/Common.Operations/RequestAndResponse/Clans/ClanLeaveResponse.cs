@@ -1,0 +1,15 @@
+using PELRIZO.ByteParser;
+using XData.ByteParser;
+using Obravel.Operations.RequestAndResponse;
+using Obravel.Operations.Types;
+
+namespace Common.Operations.RequestAndResponse.Clans
+{
+    public class ClanLeaveResponse : BaseResponse
+    {
+        public ClanLeaveResponse()
+            : base()
+        {
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using Obravel.Operations.RequestAndResponse;
+using Obravel.Operations.Types;
+
+namespace Common.Operations.RequestAndResponse.Clans
+{
+    public class ClanListRequest : BaseRequest
+    {
+        public ClanListRequest() : base()
+        {
+        }
+    }
+}

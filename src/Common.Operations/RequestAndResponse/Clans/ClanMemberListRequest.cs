@@ -1,0 +1,20 @@
+using PELRIZO.ByteParser;
+using XData.ByteParser;
+using Obravel.Common.Extensions;
+using Obravel.Operations.RequestAndResponse;
+using Obravel.Operations.Types;
+
+namespace Common.Operations.RequestAndResponse.Clans
+{
+    public class ClanMemberListRequest : BaseRequest
+    {
+        public ClanMemberListRequest(long clanId)
+            : base()
+        {
+            ClanId = clanId;
+        }
+
+        [DataMember(Code = (byte)4, IsOptional = false)]
+        public long ClanId { get; set; }
+    }
+}

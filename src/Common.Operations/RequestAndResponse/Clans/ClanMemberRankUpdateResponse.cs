@@ -1,0 +1,12 @@
+using PELRIZO.ByteParser;
+using XData.ByteParser;
+using Obravel.Operations.RequestAndResponse;
+using Obravel.Operations.Types;
+
+namespace Common.Operations.RequestAndResponse.Clans
+{
+    public class ClanMemberRankUpdateResponse : BaseResponse
+    {
+        public ClanMemberRankUpdateResponse() : base() { }
+    }
+}

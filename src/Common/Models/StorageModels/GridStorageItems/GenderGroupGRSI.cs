@@ -1,0 +1,20 @@
+using System;
+using System.Collections.Generic;
+using Obravel.Storage;
+
+namespace Common.Models.StorageModels.GridStorageItems {
+    [Data]
+    public class GenderGroupGRSI : GridRowStorageItem {
+        #region Data
+
+        [Data(Desc = "Name", Index = 0)]
+        public Dictionary<string, string> NameTranslate { get { return new Dictionary<string, string>() { }; } }
+
+        #endregion
+        #region Shortcuts
+
+        public string Name { get { return GetLocalized(0); } }
+
+        #endregion
+    }
+}

@@ -1,0 +1,7 @@
+using Obravel.Operations.RequestAndResponse;
+
+namespace Common.Operations.RequestAndResponse
+{
+	public class FighterGuestCoachesRequest : BaseRequest
+	{ }
+}

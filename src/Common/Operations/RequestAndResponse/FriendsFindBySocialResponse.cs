@@ -1,0 +1,23 @@
+using System.Collections.Generic;
+using Common.Operations.DataTransferObjects;
+using Obravel.Operations.DataTransferObjects;
+using Obravel.Operations.RequestAndResponse;
+using Obravel.Operations.Types;
+
+namespace Common.Operations.RequestAndResponse
+{
+	public class FriendsFindBySocialResponse : BaseResponse
+	{
+		public FriendsFindBySocialResponse()
+		{
+		}
+
+		public FriendsFindBySocialResponse(IEnumerable<FriendSearchDTO> list)
+		{
+			List = list.ToDictionaryList();
+		}
+
+		[DataMember(Code = 151, IsOptional = true)]
+		public List<Dictionary<byte, object>> List { get; private set; }
+	}
+}

@@ -1,0 +1,16 @@
+using System.Collections.Generic;
+using Common.Operations.DataTransferObjects;
+using Obravel.Operations.DataTransferObjects;
+
+namespace Common.Operations.RequestAndResponse
+{
+	public static class FriendsFindBySocialResponseExt
+	{
+		public static IEnumerable<FriendSearchDTO> GetList(this FriendsFindBySocialResponse response)
+		{
+			return response.List != null
+				? response.List.ToDTOEnumerable<FriendSearchDTO>()
+				: new FriendSearchDTO[] { };
+		}
+	}
+}

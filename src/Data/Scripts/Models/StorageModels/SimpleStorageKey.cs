@@ -1,0 +1,13 @@
+using Common.Types;
+using Obravel.Storage;
+using Obravel.Storage.Persistence;
+
+namespace Common.Models.StorageModels
+{
+    public class SimpleStorageKey : StorageKey
+    {
+        public SimpleStorageKey(StorageKeyType storageKey) : base((long)(byte)storageKey)
+        {
+        }
+    }
+}

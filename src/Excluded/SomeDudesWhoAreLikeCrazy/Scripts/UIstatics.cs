@@ -1,0 +1,4 @@
+public static class UIstatics
+{
+	public static float globalCoolDown = 1f;
+}

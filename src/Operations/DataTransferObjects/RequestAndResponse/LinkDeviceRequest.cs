@@ -1,0 +1,13 @@
+using Obravel.Operations.RequestAndResponse;
+using Obravel.Operations.Types;
+
+namespace Common.Operations.RequestAndResponse
+{
+    public class LinkDeviceRequest : BaseRequest
+    {
+        public LinkDeviceRequest()
+        {
+          
+        }
+    }
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+using Assets.Scripts.User;
+using Assets.Scripts.User.Components;
+using Assets.Scripts.User.Components.FighterComponents;
+
+
+public class PromotionData : PopupMessageBase
+{
+    public FighterInfo fighter; public Leagues oldLeague; public Leagues newLeague;
+    public PromotionData(FighterInfo _f, Leagues _old, Leagues _new)
+    {
+        myType = PopupTypes.PROMOTION;
+        fighter = _f;
+        oldLeague = _old;
+        newLeague = _new;
+    }
+}

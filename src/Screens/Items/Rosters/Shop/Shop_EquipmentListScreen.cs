@@ -1,0 +1,16 @@
+using UnityEngine;
+using Common.Helpers;
+using Common.Models.StorageModels.GridStorageItems.GridKeys;
+using Common.Models.StorageModels.GridStorageItems;
+using Obravel.Storage;
+using Common.Enums;
+
+public class Shop_EquipmentListScreen : MMAScreen
+{
+
+	public void OpenThis(ItemCategorieGRSI category)
+	{
+		gameObject.SetActive(true);
+		RefreshScreen();
+	}
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class HelpText : MonoBehaviour
+{
+	void Start ()
+	{
+	}
+	
+	void Update ()
+	{
+	}
+}

@@ -1,0 +1,9 @@
+using Obravel.Operations.RequestAndResponse;
+
+namespace Common.Operations.RequestAndResponse
+{
+    public class GymTrainersRequest : BaseRequest
+    {
+    }
+
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class NotReady : MMAScreen
+{
+    public override void Open(bool shouldAnimate)
+    {
+        ScreensManager.Instance.CloseCurrentNavigationPanel();
+        base.Open(false);
+    }
+
+    public void OnClose()
+    {
+        ScreensManager.Instance.OpenCurrentNavigationPanel();
+        ScreensManager.Instance.OpenPreviousBundleScreen();
+    }
+}

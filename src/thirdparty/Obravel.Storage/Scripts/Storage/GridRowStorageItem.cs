@@ -1,0 +1,6 @@
+namespace Obravel.Storage
+{
+	public abstract class GridRowStorageItem : BaseStorageItem
+	{
+	}
+}
