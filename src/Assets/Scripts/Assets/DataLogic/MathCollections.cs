@@ -14,17 +14,6 @@ namespace Assets.Scripts.Helper
     }
 }
 
-/// <summary>
-/// Describes talent rarity
-/// </summary>
-public enum TalentRarity
-{
-    UNCOMMON = 1,
-    RARE = 2,
-    EPIC = 3, 
-    LEGENDARY = 4 
-}
-
 namespace Common.Enums
 {
     public enum CurrencyType : short

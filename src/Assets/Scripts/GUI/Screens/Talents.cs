@@ -18,7 +18,11 @@ public enum TalentRarity
     Common = 1,
     Rare,
     Epic,
-    Legendary
+    Legendary,
+    UNCOMMON = 1,
+    RARE = 2,
+    EPIC = 3,
+    LEGENDARY = 4
 };
 
 public class Talents : MMAScreen

@@ -2,11 +2,6 @@ using UnityEngine;
 using System;
 using Common.Meta;
 
-public enum SuccessPopupActions {
-	BUY,
-	RECRUIT
-}
-
 public class SuccessPopup_RT : MonoBehaviour {
 
 	[SerializeField] UITexture itemTexture;
