@@ -73,7 +73,7 @@ public class MaintenanceScreen : CommunityNews
         {
             switch (response.Status)
             {
-                case ServerStatus.Operational:
+                case ServerStatus.Online:
                     {
                         EnterTheGame();
                     }

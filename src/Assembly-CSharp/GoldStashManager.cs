@@ -6,8 +6,6 @@ using Common.Models;
 using Common.Models.CustomNetwork;
 using Common.Models.ZeroNut;
 using Common.Operations.RequestAndResponse;
-using CustomNetwork.Operations;
-using CustomNetwork.tools;
 using Obravel.Logger;
 using Storage.Database;
 using Obravel.Operations.CustomOperations;
@@ -44,7 +42,7 @@ public class GoldStashManager : Singleton<GoldStashManager>
 
     public void CollectGoldStash(Action onSuccess, Action onFail)
     {
-        GetFromStashOp.SendRequest(
+        CustomNetwork.Operations.GetFromStashOp.SendRequest(
             (response) =>
             {
                 Log.i("[GoldStashManager] CollectGoldStash suceded");

@@ -6,7 +6,6 @@ using Obravel.Extentions;
 using I2.Loc;
 using Obravel.ByteParser;
 using System.Linq;
-using GZipLib;
 using Obravel.Logger;
 using Obravel.Operations;
 using Common.Operations.Enums;

@@ -1,5 +1,4 @@
 using Common.Operations.RequestAndResponse;
-using CustomNetwork.Operations;
 using UnityEngine;
 using Obravel.Logger;
 using Obravel.Operations.CustomOperations;
@@ -9,7 +8,7 @@ public class ChooseGymName : MMAScreen{
 
 	public void Apply () {
 
-		UpdateUserInfoOp.SendRequest(
+		CustomNetwork.Operations.UpdateUserInfoOp.SendRequest(
 			response => {
 				Log.i("[CredentialsManager] UpdateUserInfoRequest succeded. name: {0}", textField.value);
 			},

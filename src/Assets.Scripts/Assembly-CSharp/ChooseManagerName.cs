@@ -1,7 +1,6 @@
 using Assets.Scripts.Helper;
 using Common.Models.StorageModels.GridStorageItems;
 using Common.Operations.RequestAndResponse;
-using CustomNetwork.Operations;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -93,7 +92,7 @@ public class ChooseManagerName : MMAScreen {
 				return;
 			spamLock = true;
 			Singleton<PopupSystem>.Instance.ShowLoadingAnimation();
-			UpdateUserInfoOp.SendRequest(
+			CustomNetwork.Operations.UpdateUserInfoOp.SendRequest(
 				response => {
 					Log.i("[CredentialsManager] UpdateUserInfoRequest succeded. name: {0}", managerField.value);
 					AccountState.User.SetManagerName(managerField.value);
@@ -124,7 +123,7 @@ public class ChooseManagerName : MMAScreen {
 						},
 						() => {
 							// facebook
-							CredentialsManager.Login(LoginInfoKind.FACEBOOK, loginResult => {
+							CredentialsManager.Login(LoginInfoKind.Facebook, loginResult => {
 								if (loginResult) {
 									Connection.Instance.Reauthenticate(Singleton<LoadingManager>.Instance.SplashReloadGame);
 								} else {

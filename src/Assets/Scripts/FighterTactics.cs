@@ -3,8 +3,6 @@ using Common.Models;
 using Common.Models.StorageModels.GridStorageItems;
 using Common.Operations.DataTransferObjects;
 using Common.Operations.RequestAndResponse;
-using CustomNetwork.Operations;
-using IconExtentions;
 using System;
 using System.Collections.Generic;
 using System.Linq;

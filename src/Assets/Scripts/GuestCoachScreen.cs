@@ -1,6 +1,4 @@
 using Common.Models.StorageModels.GridStorageItems;
-using CustomNetwork.Operations;
-using IconExtentions;
 using System;
 using UnityEngine;
 using Obravel.Logger;

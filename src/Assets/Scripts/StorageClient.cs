@@ -12,7 +12,7 @@ public static class StorageClient
 {
     #region Constants
 
-    public static readonly string storageAdress = "http://beta.sync-host.example/SyncStorage?";
+    public static string storageAdress { get { return PhotonSettings.GetPhotonServerSettings().StorageURL; } }
 
     private static readonly string storageVersionUri = "version={0}";
 

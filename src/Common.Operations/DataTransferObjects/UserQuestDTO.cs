@@ -1,10 +1,6 @@
 using System;
-using PELRIZO.ByteParser;
-using XData.ByteParser;
 using Obravel.Operations.DataTransferObjects;
 using Obravel.Operations.Types;
-using Common.Storage;
-using Obravel.Common.Extensions;
 
 namespace Common.Operations.DataTransferObjects
 {

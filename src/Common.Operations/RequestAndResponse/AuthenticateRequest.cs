@@ -1,8 +1,4 @@
 using System;
-using PELRIZO.ByteParser;
-using XData.ByteParser;
-using Obravel.Common.Extensions;
-using Obravel.Operations.Operations;
 using Obravel.Operations.RequestAndResponse;
 using Obravel.Operations.Types;
 

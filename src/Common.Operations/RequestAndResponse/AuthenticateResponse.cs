@@ -1,6 +1,3 @@
-using PELRIZO.ByteParser;
-using XData.ByteParser;
-using Obravel.Operations.Operations;
 using Obravel.Operations.RequestAndResponse;
 using Obravel.Operations.Types;
 

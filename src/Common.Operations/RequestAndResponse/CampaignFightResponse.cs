@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using PELRIZO.ByteParser;
-using XData.ByteParser;
 using Common.Enums;
-using Obravel.Operations.Operations;
 using Obravel.Operations.RequestAndResponse;
 using Obravel.Operations.Types;
 using Common.Operations.RequestAndResponse.Interfaces;

@@ -1,7 +1,4 @@
-using PELRIZO.ByteParser;
-using XData.ByteParser;
 using Common.Enums;
-using Obravel.Operations.Operations;
 using Obravel.Operations.RequestAndResponse;
 using Obravel.Operations.Types;
 

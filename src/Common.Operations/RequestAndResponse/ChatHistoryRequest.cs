@@ -1,4 +1,3 @@
-using Obravel.Operations.Operations;
 using Obravel.Operations.RequestAndResponse;
 using Obravel.Operations.Types;
 

@@ -1,8 +1,5 @@
 using System.Collections.Generic;
-using PELRIZO.ByteParser;
-using XData.ByteParser;
 using Common.Operations.DataTransferObjects;
-using Obravel.Operations.Operations;
 using Obravel.Operations.RequestAndResponse;
 using Obravel.Operations.Types;
 

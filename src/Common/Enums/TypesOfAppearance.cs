@@ -14,5 +14,7 @@ namespace Common.Enums
         , HairColor = 2
         , Beard = 3
         , BeardColor = 4
+        , Hand = 5
+        , Weapon = 6
     }
 }

@@ -31,7 +31,7 @@ public abstract class ZipManager
             {
                 File.Delete(stZipPath);
             }
-            ICSharpCode.SharpZipLib.Checksums.Crc32 Crc32 = new ICSharpCode.SharpZipLib.Checksums.Crc32();
+            ICSharpCode.SharpZipLib.Checksum.Crc32 Crc32 = new ICSharpCode.SharpZipLib.Checksum.Crc32();
             ZpStream = new ICSharpCode.SharpZipLib.Zip.ZipOutputStream(System.IO.File.Create(stZipPath));
             ZpStream.SetLevel(9);
             int Cout = 0;

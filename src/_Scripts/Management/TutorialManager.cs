@@ -15,7 +15,6 @@ using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine;
 using Obravel.Logger;
 using Obravel.Operations.DataTransferObjects;
-using Obravel.Operations.Packeting;
 using Obravel.Storage;
 using Obravel.Operations.CustomOperations;
 

@@ -3,7 +3,6 @@ using Common.Helpers;
 using Common.Models.StorageModels.GridStorageItems;
 using Common.Operations.DataTransferObjects;
 using Common.Types;
-using GZipLib;
 using System;
 
 namespace Assets.Common.Helpers

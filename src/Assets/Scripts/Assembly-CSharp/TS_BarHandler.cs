@@ -1,5 +1,3 @@
-using Assets.Scripts.ModelsForScripts;
-using Assets.Scripts.Types;
 using Assets.Scripts.User;
 using Common.Enums;
 using Common.Helpers;

@@ -1,18 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Assets.Scripts.Common;
-using Assets.Scripts.Connection;
-using Common.Collections;
 using Common.Enums;
 using Common.Helpers;
-using Common.Models.ModelExtensions;
 using Common.Models.StorageModels.GridStorageItems;
 using Common.Operations;
-using Common.Operations.CustomRequest;
 using Common.Operations.RequestAndResponse;
 using Common.Types;
-using CustomNetwork.Operations;
 using ExitGames.Client.Photon;
 using I2.Loc;
 using UniRx;
@@ -227,7 +221,7 @@ public class CredentialsManager
                 }               
                 else
                 {
-                    UpdateFriendsFromSocialOp.SendRequest(
+                    CustomNetwork.Operations.UpdateFriendsFromSocialOp.SendRequest(
                         response => { Log.i("[CredentialsManager] UpdateFriendsFromSocialOp {0} succeed", loginInfoKind); },
                         new UpdateFriendsFromSocialRequest(loginInfoKind, friendInfos.Keys.ToArray()),
                         errorCode =>
@@ -504,7 +498,7 @@ public class CredentialsManager
 
     private static void SyncAccountOperation(LoginInfoKind infoKind, Action<bool> syncResult)
     {
-        SyncAccountOp.SendRequest(
+        CustomNetwork.Operations.SyncAccountOp.SendRequest(
                 response =>
                 {
                     SetLocalLoginned(infoKind, true);

@@ -3,7 +3,6 @@ using System.Collections;
 using Assets.Scripts.User;
 using Common.Operations.DataTransferObjects;
 using UnityEngine;
-using UIElements;
 using Newtonsoft.Json;
 using Obravel.Storage;
 using Assets.Common.Helpers;

@@ -4,7 +4,6 @@ using _Obravel;
 using Common.Helpers;
 using Common.Models.StorageModels.GridStorageItems;
 using Common.Operations.DataTransferObjects;
-using CustomNetwork.Operations;
 using UnityEngine;
 using Obravel.Common;
 using Obravel.Globalization;

@@ -4,7 +4,6 @@ using Common.Operations;
 using Common.Operations.DataTransferObjects;
 using Common.Operations.CustomOperations;
 using Common.Operations.RequestAndResponse;
-using Assets.Scripts.TechniquesBook;
 using Assets.Scripts.Tools.ServerStatus;
 using Pathfinding.Serialization.JsonFx;
 using UnityEngine;
@@ -13,10 +12,6 @@ using Obravel.Logger;
 using Obravel.Operations.CustomOperations;
 using UniRx;
 using System;
-using FighterGenderType = Common.Enums.FighterGenderType;
-using FighterFightingStyleType = Common.Enums.FighterFightingStyleType;
-using FighterSkinType = Common.Enums.FighterSkinType;
-using FighterAppearanceData = Common.Operations.DataTransferObjects.FighterAppearanceData;
 using Facebook.Unity;
 
 public static class RequestHelper {
@@ -102,7 +97,7 @@ public static class RequestHelper {
     }
     #endregion
 
-    const string ServerStatusURL = "http://status-server.example/Server/GetServerInfo/";
+    static string ServerStatusURL { get { return PhotonSettings.GetPhotonServerSettings().StatusURL; } }
 
     static int requestHostTriesCount = 0;
     static int requestStatusTriesCount = 0;

@@ -2,20 +2,15 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using Assets.Common.Helpers;
-using Assets.Scripts.Network;
-using Assets.Scripts.Tutorial;
-using Assets.Scripts.UIElements;
 using Common.Models.StorageModels.GridStorageItems;
 using Common.Operations.DataTransferObjects;
 using Common.Operations.RequestAndResponse;
 using GameAnalyticsSDK;
 using I2.Loc;
-using Stores;
 using UnityEngine;
 using Obravel.Logger;
 using Obravel.Operations.CustomOperations;
 using Obravel.Storage;
-using Util = Assets.Common.Helpers.Util;
 
 public class FighterInformation : SwipingMMAScreen
 {

@@ -3,7 +3,6 @@ using Common.Enums;
 using Common.Operations.DataTransferObjects;
 using Common.Operations.DataTransferObjects.Tournament;
 using UnityEngine;
-using Util = Obravel.Util.Util;
 
 using Random = UnityEngine.Random;
 

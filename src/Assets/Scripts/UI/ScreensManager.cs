@@ -1,4 +1,3 @@
-using Assets.Scripts.Auxiliary;
 using UnityEngine;
 using System.Collections.Generic;
 

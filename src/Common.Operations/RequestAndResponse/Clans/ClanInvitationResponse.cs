@@ -1,4 +1,3 @@
-using Obravel.Common.Extensions;
 using Obravel.Operations.RequestAndResponse;
 using Obravel.Operations.Types;
 using Common.Operations.DataTransferObjects.Clan;

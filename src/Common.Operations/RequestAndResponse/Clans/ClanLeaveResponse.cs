@@ -1,5 +1,3 @@
-using PELRIZO.ByteParser;
-using XData.ByteParser;
 using Obravel.Operations.RequestAndResponse;
 using Obravel.Operations.Types;
 

@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using PELRIZO.ByteParser;
-using XData.ByteParser;
 using Obravel.Operations.RequestAndResponse;
 using Obravel.Operations.Types;
 using Common.Operations.DataTransferObjects.Clan;

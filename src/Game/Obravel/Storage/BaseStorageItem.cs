@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 using Obravel.ByteParser.DataTypes;
 using Obravel.Extentions;
-using Obravel.Storage.Obravel.Storage;
 
 namespace Obravel.Storage
 {

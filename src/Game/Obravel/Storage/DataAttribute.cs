@@ -1,6 +1,6 @@
 using System;
 
-namespace Obravel.Storage.Obravel.Storage
+namespace Obravel.Storage
 {
     public sealed class DataAttribute : Attribute
     {
@@ -17,5 +17,7 @@ namespace Obravel.Storage.Obravel.Storage
         public string Desc { get; set; }
 
         public byte Index { get; set; }
+
+        public Type Value { get; set; }
     }
 }

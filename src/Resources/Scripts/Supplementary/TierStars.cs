@@ -1,9 +1,7 @@
 using UnityEngine;
-using Common.Models.StorageModels.Enums;
 
 using Obravel.Storage;
 using Common.Models.StorageModels.GridStorageItems;
-using Common.Models.StorageModels.GridItems;
 
 public class TierStars : MonoBehaviour
 {

@@ -3,7 +3,6 @@ using System;
 using UnityEngine;
 using Assets.Scripts.User;
 using Common.Operations.RequestAndResponse;
-using CustomNetwork.Operations;
 using Obravel.Logger.Unity3d;
 using Obravel.Common.Unity3d;
 using Obravel.Client.Unity3d;
@@ -36,7 +35,7 @@ public class TournamentFighterTable : FightersTable
         Singleton<PopupSystem>.Instance.ShowLoadingAnimation(ScriptLocalization.Screens_Popup.game_loading);
         if (Singleton<GymManager>.Instance.Gym.AllFighters.Count == 0)
         {
-            UserFightersOp.SendRequest((UserFightersResponse response) =>
+            CustomNetwork.Operations.UserFightersOp.SendRequest((UserFightersResponse response) =>
             {
                 Singleton<GymManager>.Instance.Gym.RefreshFighters(response);
                 StartCoroutine(ScreenElementsManager.PopulateTournamentFighters(fighterGrid, fighterItem, Singleton<GymManager>.Instance.Gym.AllFighters, FighterSelectAction, FighterTickSelectAction, GetFighterElements));

@@ -3,7 +3,6 @@ using System.Linq;
 using Assets.Scripts.Helper;
 using Common.Enums;
 using Common.Operations.RequestAndResponse;
-using CustomNetwork.Operations;
 using GameAnalyticsSDK;
 using UnityEngine;
 using Obravel.Gadgets;
@@ -127,13 +126,13 @@ public class ShopGymItemInfo : MMAScreen, AnimationListener
 			{
 				if (AccountState.User.CheckIfCanBuyWithPopup(gymItem.Price))
 				{
-					BuyGymOp.SendRequest(OnResponse, new BuyGymRequest(gymItemKey), (errors) => { OperationErrorHandler.SimpleMessageShowPopup(errors); });
+					CustomNetwork.Operations.BuyGymOp.SendRequest(OnResponse, new BuyGymRequest(gymItemKey), (errors) => { OperationErrorHandler.SimpleMessageShowPopup(errors); });
 					Singleton<PopupSystem>.Instance.ShowLoadingAnimation();
 				}
 			}
 			else if (!isCurrentGym)
 			{
-				ChangeGymOp.SendRequest(OnGymChangeSuccess, new ChangeGymRequest(gymItemKey), (errors) => { OperationErrorHandler.SimpleMessageShowPopup(errors); });
+				CustomNetwork.Operations.ChangeGymOp.SendRequest(OnGymChangeSuccess, new ChangeGymRequest(gymItemKey), (errors) => { OperationErrorHandler.SimpleMessageShowPopup(errors); });
 			}
 			else
 			{
@@ -181,7 +180,7 @@ public class ShopGymItemInfo : MMAScreen, AnimationListener
 	{
 		AnalyticsAggregator.LogResources(GAResourceFlowType.Source, "Gym", gymItem.GetGold(gymItem.Price), "Gym", gymItemKey.ToString());
 
-		ChangeGymOp.SendRequest(OnGymChangeSuccess, new ChangeGymRequest(gymItemKey), (errors) => { OperationErrorHandler.SimpleMessageShowPopup(errors); });
+		CustomNetwork.Operations.ChangeGymOp.SendRequest(OnGymChangeSuccess, new ChangeGymRequest(gymItemKey), (errors) => { OperationErrorHandler.SimpleMessageShowPopup(errors); });
 	}
 
 	public void OnCancel()

@@ -7,7 +7,6 @@ using Common;
 using Common.Operations.RequestAndResponse;
 using Common.Operations.Types;
 using Common.Utils;
-using CustomNetwork.Operations;
 using GameAnalyticsSDK;
 using UnityEngine;
 using Obravel.Operations.CustomOperations;
@@ -78,7 +77,7 @@ public class ShopStaffItemInfo : MMAScreen
 
 	void OnPurchaseConfirmed()
 	{
-		HireGymTrainerOp.SendRequest(response =>
+		CustomNetwork.Operations.HireGymTrainerOp.SendRequest(response =>
 		{
 
 			if (ShowingNavigation)

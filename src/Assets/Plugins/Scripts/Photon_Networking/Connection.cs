@@ -2,7 +2,6 @@ using System;
 using ExitGames.Client.Photon;
 using Obravel.Operations.CustomOperations;
 using UnityEngine;
-using Obravel.Common.Utils;
 
 public class Connection : Photon.MonoBehaviour
 {

@@ -1,8 +1,6 @@
 using UnityEngine;
 using Obravel.Common;
 using Common.Operations.DataTransferObjects;
-using Obravel.Operations.Intersection;
-using Obravel.Operations.Unity3d;
 using Obravel.Extentions.Unity3d;
 using Obravel.Logger;
 using Obravel.Common.Unity3d;

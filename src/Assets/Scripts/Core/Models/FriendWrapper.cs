@@ -1,7 +1,4 @@
-using JsonFx.Json;
-using JsonFx.Serialization;
 
-using SimpleJSON;
 
 using Common.Operations;
 using Common.Operations.DataTransferObjects;

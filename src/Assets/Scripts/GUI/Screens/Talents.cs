@@ -6,7 +6,6 @@ using Common.Models.StorageModels.GridStorageItems;
 using Common.Operations;
 using Common.Operations.DataTransferObjects;
 using Common.Operations.RequestAndResponse;
-using CustomNetwork.Operations;
 using I2.Loc;
 using UnityEngine;
 using Obravel.Logger;
@@ -144,7 +143,7 @@ public class Talents : MMAScreen
             talentsActive -= 1;
         }
 
-        ChangeTalentOp.SendRequest(
+        CustomNetwork.Operations.ChangeTalentOp.SendRequest(
             (response) =>
             {
                 Log.i($"[{GetType().Name}] ChangeComplete.");

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Common.Models.StorageModels.GridStorageItems;
-using JsonFx.Json;
 using System;
 using Obravel.Logger;
 using Common;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Common.MessageCodes;
 
 public class PopupSystem : Singleton<PopupSystem>
 {

@@ -3,7 +3,6 @@ using Common.Helpers;
 using Common.Models;
 using Common.Models.StorageModels.GridStorageItems;
 using Common.Operations.DataTransferObjects;
-using CustomNetwork.Operations;
 using System.Collections;
 using UnityEngine;
 using Obravel.Common.Unity3d;
@@ -53,7 +52,7 @@ public class FighterProfile : MMAScreen
 
 	public void Init(long fighterID)
 	{
-		FighterProfileInfoOp.SendRequest(new OperationResponseHandler<Common.Operations.RequestAndResponse.FighterProfileInfoResponse>(delegate(Common.Operations.RequestAndResponse.FighterProfileInfoResponse response)
+		CustomNetwork.Operations.FighterProfileInfoOp.SendRequest(new OperationResponseHandler<Common.Operations.RequestAndResponse.FighterProfileInfoResponse>(delegate(Common.Operations.RequestAndResponse.FighterProfileInfoResponse response)
 		{
 			this.userID = response.UserId;
 			base.StartCoroutine(this.SetRTdelayed(response.FighterInfo.GetFighterInfo()));

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Assets.Common.Constants;
-using Assets.Scripts.UIElements.Modules;
 
 
 public class FightResultBase : MMAScreen

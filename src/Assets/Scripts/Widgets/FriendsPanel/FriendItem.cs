@@ -1,6 +1,5 @@
 using Common.Operations.DataTransferObjects;
 using I2.Loc;
-using Loop;
 using System;
 using UnityEngine;
 

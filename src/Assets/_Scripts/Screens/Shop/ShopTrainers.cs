@@ -9,7 +9,6 @@ using Common.Enums;
 using Common.Models.StorageModels.GridStorageItems;
 using Common.Operations.DataTransferObjects;
 
-using Facebook.MiniJSON;
 
 public class ShopTrainers : InfiniteGridScreen
 {

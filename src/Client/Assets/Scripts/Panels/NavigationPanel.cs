@@ -1,4 +1,3 @@
-using Fabric;
 using System;
 using UnityEngine;
 using Obravel.Logger;

@@ -1,5 +1,4 @@
 using Obravel.Storage;
-using Common.Interfaces;
 using System;
 using System.Collections.Generic;
 using Common.Enums;

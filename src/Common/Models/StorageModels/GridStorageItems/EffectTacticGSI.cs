@@ -1,5 +1,4 @@
 using Obravel.Storage;
-using Common.Interfaces;
 using Common.Enums;
 
 namespace Common.Models.StorageModels.GridStorageItems {

@@ -1,4 +1,3 @@
-using JsonFx.Json;
 using Common.Operations.RequestAndResponse;
 using Obravel.Operations.CustomOperations;
 

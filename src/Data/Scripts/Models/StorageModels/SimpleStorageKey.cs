@@ -1,6 +1,5 @@
 using Common.Types;
 using Obravel.Storage;
-using Obravel.Storage.Persistence;
 
 namespace Common.Models.StorageModels
 {

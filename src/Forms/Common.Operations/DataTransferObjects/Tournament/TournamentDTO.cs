@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using PELRIZO.ByteParser;
-using XData.ByteParser;
 using Obravel.Operations.DataTransferObjects;
 using Obravel.Operations.Types;
 

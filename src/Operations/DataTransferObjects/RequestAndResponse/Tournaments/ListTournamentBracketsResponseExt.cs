@@ -1,5 +1,4 @@
 using Obravel.Operations.DataTransferObjects;
-using Obravel.Operations.Init;
 using Common.Operations.DataTransferObjects.Tournament;
 using System.Collections.Generic;
 

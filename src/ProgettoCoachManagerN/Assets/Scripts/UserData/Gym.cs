@@ -2,7 +2,6 @@ using System;
 using Assets.Scripts;
 using Assets.Scripts.UserData;
 using Assets.Scripts.Helper;
-using Common.Models.EquatableItems;
 using Common.Models.StorageModels.GridStorageItems;
 using Common.Operations.DataTransferObjects;
 using UnityEngine;
@@ -14,7 +13,6 @@ using Common.Operations.RequestAndResponse;
 using Obravel.Extentions;
 using Obravel.Operations.CustomOperations;
 using Obravel.Logger;
-using CustomNetwork.Operations;
 
 public class Gym
 {
@@ -75,7 +73,7 @@ public class Gym
 
     public void RefreshSimpleDTO(long id, Action<FighterInfo> callback)
     {
-        FighterSimpleOp.SendRequest(new OperationResponseHandler<FighterSimpleResponse>(response =>
+        CustomNetwork.Operations.FighterSimpleOp.SendRequest(new OperationResponseHandler<FighterSimpleResponse>(response =>
         {
             UpdateOrAddFighter(response.GetFighter());
 
@@ -511,9 +509,9 @@ public class Gym
 
     public void CompleteFighterFromID(long id, Action<FighterInfo> complete, Action<short> onFail)
     {
-        FighterSimpleOp.SendRequest(new OperationResponseHandler<FighterSimpleResponse>(simpleResponse =>
+        CustomNetwork.Operations.FighterSimpleOp.SendRequest(new OperationResponseHandler<FighterSimpleResponse>(simpleResponse =>
         {
-            FighterAdditionalOp.SendRequest(new OperationResponseHandler<FighterAdditionalResponse>(additionalResponse =>
+            CustomNetwork.Operations.FighterAdditionalOp.SendRequest(new OperationResponseHandler<FighterAdditionalResponse>(additionalResponse =>
             {
                 if (complete != null)
                     complete(new FighterInfo(simpleResponse.GetFighter(), additionalResponse.GetFighter()));
@@ -546,7 +544,7 @@ public class Gym
     {
         if (fighter.fighterAdditionalDTO == null)
         {
-            FighterAdditionalOp.SendRequest(new OperationResponseHandler<FighterAdditionalResponse>(response =>
+            CustomNetwork.Operations.FighterAdditionalOp.SendRequest(new OperationResponseHandler<FighterAdditionalResponse>(response =>
             {
                 fighter.fighterAdditionalDTO = response.GetFighter();
                 if (complete != null && ExtensionMethods.CheckIfUnityExecutable(complete.Method, complete.Target))
@@ -584,7 +582,7 @@ public class Gym
             return;
         }
 
-        FighterAdditionalOp.SendRequest(new OperationResponseHandler<FighterAdditionalResponse>(response =>
+        CustomNetwork.Operations.FighterAdditionalOp.SendRequest(new OperationResponseHandler<FighterAdditionalResponse>(response =>
         {
             var additionalDTOs = (List<FighterAdditionalDTO>)response.GetFighters();
             foreach (KeyValuePair<long, FighterInfo> fighter in collection)

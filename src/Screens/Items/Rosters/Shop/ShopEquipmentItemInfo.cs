@@ -3,7 +3,6 @@ using System.Linq;
 using Common.Enums;
 using Common.Helpers;
 using Common.Operations.RequestAndResponse;
-using CustomNetwork.Operations;
 using GameAnalyticsSDK;
 using UnityEngine;
 using Obravel.Operations.CustomOperations;
@@ -173,7 +172,7 @@ public class ShopEquipmentItemInfo : MMAScreen {
 
 		if (AccountState.User.CheckIfCanBuyWithPopup(item.Price))
 		{
-			BuyGymItemOp.SendRequest(OnResponse, new BuyGymItemRequest(itemID), (errors) => { OperationErrorHandler.SimpleMessageShowPopup(errors); });
+			CustomNetwork.Operations.BuyGymItemOp.SendRequest(OnResponse, new BuyGymItemRequest(itemID), (errors) => { OperationErrorHandler.SimpleMessageShowPopup(errors); });
 		}
 	}
 	public void ClickAwaySuccess(SuccessPopup_RT _sprt)

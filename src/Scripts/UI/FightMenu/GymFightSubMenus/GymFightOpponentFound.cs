@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Assets.Scripts.User;
-using CustomNetwork.Operations;
 using UnityEngine;
 using Obravel.Logger;
 using Common.Operations.DataTransferObjects;
@@ -39,7 +38,7 @@ public class GymFightOpponentFound : FightOpponentFound
 		if (Singleton<ScreensManager>.Instance.CurrentNavigationPanel != null)
 			Singleton<ScreensManager>.Instance.CurrentNavigationPanel.Close(false);
 		Singleton<PopupSystem>.Instance.ShowLoadingAnimation("Looking for opponents", CancelLookingForOpponent);
-		GetGymVsGymOpponentOp.SendRequest(OnRequestFightSucceed,
+		CustomNetwork.Operations.GetGymVsGymOpponentOp.SendRequest(OnRequestFightSucceed,
 			new GetGymVsGymOpponentRequest(),
 			errorCode => OperationErrorHandler.SimpleMessageShowPopup(errorCode,
 			() =>
@@ -83,7 +82,7 @@ public class GymFightOpponentFound : FightOpponentFound
     {
 		Singleton<ScreensManager>.Instance.OpenNewBundleScreen(MMAScreen_Type.LoadingScene, true, false, true, true);
 		Singleton<ScreensManager>.Instance.CloseAllNavigationPanels();
-        StartGymVsGymChallengeOp.SendRequest((response) =>
+        CustomNetwork.Operations.StartGymVsGymChallengeOp.SendRequest((response) =>
         {
             Singleton<LoadingManager>.Instance.LoadFightScene(FightEnviromentScene.Arena1, delegate
                 {

@@ -1,4 +1,3 @@
-using FormulaBase;
 using UnityEngine;
 public class SubTitleChange : NavigationPanel
 {

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using Common.Helpers;
 using Common.Types;
 using Obravel.Storage;
-using Extensions;
-using Obravel.Misc;
 using Obravel.Types;
 
 namespace Common.Models.StorageModels.GridStorageItems

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Obravel.Storage;
 using Obravel.Types;
-using Obravel.Models.StorageModels.GridStorageItems;
 using Obravel.Types.Locale;
 
 

@@ -10,7 +10,6 @@ using Common.Operations.DataTransferObjects;
 using Common.Operations.RequestAndResponse;
 using Common.Types;
 using Common.Utils;
-using CustomNetwork.Operations;
 using I2.Loc;
 using UnityEngine;
 using Pathfinding.Serialization.JsonFx;
@@ -307,7 +306,7 @@ public class Recruit : InfiniteGridScreen
         if (!currentFighter.FighterBase.IsRecruited)
         {
             Obravel.Logger.Log.i("[Recruit] Recruit fighter");
-            FighterRecruitOp.SendRequest(
+            CustomNetwork.Operations.FighterRecruitOp.SendRequest(
                 response =>
                 {
                     Obravel.Logger.Log.w("[Recruit] response.FighterRecruitOp: sucess");
@@ -338,7 +337,7 @@ public class Recruit : InfiniteGridScreen
         {
             if (AccountState.User.CheckIfCanBuyWithPopup(price))
             {
-                RefreshRecruitsOp.SendRequest(response =>
+                CustomNetwork.Operations.RefreshRecruitsOp.SendRequest(response =>
                 {
                     Singleton<GymManager>.Instance.Gym.RefreshRecruits(response.GetFighters());
                     RefreshRecruitableFightersList();

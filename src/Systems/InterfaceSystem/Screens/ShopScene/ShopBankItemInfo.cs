@@ -5,10 +5,8 @@ using Common.Operations.RequestAndResponse;
 using Common.Types;
 using Common.Models.StorageModels.GridStorageItems;
 using I2.Loc;
-using Stores;
 using UnityEngine;
 using Obravel.Common;
-using CustomNetwork.Operations;
 public class ShopBankItemInfo : MMAScreen, AnimationListener
 {
     [SerializeField]
@@ -81,7 +79,7 @@ public class ShopBankItemInfo : MMAScreen, AnimationListener
                 Singleton<PopupSystem>.Instance.ShowConfirmationPopup(ScriptLocalization.Screens_Popup.purchase_confirm,
                         () =>
                         {
-                            BuyBankItemOp.SendRequest(response =>
+                            CustomNetwork.Operations.BuyBankItemOp.SendRequest(response =>
                             {
 
                             },

@@ -5,7 +5,6 @@ using Obravel.ByteParser;
 using Obravel.ByteParser.DataTypes;
 using Obravel.Extentions;
 using Obravel.Logger;
-using Obravel.Storage.Obravel.Storage;
 
 namespace Obravel.Storage
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using Obravel.Storage.Obravel.Storage;
 
 namespace Obravel.Storage
 {

@@ -1,4 +1,3 @@
-using Obravel.Storage.Obravel.Storage;
 
 namespace Obravel.Storage
 {

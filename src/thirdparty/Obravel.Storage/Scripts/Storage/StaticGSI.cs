@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Obravel.Storage.Obravel.Storage;
 
 namespace Obravel.Storage
 {

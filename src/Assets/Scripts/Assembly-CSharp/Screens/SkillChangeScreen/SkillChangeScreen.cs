@@ -7,7 +7,6 @@ using Assets.Scripts.User;
 using Common.Models.StorageModels.GridStorageItems;
 using Common.Operations.DataTransferObjects;
 using Common.Operations.RequestAndResponse;
-using CustomNetwork.Operations;
 using I2.Loc;
 using UnityEngine;
 using Obravel.Logger;
@@ -340,7 +339,7 @@ public class SkillChangeScreen : MMAScreen
 			}
 			if (global::Common.Helpers.TrainingHelper.WillGainSomething(dictionary, Singleton<GymManager>.Instance.Gym.GetStorageTrainer(lastTraining.StorageTrainerId), Storage.GetGrid<TrainingTypeGSI>().Get(lastTraining.StorageTrainingId)))
 			{
-				StartTrainingOp.SendRequest(delegate(StartTrainingResponse response)
+				CustomNetwork.Operations.StartTrainingOp.SendRequest(delegate(StartTrainingResponse response)
 				{
 					Log.i("[TrainingFighterScreen] OnTrainClicked SendRequest -> succeded");
 					Dictionary<string, float> argValuesPerAttrKey = new Dictionary<string, float>

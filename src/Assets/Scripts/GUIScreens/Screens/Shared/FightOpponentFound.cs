@@ -7,7 +7,6 @@ using Assets.Scripts.User;
 using Common.Enums;
 using Common.Models.StorageModels.GridStorageItems;
 using Common.Operations.RequestAndResponse;
-using CustomNetwork.Operations;
 using I2.Loc;
 using Obravel.Operations.CustomOperations;
 using Obravel.Storage;
@@ -118,7 +117,7 @@ public class FightOpponentFound : MMAScreen
 		BeforeSendFindOpponent();
 		if (difficulty.difficultyId > 1)
 		{
-			GetFighterOpponentOp.SendRequest(response =>
+			CustomNetwork.Operations.GetFighterOpponentOp.SendRequest(response =>
 			{
 				OnFindOpponent(response.GetFightOpponent());
 			}, new GetFighterOpponentRequest(difficulty.difficultyId, fighter.ID),
@@ -127,7 +126,7 @@ public class FightOpponentFound : MMAScreen
 		}
 		else
 		{
-			FriendsFightersOp.SendRequest(response =>
+			CustomNetwork.Operations.FriendsFightersOp.SendRequest(response =>
 			{
 				if (response.Fighters == null || response.Fighters.Count == 0)
 				{
@@ -150,7 +149,7 @@ public class FightOpponentFound : MMAScreen
         BeforeSendFindOpponent();
         if (difficulty.difficultyId > 1)
         {
-            NextFighterOpponentOp.SendRequest(response =>
+            CustomNetwork.Operations.NextFighterOpponentOp.SendRequest(response =>
             {
                 OnFindOpponent(response.GetFightOpponent());
             }, new NextFighterOpponentRequest(difficulty.difficultyId, fighter.ID),
@@ -159,7 +158,7 @@ public class FightOpponentFound : MMAScreen
         }
         else
         {
-            FriendsFightersOp.SendRequest(response =>
+            CustomNetwork.Operations.FriendsFightersOp.SendRequest(response =>
             {
                 OnFindOpponent(response.GetFightOpponent(Random.Range(0, response.Fighters.Count)));
             }, new FriendsFightersRequest(null),

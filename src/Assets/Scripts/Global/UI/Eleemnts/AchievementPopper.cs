@@ -1,12 +1,10 @@
 using UnityEngine;
 using Common.Operations.RequestAndResponse;
 using System.Collections.Generic;
-using CustomNetwork.Storage;
 using Common.Operations.DataTransferObjects;
 using System;
 using System.Linq;
 using System.Collections;
-using CustomNetwork.Operations;
 using Obravel.Operations.CustomOperations;
 using Obravel.Operations;
 using Common.Operations;
@@ -142,7 +140,7 @@ public class AchievementPopper : MonoBehaviour {
 
     void ElementClaimed(ClaimableAchievementElement cae) {
 
-        CollectQuestRewardOp.SendRequest(new OperationResponseHandler<CollectQuestRewardResponse>((CollectQuestRewardResponse response) => {
+        CustomNetwork.Operations.CollectQuestRewardOp.SendRequest(new OperationResponseHandler<CollectQuestRewardResponse>((CollectQuestRewardResponse response) => {
 
             if (AchievmentClaimCallback != null)
                 AchievmentClaimCallback.Invoke(cae);

@@ -8,7 +8,6 @@ using Common.Operations.DataTransferObjects;
 using Common.Operations.RequestAndResponse;
 using I2.Loc;
 using UnityEngine;
-using CustomNetwork.Operations;
 using Obravel.GameFlow;
 using Obravel.Operations.CustomOperations;
 using Obravel.Storage.StorageActions;

@@ -1,8 +1,6 @@
 using System;
 using UnityEngine;
-using Assets.Scripts.GymObjects;
 using Assets.Scripts.Helper;
-using Periphery;
 
 public class ItemStatusUpdateWidget : StatusUpdateWidgetBase
 {

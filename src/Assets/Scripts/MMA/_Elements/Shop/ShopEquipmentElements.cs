@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using Assets.Scripts.Helper;
 
-using GridTemplates;
 using Obravel.Storage;
 using Common.Models.StorageModels.GridStorageItems;
 

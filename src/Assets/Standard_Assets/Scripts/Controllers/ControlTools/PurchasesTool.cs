@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using CustomNetwork.Operations;
 using Common.Models.StorageModels.GridStorageItems;
 using UnityEngine;
 using Obravel.Globalization;
@@ -142,7 +141,7 @@ public class PurchasesTool : Singleton<PurchasesTool>
         {
             if (GetFullProductBundleID(inAppData.Value.InAppId).Equals(product.definition.storeSpecificId))
             {
-                BankPurchaseOp.SendRequest(BuyServerResponseSucceed, new PurchaseRequest(inAppData.Key, product.receipt), BuyServerResponseFail);
+                CustomNetwork.Operations.BankPurchaseOp.SendRequest(BuyServerResponseSucceed, new PurchaseRequest(inAppData.Key, product.receipt), BuyServerResponseFail);
                 return;
             }
         }

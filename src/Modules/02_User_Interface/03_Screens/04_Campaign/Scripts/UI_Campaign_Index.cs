@@ -6,7 +6,6 @@ using Common.Models.StorageModels.GridStorageItems;
 using Common.Operations.DataTransferObjects;
 using Common.Operations.Notifications;
 using Common.Operations.RequestAndResponse;
-using CustomNetwork;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,4 +1,3 @@
-using CustomNetwork.Operations;
 using Obravel.Operations.CustomOperations;
 using Obravel.Operations.DataTransferObjects;
 using Assets.Scripts.Helper;
@@ -521,7 +520,7 @@ public class GymDesignScreen : MMAScreen {
   public void SaveAndClose() {
     Singleton<PopupSystem>.Instance.ShowLoadingAnimation();
 
-    GetGymItemsOp.SendRequest(response => {
+    CustomNetwork.Operations.GetGymItemsOp.SendRequest(response => {
       foreach (var gymItem in response.GymItems.ToDTOEnumerable<GymItemDTO>()) {        
         Singleton<GymManager>.Instance.Gym.UpdateOrAddItem(gymItem);
       }

@@ -3,7 +3,6 @@ using I2.Loc;
 using UnityEngine;
 using Assets.Scripts.Helper;
 using Assets.Scripts.User;
-	using GridTemplates;
 using Assets.Common.Helpers;
 	using Common.Operations.DataTransferObjects;
 using Debug = UnityEngine.Debug;

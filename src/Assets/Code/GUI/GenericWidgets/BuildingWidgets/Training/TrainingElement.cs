@@ -1,7 +1,6 @@
 using UnityEngine;
 using Common.Js.Database.Models;
 using Common.Models.GymModels;
-using Common.Util;
 using Obravel.Common;
 using Assets.Scripts.Helper;
 using Common.Models.StorageModels.GridStorageItems;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using CustomNetwork.Operations;
 using Common.Operations.RequestAndResponse;
 using Obravel.Operations.CustomOperations;
 using Obravel.Network.RemoteOperations;

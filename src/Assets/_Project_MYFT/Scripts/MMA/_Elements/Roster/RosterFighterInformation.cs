@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 
-using Assets.Scripts.GymObjects;
 using Assets.Scripts.Helper;
 using Assets.Scripts.User;
 using Assets.Common.Helpers;

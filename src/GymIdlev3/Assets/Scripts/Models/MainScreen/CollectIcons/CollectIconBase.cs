@@ -4,7 +4,6 @@ using Obravel.Common;
 using Obravel.Logger;
 using Obravel.Operations.CustomOperations;
 using Assets.Scripts.Helper;
-using CustomNetwork.Operations;
 using Common.Operations.RequestAndResponse;
 using UniRx;
 
@@ -367,7 +366,7 @@ public class CollectIconBase : MonoBehaviour, ColliderParent {
     }
 
     void SendPopularityUpdateRequest() {
-        GymItemGenerateOp.SendRequest(
+        CustomNetwork.Operations.GymItemGenerateOp.SendRequest(
             (GymItemGenerateResponse response) => {
                 prestigeVisibilityCD = false;
                 RefreshIcon();

@@ -7,7 +7,6 @@ using Common.Helpers;
 using Common.Models.StorageModels.GridStorageItems;
 using Common.Operations.DataTransferObjects;
 using Common.Operations.RequestAndResponse;
-using CustomNetwork.Operations;
 using I2.Loc;
 using UnityEngine;
 using Obravel.Extentions;
@@ -448,7 +447,7 @@ public class PointsDistribution : MMAScreen
             fighterSkills.Add(fighterSkill);
         }
 
-        FighterRecruitManuallyOp.SendRequest(
+        CustomNetwork.Operations.FighterRecruitManuallyOp.SendRequest(
             (FighterRecruitManuallyResponse response) =>
             {
                 if (customCallback != null)

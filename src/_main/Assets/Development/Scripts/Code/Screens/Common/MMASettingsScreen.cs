@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using ObravelLibrary.Common.Extentions;
 using Common.Operations.RequestAndResponse;
-using JsonFx.Json;
 using Common.Types;
 using Obravel.Operations.CustomOperations;
 

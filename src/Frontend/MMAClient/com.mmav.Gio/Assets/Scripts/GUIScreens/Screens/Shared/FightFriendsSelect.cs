@@ -5,7 +5,6 @@ using Assets.Scripts.Common.DependencyInjection;
 using Assets.Scripts.User;
 using Common.Operations.DataTransferObjects;
 using Common.Operations.RequestAndResponse;
-using CustomNetwork.Operations;
 using UnityEngine;
 using Obravel.Logger;
 using Obravel.Operations.CustomOperations;
@@ -32,7 +31,7 @@ public class FightFriendsSelect : InfiniteGridScreen
 		base.GetData(startPlace, count, receivedCallback);
 		Singleton<PopupSystem>.Instance.ShowLoadingAnimation();
 		var dtos = new List<object>();
-        FriendsOp.SendRequest(response =>
+        CustomNetwork.Operations.FriendsOp.SendRequest(response =>
         {
             Singleton<PopupSystem>.Instance.HideLoadingAnimation(-0.001f);
             foreach (var relation in response.GetList())
@@ -56,7 +55,7 @@ public class FightFriendsSelect : InfiniteGridScreen
 			return;
 		friendClickLatch = true;
 		var userFighters = new List<FighterSimpleDTO>();
-		FriendsFightersOp.SendRequest(response =>
+		CustomNetwork.Operations.FriendsFightersOp.SendRequest(response =>
 		{
 			friendClickLatch = false;
 			userFighters = response.GetFighters().ToList();

@@ -1,0 +1,10 @@
+namespace Common.Types
+{
+    public enum DevicePlatformType : byte
+    {
+        Android,
+        Ios,
+        WP8,
+        Unity
+    }
+}

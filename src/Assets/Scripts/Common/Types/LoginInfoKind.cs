@@ -1,0 +1,12 @@
+namespace Common.Types
+{
+    public enum LoginInfoKind : byte
+    {
+        None,
+        Guest,
+        Device,
+        Facebook,
+        GooglePlay,
+        IosCircle
+    }
+}

@@ -1,0 +1,4 @@
+public enum OperationCodeCustom : byte
+{
+    CheckAccount = 199
+}

@@ -1,0 +1,4 @@
+public enum OperationParameterKey : byte
+{
+    ErrorParam1 = 1
+}

@@ -1,0 +1,4 @@
+public enum OperationParameterKeyCustom : byte
+{
+    AuthMethod = 216
+}

@@ -1,0 +1,4 @@
+public enum CustomEventCode : byte
+{
+    CHAT_RECEIVED = 1
+}

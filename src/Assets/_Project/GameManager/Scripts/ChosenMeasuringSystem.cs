@@ -1,0 +1,5 @@
+public enum ChosenMeasuringSystem
+{
+    Metrical,
+    Imperial
+}

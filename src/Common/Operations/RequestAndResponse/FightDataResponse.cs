@@ -1,0 +1,32 @@
+using System.Collections.Generic;
+using Common.Operations.DataTransferObjects;
+using Common.Operations.RequestAndResponse.Interfaces;
+using Obravel.Operations.DataTransferObjects;
+using Obravel.Operations.RequestAndResponse;
+using Obravel.Operations.Types;
+
+namespace Common.Operations.RequestAndResponse
+{
+    public class FightDataResponse : BaseResponse, IFightResponse
+    {
+        public FightDataResponse()
+        {
+        }
+
+        public FightDataResponse(FightDTO fight)
+        {
+            Fight = fight.ToDictionary();
+        }
+
+        [DataMember(Code = 40, IsOptional = false)]
+        public Dictionary<byte, object> Fight { get; private set; }
+    }
+
+    public static class FightDataResponseExt
+    {
+        public static FightDTO GetFight(this FightDataResponse response)
+        {
+            return response.Fight.ToDTO<FightDTO>();
+        }
+    }
+}

@@ -1,0 +1,32 @@
+using System.Collections.Generic;
+using Common.Operations.DataTransferObjects;
+using Common.Operations.RequestAndResponse.Interfaces;
+using Obravel.Operations.DataTransferObjects;
+using Obravel.Operations.RequestAndResponse;
+using Obravel.Operations.Types;
+
+namespace Common.Operations.RequestAndResponse
+{
+    public class UserFightersResponse : BaseResponse, IFightersResponse
+    {
+        public UserFightersResponse()
+        {
+        }
+
+        public UserFightersResponse(IEnumerable<FighterSimpleDTO> fighters)
+        {
+            Fighters = fighters.ToDictionaryList();
+        }
+
+        [DataMember(Code = (byte)DataMemberCodes.Fighters, IsOptional = false)]
+        public List<Dictionary<byte, object>> Fighters { get; private set; }
+    }
+
+    public static class UserFightersResponseExt
+    {
+        public static IEnumerable<FighterSimpleDTO> GetFighters(this UserFightersResponse response)
+        {
+            return response.Fighters.ToDTOEnumerable<FighterSimpleDTO>();
+        }
+    }
+}

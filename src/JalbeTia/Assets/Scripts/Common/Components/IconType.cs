@@ -1,0 +1,9 @@
+// Kinds of icons that IconManager renders, caches and stores.
+public enum IconType
+{
+	FighterFace,
+	FighterStand,
+	GymItem,
+	GymType,
+	CategoryFront
+}

@@ -1,0 +1,5 @@
+// What a gym member is doing.
+public enum MemberGymState
+{
+    walking
+}

@@ -1,0 +1,126 @@
+// Stand-in for the Unity engine: Application, Debug (to the console), PlayerPrefs (a file under persistentDataPath), Screen, SystemInfo, Input (no input).
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text.Json;
+
+namespace UnityEngine
+{
+	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16, WebGLPlayer = 17, WSAPlayerX86 = 18, WP8Player = 20, WP = 20 }
+	public enum LogType { Error = 0, Assert = 1, Warning = 2, Log = 3, Exception = 4 }
+
+	public static class Application
+	{
+		public delegate void LogCallback(string condition, string stackTrace, LogType type);
+		public static event LogCallback logMessageReceived;
+		internal static void Logged(string condition, string stackTrace, LogType type)
+		{
+			logMessageReceived?.Invoke(condition, stackTrace, type);
+		}
+
+		public static string persistentDataPath => Player.PersistentDataPath;
+		public static string streamingAssetsPath => Path.Combine(Player.ResourcesRoot, "StreamingAssets");
+		public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
+		public static bool isPlaying => true;
+		public static string version => "1.0";
+		public static void OpenURL(string url) { }
+	}
+
+	public static class Debug
+	{
+		public static bool isDebugBuild => true;
+		static void Write(LogType type, object message)
+		{
+			var text = message?.ToString() ?? "Null";
+			var line = (type == LogType.Log ? "" : type + ": ") + text;
+			if (type == LogType.Log) Console.Out.WriteLine(line); else Console.Error.WriteLine(line);
+			Application.Logged(text, type == LogType.Exception || type == LogType.Error ? Environment.StackTrace : "", type);
+		}
+		public static void Log(object message) { Write(LogType.Log, message); }
+		public static void Log(object message, Object context) { Write(LogType.Log, message); }
+		public static void LogWarning(object message) { Write(LogType.Warning, message); }
+		public static void LogWarning(object message, Object context) { Write(LogType.Warning, message); }
+		public static void LogError(object message) { Write(LogType.Error, message); }
+		public static void LogError(object message, Object context) { Write(LogType.Error, message); }
+		public static void LogException(Exception exception) { Write(LogType.Exception, exception); }
+		public static void LogException(Exception exception, Object context) { Write(LogType.Exception, exception); }
+		public static void DrawLine(Vector3 start, Vector3 end) { }
+		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
+		public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
+	}
+
+	public static class PlayerPrefs
+	{
+		internal static Dictionary<string, JsonElement> cache;
+		static string FilePath => Path.Combine(Player.PersistentDataPath, "PlayerPrefs.json");
+		static Dictionary<string, JsonElement> Data
+		{
+			get
+			{
+				if (cache == null)
+				{
+					cache = new Dictionary<string, JsonElement>();
+					if (File.Exists(FilePath))
+						try { cache = JsonSerializer.Deserialize<Dictionary<string, JsonElement>>(File.ReadAllText(FilePath)) ?? cache; }
+						catch (JsonException) { }
+				}
+				return cache;
+			}
+		}
+		static void Set(string key, object value) { Data[key] = JsonSerializer.SerializeToElement(value); Save(); }
+		public static void SetInt(string key, int value) { Set(key, value); }
+		public static void SetFloat(string key, float value) { Set(key, value); }
+		public static void SetString(string key, string value) { Set(key, value); }
+		public static int GetInt(string key) { return GetInt(key, 0); }
+		public static int GetInt(string key, int defaultValue) { return Data.TryGetValue(key, out var v) && v.ValueKind == JsonValueKind.Number && v.TryGetInt32(out var i) ? i : defaultValue; }
+		public static float GetFloat(string key) { return GetFloat(key, 0f); }
+		public static float GetFloat(string key, float defaultValue) { return Data.TryGetValue(key, out var v) && v.ValueKind == JsonValueKind.Number ? v.GetSingle() : defaultValue; }
+		public static string GetString(string key) { return GetString(key, ""); }
+		public static string GetString(string key, string defaultValue) { return Data.TryGetValue(key, out var v) && v.ValueKind == JsonValueKind.String ? v.GetString() : defaultValue; }
+		public static bool HasKey(string key) { return Data.ContainsKey(key); }
+		public static void DeleteKey(string key) { if (Data.Remove(key)) Save(); }
+		public static void Save() { File.WriteAllText(FilePath, JsonSerializer.Serialize(Data)); }
+	}
+
+	public static class Screen
+	{
+		public static int width { get; set; } = 1280;
+		public static int height { get; set; } = 720;
+	}
+
+	public static class SystemInfo
+	{
+		public static string deviceUniqueIdentifier => Environment.MachineName;
+		public static string deviceModel => "PC";
+		public static string deviceName => Environment.MachineName;
+		public static string operatingSystem => Environment.OSVersion.ToString();
+		public static string processorType => "x86_64";
+		public static int processorCount => Environment.ProcessorCount;
+		public static int processorFrequency => 0;
+		public static int systemMemorySize => 4096;
+		public static int graphicsMemorySize => 1024;
+		public static string graphicsDeviceName => "None";
+	}
+
+	public enum TouchPhase { Began = 0, Moved = 1, Stationary = 2, Ended = 3, Canceled = 4 }
+	public struct Touch
+	{
+		public Vector2 position { get; set; }
+		public TouchPhase phase { get; set; }
+	}
+
+	public enum KeyCode { None = 0, Escape = 27, C = 99, I = 105, U = 117, LeftShift = 304 }
+
+	public static class Input
+	{
+		public static Vector3 mousePosition => Vector3.zero;
+		public static int touchCount => 0;
+		public static Touch[] touches => new Touch[0];
+		public static Touch GetTouch(int index) { throw new ArgumentException("Index out of bounds."); }
+		public static bool GetMouseButton(int button) { return false; }
+		public static bool GetMouseButtonDown(int button) { return false; }
+		public static bool GetMouseButtonUp(int button) { return false; }
+		public static bool GetKey(KeyCode key) { return false; }
+		public static bool GetKeyUp(KeyCode key) { return false; }
+	}
+}

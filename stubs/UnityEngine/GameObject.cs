@@ -1,0 +1,306 @@
+// Stand-in for the Unity engine: GameObject, Component and Behaviour, with blank placeholders for serialized references.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine.SceneManagement;
+
+namespace UnityEngine
+{
+	public enum SendMessageOptions { RequireReceiver = 0, DontRequireReceiver = 1 }
+
+	public sealed class GameObject : Object
+	{
+		internal readonly List<Component> components = new List<Component>();
+		Transform trans;
+		bool active = true;
+		internal SceneInfo sceneInfo;
+		string objTag = "Untagged";
+
+		public GameObject() : this("New Game Object") { }
+		public GameObject(string name) : this(name, true) { }
+		public GameObject(string name, params Type[] components) : this(name, true)
+		{
+			foreach (var t in components) AddComponent(t);
+		}
+		internal GameObject(string name, bool _)
+		{
+			this.name = name;
+			sceneInfo = SceneManager.activeScene;
+			trans = new Transform();
+			AttachRaw(trans);
+			PlayerLoop.gameObjects.Add(this);
+		}
+
+		internal void AttachRaw(Component c)
+		{
+			c.go = this;
+			components.Add(c);
+		}
+
+		public GameObject gameObject => this;
+		public Transform transform => trans;
+		public int layer { get; set; }
+		public string tag { get { return objTag; } set { objTag = value; } }
+		public Scene scene => new Scene(sceneInfo);
+		public bool activeSelf => active;
+		public bool activeInHierarchy => active && !destroyed && (trans.parent == null || trans.parent.gameObject.activeInHierarchy);
+		internal bool isAsset => sceneInfo == null;
+		public bool CompareTag(string t) { return objTag == t; }
+
+		internal void SetActiveRaw(bool value) { active = value; }
+		public void SetActive(bool value)
+		{
+			if (active == value) return;
+			PlayerLoop.ChangeActivation(this, () => active = value);
+		}
+
+		#region Components
+		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
+		public Component AddComponent(Type type)
+		{
+			if (type == typeof(Transform)) return trans;
+			foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
+				foreach (var rt in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
+					if (rt != null && !rt.IsAbstract && GetComponentRaw(rt) == null) AddComponent(rt);
+			var c = (Component)Activator.CreateInstance(type, true);
+			AttachRaw(c);
+			Placeholders.Fill(c);
+			PlayerLoop.Added(c);
+			return c;
+		}
+
+		internal Component GetComponentRaw(Type type)
+		{
+			foreach (var c in components) if (!c.destroyed && type.IsInstanceOfType(c)) return c;
+			return null;
+		}
+
+		internal Component GetOrBlank(Type type)
+		{
+			var c = GetComponentRaw(type);
+			if (c == null && blank && Placeholders.CanCreate(type)) c = AddComponent(type);
+			return c;
+		}
+
+		public T GetComponent<T>() { return (T)(object)GetOrBlank(typeof(T)); }
+		public Component GetComponent(Type type) { return GetOrBlank(type); }
+		public Component GetComponent(string type) { return components.FirstOrDefault(c => !c.destroyed && c.GetType().Name == type); }
+		public T[] GetComponents<T>() { return components.Where(c => !c.destroyed && c is T).Cast<T>().ToArray(); }
+		public Component[] GetComponents(Type type) { return components.Where(c => !c.destroyed && type.IsInstanceOfType(c)).ToArray(); }
+		public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
+		public T GetComponentInChildren<T>(bool includeInactive) { return (T)(object)GetComponentInChildren(typeof(T), includeInactive); }
+		public Component GetComponentInChildren(Type type) { return GetComponentInChildren(type, false); }
+		public Component GetComponentInChildren(Type type, bool includeInactive)
+		{
+			var c = Walk(includeInactive).SelectMany(g => g.components).FirstOrDefault(x => !x.destroyed && type.IsInstanceOfType(x));
+			if (c == null && blank && Placeholders.CanCreate(type)) c = AddComponent(type);
+			return c;
+		}
+		public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
+		public T[] GetComponentsInChildren<T>(bool includeInactive) { return Walk(includeInactive).SelectMany(g => g.components).Where(c => !c.destroyed && c is T).Cast<T>().ToArray(); }
+		public void GetComponentsInChildren<T>(bool includeInactive, List<T> result) { result.Clear(); result.AddRange(GetComponentsInChildren<T>(includeInactive)); }
+		public void GetComponentsInChildren<T>(List<T> result) { GetComponentsInChildren(false, result); }
+		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) { return Walk(includeInactive).SelectMany(g => g.components).Where(c => !c.destroyed && type.IsInstanceOfType(c)).ToArray(); }
+		public T GetComponentInParent<T>() { return (T)(object)GetComponentInParent(typeof(T)); }
+		public Component GetComponentInParent(Type type)
+		{
+			for (var t = trans; t != null; t = t.parent)
+			{
+				var c = t.gameObject.GetComponentRaw(type);
+				if (c != null) return c;
+			}
+			return null;
+		}
+
+		internal IEnumerable<GameObject> Walk(bool includeInactive)
+		{
+			if (!includeInactive && !activeInHierarchy) yield break;
+			yield return this;
+			foreach (Transform c in trans.children.ToArray())
+				foreach (var g in c.gameObject.Walk(includeInactive)) yield return g;
+		}
+		#endregion
+
+		#region Messages
+		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
+		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
+		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
+		public void SendMessage(string methodName, object value, SendMessageOptions options)
+		{
+			if (!Deliver(methodName, value) && options == SendMessageOptions.RequireReceiver)
+				Debug.LogError("SendMessage " + methodName + " has no receiver!");
+		}
+		public void BroadcastMessage(string methodName) { BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver); }
+		public void BroadcastMessage(string methodName, object parameter) { BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver); }
+		public void BroadcastMessage(string methodName, SendMessageOptions options) { BroadcastMessage(methodName, null, options); }
+		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
+		{
+			bool any = false;
+			foreach (var g in Walk(false)) any |= g.Deliver(methodName, parameter);
+			if (!any && options == SendMessageOptions.RequireReceiver) Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
+		}
+		bool Deliver(string methodName, object value)
+		{
+			bool any = false;
+			foreach (var c in components.ToArray())
+				if (c is MonoBehaviour mb && !mb.destroyed) any |= PlayerLoop.SendMessageTo(mb, methodName, value);
+			return any;
+		}
+		#endregion
+
+		#region Find
+		public static GameObject Find(string name)
+		{
+			if (name.Contains("/"))
+			{
+				bool rooted = name.StartsWith("/");
+				var parts = name.Trim('/').Split('/');
+				foreach (var go in PlayerLoop.SceneObjects())
+				{
+					if (go.trans.parent != null || go.name != parts[0] || !go.activeInHierarchy) continue;
+					var t = parts.Length == 1 ? go.trans : go.trans.Find(string.Join("/", parts.Skip(1)));
+					if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
+				}
+				if (rooted) return null;
+				foreach (var go in PlayerLoop.SceneObjects())
+				{
+					if (!go.activeInHierarchy || go.name != parts[0]) continue;
+					var t = go.trans.Find(string.Join("/", parts.Skip(1)));
+					if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
+				}
+				return null;
+			}
+			return PlayerLoop.SceneObjects().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
+		}
+		public static GameObject FindGameObjectWithTag(string tag) { return FindGameObjectsWithTag(tag).FirstOrDefault(); }
+		public static GameObject[] FindGameObjectsWithTag(string tag) { return PlayerLoop.SceneObjects().Where(g => g.tag == tag && g.activeInHierarchy).ToArray(); }
+		#endregion
+
+		internal override void DestroyNow()
+		{
+			if (destroyed) return;
+			PlayerLoop.DestroyGameObject(this);
+		}
+	}
+
+	public class Component : Object
+	{
+		internal GameObject go;
+
+		public GameObject gameObject => go;
+		public Transform transform => go?.transform;
+		public override string name { get { return go?.name; } set { if (go != null) go.name = value; } }
+		public string tag { get { return go.tag; } set { go.tag = value; } }
+		public bool CompareTag(string tag) { return go.CompareTag(tag); }
+
+		public T GetComponent<T>() { return go.GetComponent<T>(); }
+		public Component GetComponent(Type type) { return go.GetComponent(type); }
+		public Component GetComponent(string type) { return go.GetComponent(type); }
+		public T[] GetComponents<T>() { return go.GetComponents<T>(); }
+		public Component[] GetComponents(Type type) { return go.GetComponents(type); }
+		public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
+		public T GetComponentInChildren<T>(bool includeInactive) { return go.GetComponentInChildren<T>(includeInactive); }
+		public Component GetComponentInChildren(Type type) { return go.GetComponentInChildren(type); }
+		public T[] GetComponentsInChildren<T>() { return go.GetComponentsInChildren<T>(); }
+		public T[] GetComponentsInChildren<T>(bool includeInactive) { return go.GetComponentsInChildren<T>(includeInactive); }
+		public void GetComponentsInChildren<T>(bool includeInactive, List<T> result) { go.GetComponentsInChildren(includeInactive, result); }
+		public void GetComponentsInChildren<T>(List<T> result) { go.GetComponentsInChildren(result); }
+		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) { return go.GetComponentsInChildren(type, includeInactive); }
+		public T GetComponentInParent<T>() { return go.GetComponentInParent<T>(); }
+		public Component GetComponentInParent(Type type) { return go.GetComponentInParent(type); }
+
+		public void SendMessage(string methodName) { go.SendMessage(methodName); }
+		public void SendMessage(string methodName, object value) { go.SendMessage(methodName, value); }
+		public void SendMessage(string methodName, SendMessageOptions options) { go.SendMessage(methodName, options); }
+		public void SendMessage(string methodName, object value, SendMessageOptions options) { go.SendMessage(methodName, value, options); }
+		public void BroadcastMessage(string methodName) { go.BroadcastMessage(methodName); }
+		public void BroadcastMessage(string methodName, object parameter) { go.BroadcastMessage(methodName, parameter); }
+		public void BroadcastMessage(string methodName, SendMessageOptions options) { go.BroadcastMessage(methodName, options); }
+		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options) { go.BroadcastMessage(methodName, parameter, options); }
+
+		internal override void DestroyNow()
+		{
+			if (destroyed) return;
+			if (this is Transform) { go?.DestroyNow(); return; }
+			PlayerLoop.DestroyComponent(this);
+		}
+	}
+
+	public class Behaviour : Component
+	{
+		internal bool enabledRaw = true;
+		public bool enabled
+		{
+			get { return enabledRaw; }
+			set
+			{
+				if (enabledRaw == value) return;
+				enabledRaw = value;
+				if (this is MonoBehaviour mb && !destroyed && go != null && go.activeInHierarchy && !go.isAsset)
+				{
+					if (value) PlayerLoop.Enable(mb); else PlayerLoop.Disable(mb);
+				}
+			}
+		}
+		public bool isActiveAndEnabled => enabledRaw && go != null && go.activeInHierarchy;
+	}
+
+	static class Placeholders
+	{
+		const int MaxDepth = 3;
+		[ThreadStatic] static int depth;
+
+		internal static bool CanCreate(Type t)
+		{
+			return typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && !t.IsInterface && !t.ContainsGenericParameters && !typeof(Transform).IsAssignableFrom(t)
+				&& t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null;
+		}
+
+		internal static void Fill(Component c)
+		{
+			if (depth >= MaxDepth || c.go == null) return;
+			depth++;
+			try
+			{
+				foreach (var f in Object.OwnFields(c.GetType()))
+				{
+					if (f.IsInitOnly || f.IsNotSerialized || f.IsDefined(typeof(HideInInspector)) || !typeof(Object).IsAssignableFrom(f.FieldType)) continue;
+					if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
+					if (f.GetValue(c) is Object cur && cur != null) continue;
+					var value = Make(f.FieldType, f.Name, c.go);
+					if (value != null) f.SetValue(c, value);
+				}
+			}
+			finally { depth--; }
+		}
+
+		static Object Make(Type t, string name, GameObject owner)
+		{
+			if (t == typeof(GameObject) || t == typeof(Transform))
+			{
+				var child = Child(name, owner);
+				return t == typeof(GameObject) ? child : child.transform;
+			}
+			if (typeof(Component).IsAssignableFrom(t))
+			{
+				if (!CanCreate(t)) return null;
+				return Child(name, owner).AddComponent(t);
+			}
+			if (t.IsAbstract || t == typeof(Object) || t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) == null) return null;
+			var asset = (Object)Activator.CreateInstance(t, true);
+			asset.name = name;
+			asset.blank = true;
+			return asset;
+		}
+
+		static GameObject Child(string name, GameObject owner)
+		{
+			var g = new GameObject(name, false);
+			g.blank = true;
+			g.sceneInfo = owner.sceneInfo;
+			g.transform.SetParentRaw(owner.transform, false);
+			return g;
+		}
+	}
+}

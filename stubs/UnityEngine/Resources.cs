@@ -1,0 +1,124 @@
+// Stand-in for the Unity engine: Resources read from folders named Resources under src/ (text and bytes as TextAsset; a missing asset is a blank one), AssetBundle.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+
+namespace UnityEngine
+{
+	public class TextAsset : Object
+	{
+		byte[] data = new byte[0];
+		public TextAsset() { }
+		public TextAsset(string text) { data = Encoding.UTF8.GetBytes(text ?? ""); }
+		internal TextAsset(byte[] bytes) { data = bytes; }
+		public string text => Encoding.UTF8.GetString(data).TrimStart('\uFEFF');
+		public byte[] bytes => data;
+		public override string ToString() { return text; }
+	}
+
+	public static class Resources
+	{
+		static List<string> roots;
+		static readonly Dictionary<(string, Type), Object> loaded = new Dictionary<(string, Type), Object>();
+
+		internal static void Clear() { roots = null; loaded.Clear(); }
+
+		static List<string> Roots()
+		{
+			if (roots != null) return roots;
+			roots = new List<string>();
+			if (Directory.Exists(Player.ResourcesRoot))
+				roots.AddRange(Directory.EnumerateDirectories(Player.ResourcesRoot, "Resources", SearchOption.AllDirectories));
+			return roots;
+		}
+
+		static bool IsAssetFile(string f) { var e = Path.GetExtension(f); return e != ".cs" && e != ".meta"; }
+
+		static string FindFile(string path)
+		{
+			foreach (var r in Roots())
+			{
+				var full = Path.Combine(r, path);
+				var dir = Path.GetDirectoryName(full);
+				if (!Directory.Exists(dir)) continue;
+				var f = Directory.EnumerateFiles(dir, Path.GetFileName(full) + ".*").FirstOrDefault(IsAssetFile);
+				if (f != null) return f;
+			}
+			return null;
+		}
+
+		static Object FromFile(string file, Type type)
+		{
+			var name = Path.GetFileNameWithoutExtension(file);
+			Object o;
+			if (type.IsAssignableFrom(typeof(TextAsset))) o = new TextAsset(File.ReadAllBytes(file));
+			else if (type.IsAssignableFrom(typeof(Texture2D))) { var t = new Texture2D(2, 2); t.LoadImage(File.ReadAllBytes(file)); o = t; }
+			else return null;
+			o.name = name;
+			return o;
+		}
+
+		internal static Object Blank(Type type, string name)
+		{
+			if (type == typeof(Object) || type == typeof(GameObject)) return Prefab(name);
+			if (typeof(Component).IsAssignableFrom(type))
+				return Placeholders.CanCreate(type) ? Prefab(name).AddComponent(type) : Prefab(name).transform;
+			if (type.IsAbstract || type.GetConstructor(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic, null, Type.EmptyTypes, null) == null) return null;
+			var o = (Object)Activator.CreateInstance(type, true);
+			o.name = name; o.blank = true;
+			return o;
+		}
+
+		static GameObject Prefab(string name)
+		{
+			var go = new GameObject(name, false);
+			go.sceneInfo = null;
+			go.blank = true;
+			return go;
+		}
+
+		public static Object Load(string path) { return Load(path, typeof(Object)); }
+		public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
+		public static Object Load(string path, Type systemTypeInstance)
+		{
+			var key = (path, systemTypeInstance);
+			if (loaded.TryGetValue(key, out var o) && o != null) return o;
+			var file = FindFile(path);
+			o = (file != null ? FromFile(file, systemTypeInstance) : null) ?? Blank(systemTypeInstance, Path.GetFileName(path));
+			loaded[key] = o;
+			return o;
+		}
+
+		public static Object[] LoadAll(string path) { return LoadAll(path, typeof(Object)); }
+		public static T[] LoadAll<T>(string path) where T : Object { return LoadAll(path, typeof(T)).Cast<T>().ToArray(); }
+		public static Object[] LoadAll(string path, Type systemTypeInstance)
+		{
+			var list = new List<Object>();
+			foreach (var r in Roots())
+			{
+				var dir = Path.Combine(r, path);
+				if (!Directory.Exists(dir)) continue;
+				foreach (var f in Directory.EnumerateFiles(dir, "*", SearchOption.AllDirectories).Where(IsAssetFile).OrderBy(f => f, StringComparer.Ordinal))
+				{
+					var o = FromFile(f, systemTypeInstance);
+					if (o != null) list.Add(o);
+				}
+			}
+			return list.ToArray();
+		}
+		public static T GetBuiltinResource<T>(string path) where T : Object { return (T)Blank(typeof(T), path); }
+		public static Object GetBuiltinResource(Type type, string path) { return Blank(type, path); }
+		public static AsyncOperation UnloadUnusedAssets() { var op = new AsyncOperation(); op.Finish(); return op; }
+	}
+
+	public class AssetBundle : Object
+	{
+		public static AssetBundle LoadFromFile(string path) { return File.Exists(path) ? new AssetBundle { name = Path.GetFileName(path) } : null; }
+		public Object LoadAsset(string name) { return LoadAsset(name, typeof(Object)); }
+		public T LoadAsset<T>(string name) where T : Object { return (T)LoadAsset(name, typeof(T)); }
+		public Object LoadAsset(string name, Type type) { return Resources.Blank(type, name); }
+		public void Unload(bool unloadAllLoadedObjects) { }
+	}
+}
