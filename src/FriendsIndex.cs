@@ -205,7 +205,7 @@ public class FriendsIndex : InfiniteGridScreen
                     }
                 );
             }
-        });
+        }, null);
     }
 
     void LoadFriends()
@@ -221,7 +221,7 @@ public class FriendsIndex : InfiniteGridScreen
             {
                 loadedFriends = new List<object>();
 
-                List<FriendRelationDTO> list = response.GetList();
+                IEnumerable<FriendRelationDTO> list = response.GetList();
                 pendingCount = 0;
                 foreach(var relation in list)
                 {
@@ -261,7 +261,7 @@ public class FriendsIndex : InfiniteGridScreen
             (response) =>
             {
                 friendCount = 0;
-                List<FriendRelationDTO> list = response.GetList();
+                IEnumerable<FriendRelationDTO> list = response.GetList();
                 foreach (var relation in list)
                 {
                     if (relation.Status == (byte)FriendStatus.Pending)

@@ -6,15 +6,8 @@ using Common.Operations;
 using Common.Operations.DataTransferObjects;
 using I2.Loc;
 using UnityEngine;
-using Common.Operations.OperationParameters;
 using System.Collections.Generic;
 using Photon;
-using Assets.Scripts.Graphics.ScreenNavigationTutorial;
-using Assets.Scripts.Graphics.ScreenNavigationAdditional;
-using Assets.Scripts.User.Fight_data;
-using Assets.Scripts.User.FightCommon;
-using Common.Operations.OTO;
-using Common.Operations.OperationResultData;
 
 public class NavigationBundlesHelper
 {

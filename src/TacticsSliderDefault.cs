@@ -1,7 +1,6 @@
 using UnityEngine;
 
 using Common.Models.StorageModels.GridStorageItems;
-using Common.Models.StorageModels.GridItems;
 using Obravel.Storage;
 
 public class TacticsSliderDefault : TacticsSlider

@@ -1,8 +1,6 @@
 using System;
-using Obravel.Common.Unity3d;
 using UnityEngine;
 using Common.Models.StorageModels.GridStorageItems;
-using Common.Models.StorageModels.GridItems;
 using Obravel.Storage;
 
 public class TacticsSliderPreSet : TacticsSlider

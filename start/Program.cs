@@ -1,5 +1,5 @@
 // The program's start, playing the Unity player's part: it builds what the first scene holds, runs the player loop,
-// prints the screen once the game is up, then takes commands on standard input: screen, click <path>, type <path> <text>, wait <seconds>, quit.
+// prints the screen (what is under the UI root) once the game is up, then takes commands on standard input: screen, click <path>, type <path> <text>, wait <seconds>, quit.
 using System;
 using System.Collections.Concurrent;
 using System.Linq;
@@ -126,7 +126,10 @@ public static class Program
     private static void PrintScreen()
     {
         var sb = new StringBuilder("--- screen ---\n");
-        foreach (Transform root in Roots()) Print(root, root.name, sb);
+        foreach (Transform root in Roots())
+        {
+            if (root.GetComponent<UIRoot>() != null) Print(root, root.name, sb);
+        }
         Console.Write(sb.ToString());
         Console.Out.Flush();
     }

@@ -1,15 +1,10 @@
 using System;
 using System.Linq;
-using Common.Enums.ZeroNut;
 using Obravel.Common;
 using Common.Models;
-using Common.Models.CustomNetwork;
-using Common.Models.ZeroNut;
 using Common.Operations.RequestAndResponse;
 using Obravel.Logger;
-using Storage.Database;
 using Obravel.Operations.CustomOperations;
-using Common.Models.ZeroNut.ItemCraftNs;
 
 using Obravel.Extentions;
 using Newtonsoft.Json;
@@ -19,6 +14,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Common;
 using Common.Helpers;
+using Assets.Scripts.User;
 
 public class GoldStashManager : Singleton<GoldStashManager>
 {

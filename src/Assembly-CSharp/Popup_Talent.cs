@@ -1,6 +1,4 @@
 using Assets.Scripts.User;
-using Obravel.Common.Operations;
-using Obravel.Common.Operations.Responses;
 using UnityEngine;
 
 public class Popup_Talent : MonoBehaviour {

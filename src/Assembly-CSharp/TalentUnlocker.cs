@@ -1,4 +1,3 @@
-using Common.Enums.DTOs;
 using Common.Operations.DataTransferObjects;
 using System;
 using Obravel.Storage;

@@ -1,4 +1,3 @@
-using Assets.Scripts.ContentManagement;
 using Common.Helpers;
 
 public class WorkoutData {

@@ -58,7 +58,9 @@ namespace Obravel.Logger
 
         public static void e(string format, params object[] args) { Logger.e(format, args); }
         public static void w(string format, params object[] args) { Logger.w(format, args); }
+        public static void w(object message) { Logger.w(Convert.ToString(message)); }
         public static void i(string format, params object[] args) { Logger.i(format, args); }
+        public static void i(object message) { Logger.i(Convert.ToString(message)); }
         public static void d(string format, params object[] args) { Logger.d(format, args); }
     }
 }

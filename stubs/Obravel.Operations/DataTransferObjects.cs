@@ -13,7 +13,7 @@ namespace Obravel.Operations.DataTransferObjects
     {
     }
 
-    public static class DTOExt
+    public static class BaseDTOExt
     {
         public static T ToDTO<T>(this Dictionary<byte, object> parameters) where T : new()
         {

@@ -9,6 +9,7 @@ using Obravel.Operations.CustomOperations;
 using Obravel.Storage;
 using System.Linq;
 using Common.Types;
+using Assets.Scripts.User;
 
 public class ChooseManagerName : MMAScreen {
 	[SerializeField] UIInput managerField;

@@ -4,7 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using Obravel.Operations.CustomOperations;
-using Common.Utils;
 using Obravel.Logger;
 
 public class LinkDevice : MonoBehaviour {

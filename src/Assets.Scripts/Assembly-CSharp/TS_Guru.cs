@@ -1,5 +1,5 @@
 using Assets.Scripts.Helper;
-using Assets.Scripts.ModelsForScripts;
+using Assets.Scripts.User;
 using Common.Models.StorageModels.GridStorageItems;
 using System;
 using System.Collections.Generic;
@@ -29,9 +29,9 @@ static public class TS_Guru {
 		foreach (KeyValuePair<short, Assets.Scripts.UserData.TrainerGRSIDetailed> tr in Singleton<GymManager>.Instance.Gym.HiredTrainersDetailed) {
 			if (tr.Value.IsTraining)
 				continue;
-			List<TrainingTypeData> tempListOfTypes = TrainerHelper.GetTrainingTypes(tr.Value.trainerGRSI);
+			List<Assets.Scripts.Helper.TrainingTypeData> tempListOfTypes = TrainerHelper.GetTrainingTypes(tr.Value.trainerGRSI);
 			for (int i = 0; i < tempListOfTypes.Count; i++) {
-				if (tempListOfTypes[i].Type.Equals(name)) {
+				if (tempListOfTypes[i].Name.Equals(name)) {
 					theList.Add(tr.Value.trainerGRSI.Name);
 				}
 			}

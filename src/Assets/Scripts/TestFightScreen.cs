@@ -2,10 +2,8 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 
-using Obravel.Loader;
 using Obravel.Logger;
 using Obravel.Storage;
-using Obravel.Common.Scenes;
 using Common.ByteParser;
 
 using UnityEngine;

@@ -48,11 +48,11 @@ public class NavigationQuestsManager : Singleton<NavigationQuestsManager>
 			if (defaultNavDatas == null)
 			{
 				defaultNavDatas = new Dictionary<QuestAction, NavigationData>();
-				defaultNavDatas.Add(QuestAction.RecruitFigher, new NavigationData(MMAScreen_Type.Roster_PointsDistribution, QuestAction.RecruitFigher));
-				defaultNavDatas.Add(QuestAction.RecruitTrainer, new NavigationData(MMAScreen_Type.Shop_Item_StaffInfo, QuestAction.RecruitTrainer));
-				defaultNavDatas.Add(QuestAction.BuyItem, new NavigationData(MMAScreen_Type.Shop_Item_EquipmentInfo, QuestAction.BuyItem));
-				defaultNavDatas.Add(QuestAction.PlaceItem, new NavigationData(MMAScreen_Type.Design_Inventory, QuestAction.PlaceItem));
-				defaultNavDatas.Add(QuestAction.TrainFighter, new NavigationData(MMAScreen_Type.Training_TrainingScreen, QuestAction.TrainFighter));
+				defaultNavDatas.Add(QuestAction.RecruitFigher, new NavigationData(MMAScreen_Type.Roster_PointsDistribution, QuestAction.RecruitFigher, null));
+				defaultNavDatas.Add(QuestAction.RecruitTrainer, new NavigationData(MMAScreen_Type.Shop_Item_StaffInfo, QuestAction.RecruitTrainer, null));
+				defaultNavDatas.Add(QuestAction.BuyItem, new NavigationData(MMAScreen_Type.Shop_Item_EquipmentInfo, QuestAction.BuyItem, null));
+				defaultNavDatas.Add(QuestAction.PlaceItem, new NavigationData(MMAScreen_Type.Design_Inventory, QuestAction.PlaceItem, null));
+				defaultNavDatas.Add(QuestAction.TrainFighter, new NavigationData(MMAScreen_Type.Training_TrainingScreen, QuestAction.TrainFighter, null));
 			}
 			return defaultNavDatas;
 		}
@@ -87,17 +87,17 @@ public class NavigationQuestsManager : Singleton<NavigationQuestsManager>
 			},new int[6]))
 		{
 			ScreenGraphNode shopGraph = mainScreenGraph.RootScreenNode.GetNextNode(MMAScreen_Type.Shop_IndexFirst);
-			shopGraph.AddLinkedScreenNode(MMAScreen_Type.Shop_EquipmentCategories)
-				.AddLinkedScreenNode(MMAScreen_Type.Shop_Equipments)
-				.AddLinkedScreenNode(MMAScreen_Type.Shop_Item_EquipmentInfo);
-			shopGraph.AddLinkedScreenNode(MMAScreen_Type.Shop_TrainerCategories)
-				.AddLinkedScreenNode(MMAScreen_Type.Shop_Trainers)
-				.AddLinkedScreenNode(MMAScreen_Type.Shop_Item_StaffInfo);
+			shopGraph.AddLinkedScreenNode(MMAScreen_Type.Shop_EquipmentCategories, 0)
+				.AddLinkedScreenNode(MMAScreen_Type.Shop_Equipments, 0)
+				.AddLinkedScreenNode(MMAScreen_Type.Shop_Item_EquipmentInfo, 0);
+			shopGraph.AddLinkedScreenNode(MMAScreen_Type.Shop_TrainerCategories, 0)
+				.AddLinkedScreenNode(MMAScreen_Type.Shop_Trainers, 0)
+				.AddLinkedScreenNode(MMAScreen_Type.Shop_Item_StaffInfo, 0);
 			ScreenGraphNode roosterGraph = mainScreenGraph.RootScreenNode.GetNextNode(MMAScreen_Type.Roster_Index);
-			roosterGraph.AddLinkedScreenNode(MMAScreen_Type.Roster_Recruit)
-				.AddLinkedScreenNode(MMAScreen_Type.Roster_PointsDistribution);
+			roosterGraph.AddLinkedScreenNode(MMAScreen_Type.Roster_Recruit, 0)
+				.AddLinkedScreenNode(MMAScreen_Type.Roster_PointsDistribution, 0);
 			ScreenGraphNode managerGraph = mainScreenGraph.RootScreenNode.GetNextNode(MMAScreen_Type.Manager_Index);
-			managerGraph.AddLinkedScreenNode(MMAScreen_Type.Manager_Achievements);
+			managerGraph.AddLinkedScreenNode(MMAScreen_Type.Manager_Achievements, 0);
 		}
 	}
 	
@@ -249,7 +249,7 @@ public class NavigationQuestsManager : Singleton<NavigationQuestsManager>
 			DropNavigations();
 		}
 		
-		theScreen.HideNavigations();
+		theScreen.HideNavigations(false);
 	}
 	
 	public void DropNavigations(bool deactivate = false)

@@ -16,5 +16,8 @@ namespace Common.Enums
         , BeardColor = 4
         , Hand = 5
         , Weapon = 6
+        , Lips = 7
+        , Eyes = 8
+        , Chest = 9
     }
 }

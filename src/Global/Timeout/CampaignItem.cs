@@ -8,8 +8,6 @@ using Common.Operations.DataTransferObjects;
 using Common.Operations.Enums;
 using Common.Helpers;
 
-using Recruitment.Operations.DataTransferObjects;
-using Recruitment.Operations;
 
 public class CampaignItem : GridItem {
 

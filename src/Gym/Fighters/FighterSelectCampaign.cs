@@ -12,7 +12,7 @@ public class FighterSelectCampaign : FighterSelect
         FightersTable = NGUITools.AddChild(gameObject, FightersTablePrefab.gameObject).GetComponent<FightersTable>();
         FightersTable.Init(null, ClickFighter, null, MMAScreen_Type.NotReady, null, true, true);
 
-        Singleton<IconManager>.Instance.PreloadFightersFromList(Singleton<GymManager>.Instance.Gym.AllFighters, this);
+        Singleton<IconManager>.Instance.PreloadFightersFromList(Singleton<GymManager>.Instance.Gym.AllFighters, this, false);
     }
 
     public override void OnResoursesLoaded()

@@ -23,7 +23,7 @@ public class FighterSelectRoaster : FighterSelect
         FightersTable = NGUITools.AddChild(gameObject, FightersTablePrefab.gameObject).GetComponent<FightersTable>();
 
         if (!Singleton<TutorialManager>.Instance.isTutorial)
-            Singleton<IconManager>.Instance.PreloadFightersFromList(Singleton<GymManager>.Instance.Gym.AllFighters, this);
+            Singleton<IconManager>.Instance.PreloadFightersFromList(Singleton<GymManager>.Instance.Gym.AllFighters, this, false);
     }
 
     public override void OnResoursesLoaded()
@@ -63,7 +63,7 @@ public class FighterSelectRoaster : FighterSelect
         onRecruitActions = _onRecruitActions;
         fillWithTutorialFighters = _fillWithTutorialFighters;
 
-        Singleton<IconManager>.Instance.PreloadFightersFromBytes(Singleton<TutorialManager>.Instance.TutorialData.MemberAppearances, this);
+        Singleton<IconManager>.Instance.PreloadFightersFromBytes(Singleton<TutorialManager>.Instance.TutorialData.MemberAppearances, this, false);
     }
 
     public void OnActivateRecruitTutorialSelectFighter(System.Action onRecruitActions, System.Action _onOpenScreen)

@@ -8,8 +8,7 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 using I2.Loc;
-using Obravel.ByteParser.Unity3d;
-using Obravel.Logger.Unity3d;
+using LitJson;
 using System.IO;
 using ICSharpCode.SharpZipLib.Zip;
 

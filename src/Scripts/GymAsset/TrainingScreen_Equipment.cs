@@ -8,6 +8,7 @@ using I2.Loc;
 using Assets.Scripts.Helper;
 
 using Common.Helpers;
+using TrainingHelper = Assets.Scripts.Helper.TrainingHelper;
 using Common.Models.StorageModels.GridStorageItems;
 using Common.Operations.DataTransferObjects;
 
@@ -65,7 +66,7 @@ public class TrainingScreen_Equipment : TrainingScreenElement {
 			TrainingHelper.TimingModel myTraining = Singleton<TrainingHelper>.Instance.GetTraining(TrainingComponent.ITEM, Items[0]);
 			if(!myTraining.Equals(default(TrainingHelper.TimingModel)) && myTraining.trainingDto != null){
 				if(Singleton<TrainingHelper>.Instance.GetTimeToItemFinish(Items[0]) > 0){
-					Singleton<PopupSystem>.Instance.ShowConfirmationPopupWithCost(ScriptLocalization.Screens_Popup.fighters_occupiedTraining, ConfirmEarlyFinish, cost: TrainingCollectingFunctions.CalculateItemInterruptCost(Items[0]), doCloseAction: false);
+					Singleton<PopupSystem>.Instance.ShowConfirmationPopupWithCost(ScriptLocalization.Screens_Popup.fighters_occupiedTraining, ConfirmEarlyFinish, cost: TrainingCollectingFunctions.CalculateItemInterruptCost(Items[0]), onCancel: null);
 				} else {
 					TrainingCollectingFunctions.ShowCompletedTraining(myTraining, EarlyRecoverCallback);
 				}

@@ -8,6 +8,8 @@ using Assets.Scripts.User;
 
 using Common.Operations.DataTransferObjects;
 using Common.Helpers;
+using TrainingHelper = Assets.Scripts.Helper.TrainingHelper;
+using RestingHelper = Common.Helpers.RestingHelper;
 
 /// <summary>
 /// Training Screen GridItems for Fighters
@@ -52,10 +54,10 @@ public class TrainingScreen_Fighter : TrainingScreenElement {
 			if(Singleton<TrainingHelper>.Instance.GetTimeToFinish(Fighter.ID) <= 0){
 				TrainingCollectingFunctions.ShowCompletedTraining(Fighter.ID, EarlyRecoverCallback);
 			} else {
-				Singleton<PopupSystem>.Instance.ShowConfirmationPopupWithCost(ScriptLocalization.Screens_Popup.fighters_occupiedTraining, ConfirmEarlyFinish, cost: TrainingCollectingFunctions.CalculateFighterInterruptCost(Fighter.ID), doCloseAction: false);
+				Singleton<PopupSystem>.Instance.ShowConfirmationPopupWithCost(ScriptLocalization.Screens_Popup.fighters_occupiedTraining, ConfirmEarlyFinish, cost: TrainingCollectingFunctions.CalculateFighterInterruptCost(Fighter.ID), onCancel: null);
 			}
 		} else if(Fighter.IsResting){
-			Singleton<PopupSystem>.Instance.ShowConfirmationPopupWithCost(ScriptLocalization.Screens_Popup.fighters_recoverConfirm, ConfirmEarlyFinish, cost: RestingHelper.CompleteFee()[0], doCloseAction: false);
+			Singleton<PopupSystem>.Instance.ShowConfirmationPopupWithCost(ScriptLocalization.Screens_Popup.fighters_recoverConfirm, ConfirmEarlyFinish, cost: RestingHelper.CompleteFee()[0], onCancel: null);
 		}
 	}
 

@@ -6,6 +6,7 @@ using I2.Loc;
 using Assets.Scripts.Helper;
 
 using Common.Helpers;
+using TrainingHelper = Assets.Scripts.Helper.TrainingHelper;
 using Common.Models.StorageModels.GridStorageItems;
 using Common.Operations.DataTransferObjects;
 
@@ -74,7 +75,7 @@ public class TrainingScreen_Trainer : TrainingScreenElement {
 			} else if(Singleton<TrainingHelper>.Instance.GetTimeToTrainerFinish(TrainerId) <= 0){
 				TrainingCollectingFunctions.ShowCompletedTraining(Singleton<TrainingHelper>.Instance.GetTraining(TrainingComponent.TRAINER, TrainerId), EarlyRecoverCallback);
 			} else {
-				Singleton<PopupSystem>.Instance.ShowConfirmationPopupWithCost(ScriptLocalization.Screens_Popup.fighters_occupiedTraining, ConfirmEarlyFinish, cost: TrainingCollectingFunctions.CalculateTrainerInterruptCost(TrainerId), doCloseAction: false);
+				Singleton<PopupSystem>.Instance.ShowConfirmationPopupWithCost(ScriptLocalization.Screens_Popup.fighters_occupiedTraining, ConfirmEarlyFinish, cost: TrainingCollectingFunctions.CalculateTrainerInterruptCost(TrainerId), onCancel: null);
 			}
 		}
 	}

@@ -1,8 +1,6 @@
-using Assets.Scripts.Figthing;
 using Assets.Scripts.User;
 using Common.Models.StorageModels.GridStorageItems;
 using Common.Operations;
-using Common.Operations.ModelsInfo;
 using Common.Operations.RequestAndResponse;
 using Common.Types;
 using Pathfinding.Serialization.JsonFx;

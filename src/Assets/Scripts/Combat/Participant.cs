@@ -1,12 +1,8 @@
 using System;
 using UnityEngine;
-using Obravel.Common.Extensions;
-using Obravel.Extentions.Unity3d;
 using Obravel.Logger;
 using Common.Operations.DataTransferObjects;
 using Obravel.Common;
-using Obravel.Common.Unity3d;
-using Obravel.Extentions.Unity3d;
 
 public class Participant : MonoBehaviour
 {

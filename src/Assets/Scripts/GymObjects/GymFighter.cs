@@ -8,7 +8,6 @@ using Obravel.Storage;
 using Assets.Common.Helpers;
 using Assets.Scripts.Helper;
 using Debug = UnityEngine.Debug;
-using Assets.Scripts.Events;
 using System.Linq;
 
 public class GymVSGymFighterWidget : MonoBehaviour

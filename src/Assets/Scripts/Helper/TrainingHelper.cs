@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
-using _Obravel;
 using Common.Helpers;
 using Common.Models.StorageModels.GridStorageItems;
 using Common.Operations.DataTransferObjects;
 using UnityEngine;
 using Obravel.Common;
-using Obravel.Globalization;
 using Obravel.Logger;
 using Obravel.Storage;
 

@@ -41,6 +41,16 @@ public static class OperationErrorHandler
         SimpleMessageShowPopup(errorCode, () => Singleton<ScreensManager>.Instance.CurrentScreen.OnBack());
     }
 
+    public static void MessagePopupWithScreenBack(short errorCode, Action onBack)
+    {
+        SimpleMessageShowPopup(errorCode, () =>
+        {
+            Singleton<ScreensManager>.Instance.CurrentScreen.OnBack();
+            if (onBack != null)
+                onBack();
+        });
+    }
+
     private static IEnumerator ShowPopupDelayed(string text, Action onConfirm, float delay)
     {
         yield return new WaitForSeconds(delay);

@@ -491,7 +491,7 @@ public class FighterInformation : SwipingMMAScreen
 
         Singleton<PopupSystem>.Instance.HideLoadingAnimation();
         Singleton<PopupSystem>.Instance.ShowMessagePopup(string.Format(ScriptLocalization.Screens_Popup.fighters_removed,fighter.fighterSimpleDTO.Info.GetFighterInfo().FirstName));
-        Singleton<ScreensManager>.Instance.CloseCurrentNavigationPanel();
+        Singleton<ScreensManager>.Instance.CloseCurrentNavigationPanel(true);
         Singleton<ScreensManager>.Instance.OpenPreviousBundleScreen();
     }
 

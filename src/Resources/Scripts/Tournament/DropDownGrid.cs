@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Obravel.Common.Unity3d;
 using UnityEngine;
-using Obravel.Extentions.Unity3d.NGUI;
-using Obravel.Tweener.Unity3d;
 
 public class DropDownGrid : MonoBehaviour
 {

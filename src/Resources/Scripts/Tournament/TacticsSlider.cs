@@ -2,11 +2,9 @@ using System;
 using System.Linq;
 using System.Collections.Generic;
 using UnityEngine;
-using Obravel.Common.Unity3d;
 using I2.Loc;
 
 using Common.Models.StorageModels.GridStorageItems;
-using Common.Models.StorageModels.GridItems;
 using Obravel.Storage;
 using Assets.Scripts.UI.Tournament;
 

@@ -3,10 +3,6 @@ using System;
 using UnityEngine;
 using Assets.Scripts.User;
 using Common.Operations.RequestAndResponse;
-using Obravel.Logger.Unity3d;
-using Obravel.Common.Unity3d;
-using Obravel.Client.Unity3d;
-using Obravel.Extentions.Unity3d.NGUI;
 using I2.Loc;
 
 public class TournamentFighterTable : FightersTable

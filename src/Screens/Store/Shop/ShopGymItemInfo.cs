@@ -5,11 +5,9 @@ using Common.Enums;
 using Common.Operations.RequestAndResponse;
 using GameAnalyticsSDK;
 using UnityEngine;
-using Obravel.Gadgets;
 using Obravel.Storage;
 using Obravel.Operations.CustomOperations;
 using Common.Models.StorageModels.GridStorageItems;
-using Common.Models.StorageModels.GridStorageItems.GridKeys;
 
 public class ShopGymItemInfo : MMAScreen, AnimationListener
 {

@@ -1,12 +1,9 @@
-using Common.Models.StorageModels.GridStorageItems.GridKeys;
 
 using System;
 using System.Linq;
-using Assets.Scripts.Models;
 using Common;
+using Common.Enums;
 using Common.Operations.RequestAndResponse;
-using Common.Operations.Types;
-using Common.Utils;
 using GameAnalyticsSDK;
 using UnityEngine;
 using Obravel.Operations.CustomOperations;
@@ -61,7 +58,7 @@ public class ShopStaffItemInfo : MMAScreen
 
 		if (AccountState.User.CheckIfCanBuyWithPopup(trainer.Price))
 		{
-			Singleton<PopupSystem>.Instance.ShowConfirmationPopup(string.Format(I2.Loc.ScriptLocalization.Screens_Popup.purchase_trainerConfirm, trainer.Name), OnPurchaseConfirmed);
+			Singleton<PopupSystem>.Instance.ShowConfirmationPopup(string.Format(I2.Loc.ScriptLocalization.Screens_Popup.purchase_trainerConfirm, trainer.Name), OnPurchaseConfirmed, null);
 		}
 	}
 
@@ -157,7 +154,7 @@ public class ShopStaffItemInfo : MMAScreen
 		// View trainings
 		foreach (byte keyTraining in TrainerItem.TrainingTypeIds) {
 
-			var element = ScreenElementsHelper.GetTrainingTypesElement(Storage.GetGrid<TrainingTypeGSI>().Get(keyTraining).Name, TrainingsAlowedGrid.gameObject, noGainTexture: false);
+			var element = ScreenElementsHelper.GetTrainingTypesElement(Storage.GetGrid<TrainingTypeGSI>().Get(keyTraining).Name, TrainingsAlowedGrid.gameObject);
 			element.Init(!TS_Guru.CanAnyItemTeach(keyTraining), OnInfoItemPressed, OnInfoItemReleased);
 		}
 	}

@@ -1,15 +1,10 @@
 using Obravel.Storage;
 using Common.Models.StorageModels.GridStorageItems;
 
-using DTOs.Configuration;
 
 using I2.Loc;
 using UnityEngine;
-using Obravel.MMA;
 using Obravel.Operations.CustomOperations;
-using Obravel.Storage.ScriptValues;
-using Obravel.Tools;
-using Obravel.I2Extensions;
 using Common.Operations.RequestAndResponse;
 
 public class ManagerAdmin : MMAScreen
@@ -35,8 +30,8 @@ public class ManagerAdmin : MMAScreen
         var cashEvents = NGUITools.AddChild(cashIncome.gameObject, postPrefab).GetComponent<ManagerAdminPost>();
         cashEvents.Init("Events", 100, true);
         var cashFighting = NGUITools.AddChild(cashIncome.gameObject, postPrefab).GetComponent<ManagerAdminPost>();
-        cashFighting.Init("Fighting", 100);
+        cashFighting.Init("Fighting", 100, false);
         var cashTotalIncome = NGUITools.AddChild(cashIncome.gameObject, postPrefab).GetComponent<ManagerAdminPost>();
-        cashTotalIncome.Init("Total", 100);
+        cashTotalIncome.Init("Total", 100, true);
     }
 }

@@ -1,9 +1,7 @@
 using UnityEngine;
 using Obravel.Common;
 using Common.Operations.DataTransferObjects;
-using Obravel.Extentions.Unity3d;
 using Obravel.Logger;
-using Obravel.Common.Unity3d;
 using MoveRecord = Common.Models.Storages.GameConfigStorages.FightingMoveRecord;
 
 public class TestFight : MonoBehaviour

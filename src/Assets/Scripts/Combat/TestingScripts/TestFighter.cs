@@ -1,6 +1,4 @@
 using UnityEngine;
-using Obravel.Common.Unity3d;
-using Obravel.Extentions.Unity3d;
 using Random = UnityEngine.Random;
 using MoveRecord = Common.Models.Storages.GameConfigStorages.FightingMoveRecord;
 

@@ -9,7 +9,6 @@ using Obravel.Logger;
 using Common.Models.StorageModels.GridStorageItems;
 using System.Linq;
 using I2.Loc;
-using UIScreens;
 using Common.Helpers;
 
 namespace Assets.Common.Helpers
@@ -143,7 +142,7 @@ namespace Assets.Common.Helpers
             Dictionary<byte, StatisticsValues> result = Obravel.Storage.Storage.GetGrid<FighterStatisticGSI>().Keys.ToDictionary(rowId => rowId, _ => new StatisticsValues(0, 0, 0, false));
 
             IDictionary<byte, FighterStatisticGRSI> storageStatistics = FighterStatisticGSI.Instance.Values;
-            List<lo<byte, byte, bool>> list = storageStatistics.Select(x => new lo<byte, byte, bool>(x.Key, x.Value.SkillId, x.Value.IsDefended)).ToList();
+            List<(byte Key, byte SkillId, bool IsDefended)> list = storageStatistics.Select(x => (x.Key, x.Value.SkillId, x.Value.IsDefended)).ToList();
             List<byte> skillIds = list.Select(x => x.SkillId).ToList();
 
             IEnumerable<FighterMoveStatisticDTO> dtos = fighterAddionalDTO.GetFighterMoveStatistics().Where(dto => skillIds.Contains(dto.SkillId));
@@ -163,9 +162,9 @@ namespace Assets.Common.Helpers
                     if (result.ContainsKey(rowId))
                     {
                         StatisticsValues value = result[rowId];
-                        result[rowId] = new StatisticsValues(value.Attempts + actions, value.Successes + dto.Successes, value.Attempts + actions);
+                        result[rowId] = new StatisticsValues(value.Attempts + actions, value.Successes + dto.Successes, value.Attempts + actions, value.isBaseType);
                     }
-                    else result[rowId] = new StatisticsValues(actions, dto.Successes, actions);
+                    else result[rowId] = new StatisticsValues(actions, dto.Successes, actions, false);
             }
 
             return result;

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
-using Obravel.Extentions.Unity3d.GUIs;
 using UnityEngine;
-using Obravel.Extentions.Unity3d.StaticVariables;
 using Obravel.Storage;
 using Common.Models.StorageModels.GridStorageItems;
 

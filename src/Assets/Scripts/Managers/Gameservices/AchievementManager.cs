@@ -2,14 +2,13 @@ using UnityEngine;
 using System.Collections.Generic;
 using System.Linq;
 using Common.Enums;
-using IngameSpecificInfo;
 using Common.Operations.DataTransferObjects;
-using Common.Logic.Dicts;
 using Common.Models.StorageModels.GridStorageItems;
 using Common.Helpers;
 using Obravel.Storage;
 using Common.Models.StorageModels;
 using System;
+using QuestStatus = Common.Types.QuestStatus;
 
 public class AchievementManager : Singleton<AchievementManager>
 {

@@ -1,11 +1,9 @@
 using UnityEngine;
-using Common.Models.TransferModels;
 using Common.Models.StorageModels.GridStorageItems;
 using System;
 using Assets.Scripts;
 using I2.Loc;
 using Common.Models;
-using Assets.Scripts.GUI.Components;
 
 public class FacilityDataElement : GridItem
 {

@@ -8,7 +8,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using Obravel.Common.Unity3d;
 
 public class FighterSkills : SwipingMMAScreen
 {

@@ -5,7 +5,6 @@ using Common.Operations.RequestAndResponse;
 using Obravel.Operations.CustomOperations;
 using Common.Types;
 using Common.Operations.DataTransferObjects;
-using Assets.Scripts.GM;
 
 /// <summary>
 /// Singleton. Notification manager for main screen buttons.

@@ -72,7 +72,7 @@ public class PopupSystem : Singleton<PopupSystem>
     {
 		ConnectionLostShown = true;
 
-        reconnectPopup.Show(text, onConfirm);
+        reconnectPopup.Show(text, onConfirm, false);
     }
 
 	public void HideConnectionLostPopup()

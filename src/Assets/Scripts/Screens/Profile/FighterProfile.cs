@@ -5,7 +5,6 @@ using Common.Models.StorageModels.GridStorageItems;
 using Common.Operations.DataTransferObjects;
 using System.Collections;
 using UnityEngine;
-using Obravel.Common.Unity3d;
 using Obravel.Operations.CustomOperations;
 using Obravel.Operations.DataTransferObjects;
 using Obravel.Storage;
@@ -91,7 +90,7 @@ public class FighterProfile : MMAScreen
 		{
 			this.levelBarInstance = NGUITools.AddChild(this.levelBarAnchor, this.levelBarPrefab).GetComponent<LevelBar>();
 		}
-		this.levelBarInstance.Init(response.SkillPoints.GetFighterLevel(null), response.SkillPoints);
+		this.levelBarInstance.Init(FighterSkillHelper.GetFighterLevel(response.SkillPoints, null), response.SkillPoints);
 		this.informationData.FromIcon.spriteName = fighterHelper.GetFlagSpriteName(response.FighterInfo.GetFighterInfo().NatonalityId);
 		this.informationData.CityLabel.text = Storage.GetGrid<CityGSI>().Get(response.FighterInfo.GetFighterInfo().CityId).Name;
 		this.informationData.AgeLabel.text = response.FighterInfo.GetFighterInfo().Age.ToString();

@@ -2,7 +2,6 @@ using Assets.Scripts.User;
 using Assets.Scripts.UserData;
 using Common.Enums;
 using Common.Models;
-using Common.Models.Constants;
 using Common.Models.StorageModels.GridStorageItems;
 using Common.Operations.CustomOperations;
 using Common.Operations.RequestAndResponse;
@@ -187,7 +186,7 @@ public class TrainingFighterScreen : MMAScreen
 			this.selectedItemID = null;
 			if (this.selectedFighter == null || !this.selectedFighter.IsAvailable())
 			{
-				using (Dictionary<long, FighterInfo>.Enumerator enumerator = Singleton<GymManager>.Instance.Gym.OwnedFighters.GetEnumerator())
+				using (IEnumerator<KeyValuePair<long, FighterInfo>> enumerator = Singleton<GymManager>.Instance.Gym.OwnedFighters.GetEnumerator())
 				{
 					while (enumerator.MoveNext())
 					{

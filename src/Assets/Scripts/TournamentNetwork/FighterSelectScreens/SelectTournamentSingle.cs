@@ -34,7 +34,7 @@ public class SelectTournamentSingle : FighterSelect
         }
         else
         {
-            Singleton<IconManager>.Instance.PreloadFightersFromBytes(Singleton<TutorialManager>.Instance.TutorialData.RecruitAppearances, this);
+            Singleton<IconManager>.Instance.PreloadFightersFromBytes(Singleton<TutorialManager>.Instance.TutorialData.RecruitAppearances, this, false);
         }
     }
 

@@ -56,7 +56,7 @@ public class TournamentTreeView : MMAScreen
                       appearances.Add(bracket.SecondFighterId.Value, bracket.GetAppearanceDTO(false));
                   }
               }
-              Singleton<IconManager>.Instance.PreloadFightersFromAppearanceDTOs(appearances, this);
+              Singleton<IconManager>.Instance.PreloadFightersFromAppearanceDTOs(appearances, this, false);
           },
           new ListTournamentBracketsRequest(null, dto.TournamentId),
           (errorCode) => { OperationErrorHandler.SimpleMessageShowPopup(errorCode); });

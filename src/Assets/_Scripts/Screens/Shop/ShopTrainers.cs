@@ -63,7 +63,7 @@ public class ShopTrainers : InfiniteGridScreen
                     Singleton<PopupSystem>.Instance.HideLoadingAnimation();
                     FeedComparerToTrainers();
                     ReadyToReload();
-                });
+                }, null);
             }
             else
             {

@@ -10,6 +10,39 @@ public class MMABundleScreens : MonoBehaviour
 {
     private const string ScreensResourcePrefix = "GUI/Screens/";
 
+    // The screen component each screen prefab carries (prefab data are not written).
+    private static readonly Dictionary<MMAScreen_Type, string> ScreenComponents = new Dictionary<MMAScreen_Type, string>
+    {
+        { MMAScreen_Type.NotReady, "NotReady" }, { MMAScreen_Type.Main, "MainScreen" }, { MMAScreen_Type.LoadingScene, "LoadingScene" },
+        { MMAScreen_Type.Fighter_Information, "FighterInformation" }, { MMAScreen_Type.Fighter_Skills, "FighterSkills" },
+        { MMAScreen_Type.Fighter_Tactics, "FighterTactics" }, { MMAScreen_Type.Fighter_History, "FighterHistory" },
+        { MMAScreen_Type.Fighter_Talents, "Talents" }, { MMAScreen_Type.Fighter_GuestCoach, "GuestCoachScreen" },
+        { MMAScreen_Type.AllHistory, "AllFightersHistory" }, { MMAScreen_Type.Roster_Index, "FighterSelectRoaster" },
+        { MMAScreen_Type.Roster_Recruit, "Recruit" }, { MMAScreen_Type.Roster_PointsDistribution, "PointsDistribution" },
+        { MMAScreen_Type.Roster_CharacterCustomization, "CharacterCustomization" }, { MMAScreen_Type.Training_TrainingScreen, "TrainingFighterScreen" },
+        { MMAScreen_Type.Shop_IndexFirst, "ShopIndexFirst" }, { MMAScreen_Type.Shop_Bank, "ShopBankItems" },
+        { MMAScreen_Type.Shop_Bank_IAP_Info, "ShopBankItemInfo" }, { MMAScreen_Type.Shop_Facilities, "Shop_Facilities" },
+        { MMAScreen_Type.Shop_EquipmentCategories, "ShopEquipmentsCategories" }, { MMAScreen_Type.Shop_Equipments, "ShopEquipments" },
+        { MMAScreen_Type.Shop_TrainerCategories, "ShopTrainerCategories" }, { MMAScreen_Type.Shop_Trainers, "ShopTrainers" },
+        { MMAScreen_Type.Shop_Item_EquipmentInfo, "ShopEquipmentItemInfo" }, { MMAScreen_Type.Shop_Item_FacilityInfo, "ShopGymItemInfo" },
+        { MMAScreen_Type.Shop_Item_StaffInfo, "ShopStaffItemInfo" }, { MMAScreen_Type.Design_Inventory, "GymDesignScreen" },
+        { MMAScreen_Type.Fight_IndexFirst, "FightIndex" }, { MMAScreen_Type.Fight_Quick_Difficulty, "FightDifficulty" },
+        { MMAScreen_Type.Fight_Quick_FighterSelect, "FighterSelectQuick" }, { MMAScreen_Type.Fight_Quick_FriendsSelect, "FightFriendsSelect" },
+        { MMAScreen_Type.Fight_Quick_FriendlyFighterSelect, "FighterSelectFriendly" }, { MMAScreen_Type.Fight_Quick_Found, "FightOpponentFound" },
+        { MMAScreen_Type.Fight_Gym_Menu, "GymFightMenu" }, { MMAScreen_Type.Fight_Gym_Duration, "DurationScreen" },
+        { MMAScreen_Type.Fight_Gym_FightersSelect, "FightersSelect" }, { MMAScreen_Type.Fight_Gym_Found, "GymFightOpponentFound" },
+        { MMAScreen_Type.Fight_Gym_Fight, "GymVsGymFight" }, { MMAScreen_Type.Fight_Gym_Result, "GVSG_Result" },
+        { MMAScreen_Type.Fight_Arena_Versus, "FightArenaVersus" }, { MMAScreen_Type.Fight_Arena_Fight, "FightArenaFight" },
+        { MMAScreen_Type.Fight_Arena_Breakdown, "FightArenaBreakdown" }, { MMAScreen_Type.Fight_Arena_Result, "FightArenaResult" },
+        { MMAScreen_Type.Fight_Campaign_Index, "UI_Campaign_Index" }, { MMAScreen_Type.CampaignFighterSelect, "FighterSelectCampaign" },
+        { MMAScreen_Type.Fight_League_Roster, "LeagueRoster" }, { MMAScreen_Type.Fight_Tournament_TeamSelect, "SelectTournamentTeam" },
+        { MMAScreen_Type.Fight_Tournament_SingleSelect, "SelectTournamentSingle" }, { MMAScreen_Type.Fight_Tournament_TreeView, "TournamentTreeView" },
+        { MMAScreen_Type.Fight_Tournament_FightInfo, "TournamentBreakdown" }, { MMAScreen_Type.Social_Friends, "FriendsIndex" },
+        { MMAScreen_Type.Social_Chat, "ChatScreen" }, { MMAScreen_Type.Manager_Index, "ManagerIndex" },
+        { MMAScreen_Type.Manager_HighScore_Index, "HighScoreIndex" }, { MMAScreen_Type.Settings_Settings, "MMASettingsScreen" },
+        { MMAScreen_Type.Help_HelpScreen, "HelpScreen" }, { MMAScreen_Type.ChooseProgressScreen, "ChooseProgressScreen" }
+    };
+
     [SerializeField]
     private UIScrollView screensScrollView;
     [SerializeField]
@@ -71,7 +104,10 @@ public class MMABundleScreens : MonoBehaviour
                 continue;
             }
 
-            MMAScreen screen = NGUITools.AddChild(ScreensParent, prefab).GetComponent<MMAScreen>();
+            GameObject screenObject = NGUITools.AddChild(ScreensParent, prefab);
+            string componentName;
+            Type componentType = ScreenComponents.TryGetValue(screenTypes[i], out componentName) ? typeof(MMAScreen).Assembly.GetType(componentName) : null;
+            MMAScreen screen = (componentType != null ? screenObject.GetComponent(componentType) : null) as MMAScreen ?? screenObject.GetComponent<MMAScreen>();
             screen.ScreenType = screenTypes[i];
             screen.ScreenN = screensAll.Count;
             screen.transform.localPosition = new Vector3(screen.ScreenN * ScreenWidth, 0f, 0f);

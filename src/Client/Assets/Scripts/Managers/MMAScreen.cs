@@ -7,6 +7,7 @@ public class MMAScreen : MonoBehaviour
 {
     [HideInInspector]
     public MMAScreen_Type ScreenType;
+    protected ScreensManager mmaManager { get { return Singleton<ScreensManager>.Instance; } }
 
     #region Screen events
     public delegate void ScreenDelegate(MMAScreen theScreen);

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using System.Collections;
-using Assets.Scripts.Common;
 using Obravel.Logger;
 
 public class SceneLoader : MonoBehaviour

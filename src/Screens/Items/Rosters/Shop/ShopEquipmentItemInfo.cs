@@ -7,9 +7,7 @@ using GameAnalyticsSDK;
 using UnityEngine;
 using Obravel.Operations.CustomOperations;
 using Obravel.Storage;
-using Assets.Scripts.Models;
 using Common.Models.StorageModels.GridStorageItems;
-using Common.Models.StorageModels.GridStorageItems.GridKeys;
 
 
 public class ShopEquipmentItemInfo : MMAScreen {
@@ -232,7 +230,7 @@ public class ShopEquipmentItemInfo : MMAScreen {
 		currency.Init(item.GetGold(item.Price), item.GetTokens(item.Price), 1.5f, UIstandardColors.Yellow(), false);
 
 		foreach (var trainType in item.TrainingTypeIds) {
-			var element = ScreenElementsHelper.GetTrainingTypesElement(Storage.GetGrid<TrainingTypeGSI>().Get(trainType).Name, TrainingsGrid.gameObject, noGainTexture: false);
+			var element = ScreenElementsHelper.GetTrainingTypesElement(Storage.GetGrid<TrainingTypeGSI>().Get(trainType).Name, TrainingsGrid.gameObject);
 			element.Init(!TS_Guru.CanAnyTrainerTeach(trainType, true), OnInfoItemPressed, OnInfoItemReleased);
 		}
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Common.Helpers;
-using Common.Models.StorageModels.GridStorageItems.GridKeys;
 using Common.Models.StorageModels.GridStorageItems;
 using Obravel.Storage;
 using Common.Enums;

@@ -57,13 +57,10 @@ public class HighScoreGym : HighscoreScreen
             HighscoreType.TopGyms,
             GetModifiedStartValue(startPlace),
             (byte)count,
-            weightClassID: null,
-            genderGroupID: null,
-            regionID: GetRegion(),
-            nationalityID: GetNationality(),
-            friendsOnly: null,
-            clubID: null,
-            noweight: false),
+            weightClass: null,
+            gender: null,
+            region: GetRegion(),
+            nationality: GetNationality()),
             (errorCode) => { OperationErrorHandler.OnlyWriteLogs(errorCode); });
     }
 

@@ -56,13 +56,10 @@ public class HighScoreManager : HighscoreScreen
             Common.Enums.HighscoreType.TopManagers,
             GetModifiedStartValue(startPlace),
             (byte)count,
-            weightClassID: null,
-            genderGroupID: null,
-            regionID: GetRegion(),
-            nationalityID: GetNationality(),
-            friendsOnly: null,
-            clubID: null,
-            noweight: false),
+            weightClass: null,
+            gender: null,
+            region: GetRegion(),
+            nationality: GetNationality()),
             (errorCode) => { OperationErrorHandler.OnlyWriteLogs(errorCode); });
     }
 

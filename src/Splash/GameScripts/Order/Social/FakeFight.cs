@@ -90,10 +90,10 @@ public class FakeFight : Fight
 			{
 				fightController = GameObject.Find("Fight Animation Controller").GetComponent<FightAnimationController>();
 			}
-			FightArenaVersus fightArenaVersus = (FightArenaVersus)Singleton<ScreensManager>.Instance.OpenNewBundleScreen(MMAScreen_Type.Fight_Arena_Versus, immediatelyClose: true, storePrev: false, async: false, uploadAsset: false);
+			FightArenaVersus fightArenaVersus = (FightArenaVersus)Singleton<ScreensManager>.Instance.OpenNewBundleScreen(MMAScreen_Type.Fight_Arena_Versus);
 			fightArenaVersus.Init(leftFighterData, null, rightFighterData, opponentOldRecord);
 			yield return new WaitForSeconds(2f);
-			fightScreen = (FightArenaFight)Singleton<ScreensManager>.Instance.OpenNewBundleScreen(MMAScreen_Type.Fight_Arena_Fight, immediatelyClose: true, storePrev: false, async: true, uploadAsset: false);
+			fightScreen = (FightArenaFight)Singleton<ScreensManager>.Instance.OpenNewBundleScreen(MMAScreen_Type.Fight_Arena_Fight);
 			fightScreen.Init(leftFighterData, rightFighterData, null, null);
 			fightController.Initialize(PlayerFighter, OpponentFighter);
 			fightController.SetupRounds(fightData, clientFighterID);

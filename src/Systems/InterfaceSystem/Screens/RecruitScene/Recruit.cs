@@ -5,11 +5,9 @@ using System.Linq;
 using Assets.Scripts.User;
 using Common.Models;
 using Common.Operations;
-using Common.Operations.CodedParams;
 using Common.Operations.DataTransferObjects;
 using Common.Operations.RequestAndResponse;
 using Common.Types;
-using Common.Utils;
 using I2.Loc;
 using UnityEngine;
 using Pathfinding.Serialization.JsonFx;
@@ -197,7 +195,7 @@ public class Recruit : InfiniteGridScreen
                 RecruitFighterInformation com = child.GetComponent<RecruitFighterInformation>();
                 if (com != null)
                 {
-                    com.UpdatePortrait(false);
+                    com.UpdatePortrait(false, null);
                     com.ToggleInfoSprite(false);
                 }
             }
@@ -332,7 +330,7 @@ public class Recruit : InfiniteGridScreen
 
     public void RefreshQueueClicked()
     {
-        ItemIdCount price = new ItemIdCount(Common.Enums.CurrencyType.PremiumCurrency, 5);
+        ItemIdCount price = new ItemIdCount((short)Common.Enums.CurrencyType.Gems, 5);
         Singleton<PopupSystem>.Instance.ShowConfirmationPopupWithCost(ScriptLocalization.Screens_Popup.confirmRefreshRecruits, () =>
         {
             if (AccountState.User.CheckIfCanBuyWithPopup(price))
@@ -385,7 +383,7 @@ public class Recruit : InfiniteGridScreen
         }
         else
         {
-            t = Singleton<IconManager>.Instance.GetRealTimeTextureByFighter(recruitedFighter.fighterSimpleDTO);
+            t = Singleton<IconManager>.Instance.GetRealTimeTextureByFighter(recruitedFighter.fighterSimpleDTO, false);
         }
         popup.Init(SuccessPopupActions.RECRUIT, t, recruitedFighter.fighterSimpleDTO.Info.GetFighterInfo().GetFullname(), (a) =>
             {

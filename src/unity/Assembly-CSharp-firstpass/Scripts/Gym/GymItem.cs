@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using System.Linq;
 using Common.Models.StorageModels.GridStorageItems;
-using Common.Models.Items;
 using Obravel.Logger;
 using Obravel.Storage;
 

@@ -3,20 +3,14 @@ using UnityEngine;
 using I2.Loc;
 using Assets.Scripts.User;
 using Common.Operations.DataTransferObjects;
-using Common.Constants.Enums;
 using Common.Operations;
-using Assets.Common.UserStates;
 using Assets.Scripts.UserData;
 using Common.Helpers;
 using Common.Constants;
-using Common.MatchEngine.Trainers;
-using Assets.Common.GameStates.ManagedState;
 using Obravel.Common;
 using Obravel.Storage;
 using Common.Models.StorageModels.GridStorageItems;
-using PlayerPrefs = Assets.Scripts.Helper.PlayerPrefs;
 using Assets.Common.Helpers;
-using Common.Models.ServerModels;
 using Common.Models.StorageModels;
 
 public class TournamentFighterInformation : FighterInformationElements

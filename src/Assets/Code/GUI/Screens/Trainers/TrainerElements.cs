@@ -1,21 +1,11 @@
 using System;
 using System.Collections.Generic;
-using Common.MatchEngine.Trainers;
-using Assets.Scripts.Screens;
 using Assets.Scripts.Helper;
 using UnityEngine;
 using Common.Constants;
 using Common.Helpers;
-using Assets.Scripts.Boxing;
-using Common.Js.Database.Models;
-using PlayerPrefs = Assets.Scripts.Helper.PlayerPrefs;
-using Common.Models.ServerModels;
-using Common.Tables;
 using Assets.Scripts.User;
 using Obravel.Common;
-using Common.Templates.Interface.SkillHelpers;
-using Common.Constants.Enums;
-using Assets.Common.UserStates;
 using Assets.Scripts.UserData;
 using Common.Operations.DataTransferObjects;
 using Common.Models.StorageModels.GridStorageItems;
@@ -249,6 +239,6 @@ public class TrainerElements : LoopBaseItem
         uiDataTrainer.TotalSkillPointsLabel.text = skillSum.ToString();
 
         if (tierStars == null) tierStars = ScreenElementsHelper.GetStarsObject(item.Tier, TierStarsAnchor);
-        else tierStars.Set(item.Tier);   
+        else tierStars.Set(item.Tier, true);   
     }
 }

@@ -1,4 +1,3 @@
-using Common.MatchEngine.Trainers;
 using Assets.Scripts.Helper;
 using Assets.Scripts.UserData;
 

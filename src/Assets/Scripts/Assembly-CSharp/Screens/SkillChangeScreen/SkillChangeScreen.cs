@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using Assets.Scripts.Helper.TrainingHelper;
+using static Assets.Scripts.Helper.TrainingHelper;
 using Assets.Scripts.User;
 using Common.Models.StorageModels.GridStorageItems;
 using Common.Operations.DataTransferObjects;

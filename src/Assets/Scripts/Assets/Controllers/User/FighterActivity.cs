@@ -11,6 +11,7 @@ namespace Assets.Scripts.User
     public enum FighterActivity
     {
         FREE = 0,
+        NONE = FREE,
         RESTING = 1,
         TRAINING = 2,
         PREPARING = 3

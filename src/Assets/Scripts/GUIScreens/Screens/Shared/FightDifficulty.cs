@@ -1,10 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Assets.Scripts.Common.DependencyInjection;
-using Assets.Scripts.Common.Models;
-using Assets.Scripts.GymManagement;
 using Assets.Scripts.User;
-using CommonSource.Models.Constants;
 using Common.Enums;
 using Common.Models.StorageModels.GridStorageItems;
 using Common.Operations.DataTransferObjects;

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
-using Assets.Scripts.Common;
-using Assets.Scripts.Common.DependencyInjection;
-using Assets.Scripts.Common.Models;
 using Assets.Scripts.User;
+using Common.Operations.DataTransferObjects;
 using Common.Enums;
 using Common.Models.StorageModels.GridStorageItems;
 using Common.Operations.RequestAndResponse;
@@ -42,8 +40,8 @@ public class FightOpponentFound : MMAScreen
             {
                 _currencyPriceItem = ScreenElementsHelper.GetCurrencyPriceObject(
                     AccountState.User.Gold.Count, AccountState.User.Tokens.Count, currencyPriceAnchor,
-                    _Color: Color.white,
-                    _ShowGoldAsZero: true);
+                    _color: Color.white,
+                    userCurrency: true);
             }
             return _currencyPriceItem;
         }
@@ -59,8 +57,8 @@ public class FightOpponentFound : MMAScreen
         {
             _currencyPriceItem = ScreenElementsHelper.GetCurrencyPriceObject(
                 AccountState.User.Gold.Count, AccountState.User.Tokens.Count, currencyPriceAnchor,
-                _Color: Color.white,
-                _ShowGoldAsZero: true);
+                _color: Color.white,
+                userCurrency: true);
         }
         FighterTable = Instantiate(FighterTablePrefab.gameObject).GetComponent<FighterInfoTable>();
         FighterTable.transform.SetParent(transform, false);
@@ -84,7 +82,7 @@ public class FightOpponentFound : MMAScreen
         }
         else
         {
-            NavigationBundlesHelper.OpenPreFightInfoBundleScreens(fighter, opponent, FightType.QuickFight,_forceBack:true,time:180, opponentLevel:difficulty.difficultyId);
+            NavigationBundlesHelper.OpenPreFightInfoBundleScreens(fighter, opponent, FightType.QuickFight, timeBeforeFight:180, difficultyID:difficulty.difficultyId);
             Singleton<AudioManager>.Instance.UIPlayOneShot(UIOneShots.COMMIT);
         }
 	}
@@ -173,7 +171,7 @@ public class FightOpponentFound : MMAScreen
     private void BeforeSendFindOpponent()
     {
         Close();
-        mmaManager.CloseCurrentNavigationPanel(closeNavigationHistory: false);
+        mmaManager.CloseCurrentNavigationPanel(false);
         Singleton<PopupSystem>.Instance.ShowLoadingAnimation(
             ScriptLocalization.Screens_Popup.fight_lookingForOpponents);
     }
@@ -193,7 +191,7 @@ public class FightOpponentFound : MMAScreen
 				{
 					Log.i("[FightOpponentFound] FighterAdditionalOp succeded");
 					Singleton<PopupSystem>.Instance.HideLoadingAnimation(0.2f);
-					Singleton<IconManager>.Instance.PreloadFightersFromList(new Dictionary<long, FighterInfo> { { opponent.ID, opponent } }, this);
+					Singleton<IconManager>.Instance.PreloadFightersFromList(new Dictionary<long, FighterInfo> { { opponent.ID, opponent } }, this, false);
 					Singleton<GymManager>.Instance.Gym.RefreshFightersOpponent(opponent);
 					Open(false);
 				},
@@ -228,7 +226,7 @@ public class FightOpponentFound : MMAScreen
 	private void CloseAndGoToFriends()
 	{
 		StopAllCoroutines();
-		mmaManager.OpenNewBundleScreen(MMAScreen_Type.Social_Friends, _isSmoothTransition: true);
+		mmaManager.OpenNewBundleScreen(MMAScreen_Type.Social_Friends);
 		var nav = mmaManager.OpenNewNavigationPanel(MMANavigationPanel_Type.TitleWithCross) as TitleWithCross;
 		nav.SetTitleMode(I2.Loc.ScriptLocalization.Screens_Titles.friends);
         nav.OverrideBackButton(false);

@@ -11,7 +11,7 @@ public class FighterSelectFriendly : FighterSelect
 	public void Init(Dictionary<long, FighterInfo> fighters)
 	{
 		this.fighters = fighters;
-		Singleton<IconManager>.Instance.PreloadFightersFromList(fighters,this);
+		Singleton<IconManager>.Instance.PreloadFightersFromList(fighters,this, false);
 	}
 
 	public override void OnResoursesLoaded()

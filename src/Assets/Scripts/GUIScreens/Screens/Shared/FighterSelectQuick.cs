@@ -17,11 +17,11 @@ public class FighterSelectQuick : FighterSelect
     {
         if (!Singleton<TutorialManager>.Instance.isTutorial)
         {
-            Singleton<IconManager>.Instance.PreloadFightersFromList(Singleton<GymManager>.Instance.Gym.AllFighters, this);
+            Singleton<IconManager>.Instance.PreloadFightersFromList(Singleton<GymManager>.Instance.Gym.AllFighters, this, false);
         }
         else
         {
-            Singleton<IconManager>.Instance.PreloadFightersFromBytes(Singleton<TutorialManager>.Instance.TutorialData.RecruitAppearances, this);
+            Singleton<IconManager>.Instance.PreloadFightersFromBytes(Singleton<TutorialManager>.Instance.TutorialData.RecruitAppearances, this, false);
         }
     }
     public void InitDifficultyMode(Difficulty theDifficulty)
@@ -47,12 +47,12 @@ public class FighterSelectQuick : FighterSelect
     private void OnFighterClick(FighterInfo theFighter)
     {
         selectedFighter = theFighter;
-        Singleton<IconManager>.Instance.PreloadFightersFromList(new Dictionary<long, FighterInfo>{{selectedFighter.ID, selectedFighter}}, this,useadd:true);
+        Singleton<IconManager>.Instance.PreloadFightersFromList(new Dictionary<long, FighterInfo>{{selectedFighter.ID, selectedFighter}}, this, false);
         if (currentMode == SelectMode.DifficultyMode)
             OpenOpponentFoundScreen();
         else if (currentMode == SelectMode.FighterMode)
         {
-            NavigationBundlesHelper.OpenPreFightInfoBundleScreens(selectedFighter, opponentFighter, Common.Enums.FightType.QuickFight,_forceBack: true, time: 180, opponentLevel: 1);
+            NavigationBundlesHelper.OpenPreFightInfoBundleScreens(selectedFighter, opponentFighter, Common.Enums.FightType.QuickFight, timeBeforeFight: 180, difficultyID: 1);
             Singleton<AudioManager>.Instance.UIPlayOneShot(UIOneShots.COMMIT);
         }
     }

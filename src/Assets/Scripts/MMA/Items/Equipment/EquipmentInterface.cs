@@ -414,7 +414,7 @@ public class EquipmentInterface : MonoBehaviour
             {
                 TrainingFighterScreen newScreen = (TrainingFighterScreen)Singleton<ScreensManager>.Instance.OpenNewBundleScreen(MMAScreen_Type.Training_TrainingScreen, false, false, true);
                 newScreen.Init(TrainingTabsEnum.FIGHTER, myItem.BoughtID);
-                newScreen.Open();
+                newScreen.Open(false);
                 CloseScreen();
 
                 TitleWithCross screen = (TitleWithCross)Singleton<ScreensManager>.Instance.OpenNewNavigationPanel(MMANavigationPanel_Type.TitleWithCross, true, false);

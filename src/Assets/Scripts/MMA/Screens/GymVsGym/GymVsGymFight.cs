@@ -8,9 +8,7 @@ using Common.Operations.DataTransferObjects;
 using Common.Operations.RequestAndResponse;
 using I2.Loc;
 using UnityEngine;
-using Obravel.GameFlow;
 using Obravel.Operations.CustomOperations;
-using Obravel.Storage.StorageActions;
 using Obravel.Operations;
 
 public class GymVsGymFight : MMAScreen
@@ -99,7 +97,7 @@ public class GymVsGymFight : MMAScreen
         avatarHandler.Init(playerFighters.First().Value.fighterSimpleDTO, opponentFighters.First().Value.fighterSimpleDTO);
 
 
-        IconManager.Instance.PreloadFightersFromList(opponentFighters, this);
+        IconManager.Instance.PreloadFightersFromList(opponentFighters, this, false);
         timeLeft = 20;
     }
 

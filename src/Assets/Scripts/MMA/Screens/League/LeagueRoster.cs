@@ -7,7 +7,7 @@ public class LeagueRoster : InfiniteGridScreen
 {
     public override void Init()
     {
-        IconManager.Instance.PreloadFightersFromList(Singleton<GymManager>.Instance.Gym.AllFighters, this);
+        IconManager.Instance.PreloadFightersFromList(Singleton<GymManager>.Instance.Gym.AllFighters, this, false);
     }
 
     public override void OnResoursesLoaded()

@@ -54,7 +54,7 @@ public class LeagueVersus : FightArenaVersus
 
         timeLeft.text = Util.IntToTimeString(totalSecs);
 
-        IconManager.Instance.PreloadFightersFromList(fighters, this);
+        IconManager.Instance.PreloadFightersFromList(fighters, this, false);
     }
 
 

@@ -9,7 +9,8 @@ public class GridItem : MonoBehaviour
         selected,
         normal,
         limited,
-        inactive
+        inactive,
+        unavaiable
     }
 
     public int Pading;

@@ -24,11 +24,11 @@ public class CollectGoldIcon : CollectIconBase {
 
     public override void TryCollect()
     {
-        if (!changingState && !collectCD && Singleton<ScreensManager>.Instance.CurrentScreen != null && Common.Helpers.AccountState.User != null) {
+        if (!changingState && !collectCD && Singleton<ScreensManager>.Instance.CurrentScreen != null && AccountState.User != null) {
             collectCD = true;
             Invoke("BreakCD", 1f);
             PopFX();
-            int currency = Common.Helpers.AccountState.User.GoldStash.Count + Common.Helpers.AccountState.User.FakeGoldStash;
+            int currency = AccountState.User.GoldStash.Count + AccountState.User.FakeGoldStash;
             fountain.Emit((int)(60 * Mathf.InverseLerp(-100, 1000, currency)));
             Obravel.Logger.Log.i("[CollectIconBase] GymItemGenerateRequest Collected gold: " + currency);
             howMuch.text = "+" + currency;
@@ -37,7 +37,7 @@ public class CollectGoldIcon : CollectIconBase {
             Obravel.Logger.Log.i("[CollectIconBase] Collecting gold...");
             if((Singleton<ScreensManager>.Instance.CurrentScreen.ScreenType == MMAScreen_Type.Main) && !((MainScreen)Singleton<ScreensManager>.Instance.CurrentScreen).onTapTutorial) {
                 Singleton<AudioManager>.Instance.UIPlayOneShot(UIOneShots.GOLD);
-                Singleton<GoldStashManager>.Instance.CollectGoldStash(() => { });
+                Singleton<GoldStashManager>.Instance.CollectGoldStash(() => { }, null);
             }
         }
     }

@@ -2,8 +2,6 @@ using System;
 using System.Linq;
 using Common.Models.StorageModels.GridStorageItems;
 using UnityEngine;
-using Obravel.Globalization;
-using StorageItems=Common.Models.StorageModels.StorageItems;
 using Obravel.Storage;
 using Obravel.Logger;
 using Common.Operations.RequestAndResponse;

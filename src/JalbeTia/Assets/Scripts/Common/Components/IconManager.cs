@@ -1,12 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Common.CrossCommunication;
 using Common.Models.StorageModels.GridStorageItems;
 using UnityEngine;
 using System.IO;
 using Common.Enums;
 using Common.Helpers;
+using Common.Operations.DataTransferObjects;
 
 public class IconManager : Singleton<IconManager>
 {

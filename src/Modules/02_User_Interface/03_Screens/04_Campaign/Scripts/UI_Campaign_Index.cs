@@ -1,17 +1,14 @@
 using Assets.Scripts.User;
 using Common.Enums;
-using Common.Essentials;
 using Common.Helpers;
 using Common.Models.StorageModels.GridStorageItems;
 using Common.Operations.DataTransferObjects;
-using Common.Operations.Notifications;
 using Common.Operations.RequestAndResponse;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using Obravel.Localization;
 using Obravel.Storage;
 using Obravel.Logger;
 public class Campaign_Index: GridScreen
@@ -98,7 +95,7 @@ public class Campaign_Index: GridScreen
             for (var i = 0; i < progress; i++)
                 if (Singleton<GymManager>.Instance.Gym.CampaignFighters.Count > i)
                     topFighters.Add(Singleton<GymManager>.Instance.Gym.CampaignFighters[i].GetDTO().Id, new FighterInfo(Singleton<GymManager>.Instance.Gym.CampaignFighters[i].GetDTO()));
-            Singleton<IconManager>.Instance.PreloadFightersFromList(topFighters, this);
+            Singleton<IconManager>.Instance.PreloadFightersFromList(topFighters, this, false);
         },
         new GetCampaignFightersRequest(),
         delegate (short code)

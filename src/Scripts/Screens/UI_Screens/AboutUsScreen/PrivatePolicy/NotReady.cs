@@ -4,7 +4,7 @@ public class NotReady : MMAScreen
 {
     public override void Open(bool shouldAnimate)
     {
-        ScreensManager.Instance.CloseCurrentNavigationPanel();
+        ScreensManager.Instance.CloseCurrentNavigationPanel(false);
         base.Open(false);
     }
 

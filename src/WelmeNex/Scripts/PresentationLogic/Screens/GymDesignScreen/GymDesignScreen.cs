@@ -359,7 +359,7 @@ public class GymDesignScreen : MMAScreen {
     }
 
     if (Singleton<GymDesignManager>.Instance.CurrentGym.SetItemPosition(selectedInventoryItem.GetBoughtItem(), placeOnGrid)) {
-      item.SaveGymPosition();
+      item.SaveGymPosition(false);
       SetRemoveAll();
       return true;
     }
@@ -386,7 +386,7 @@ public class GymDesignScreen : MMAScreen {
     inventory.scrollView.enabled = false;
 
     if (inventoryItem.GetItem() == null) {
-      var newGymItem = Singleton<GymDesignManager>.Instance.CurrentGym.SpawnOnGym(inventoryItem.GetBoughtItem());
+      var newGymItem = Singleton<GymDesignManager>.Instance.CurrentGym.SpawnOnGym(inventoryItem.GetBoughtItem(), false, false);
       newGymItem.SetPressCallbacks(ItemPressed, ItemReleased);
       newGymItem.ShowSelectedGrid();
       newGymItem.Hover();

@@ -473,7 +473,7 @@ public class CharacterCustomization : MMAScreen
                     {
                         response.ID, response
                     }
-                }, this);
+                }, this, false);
 
             //refreshing of SimpleDTOs has to happen before we can proceed
 

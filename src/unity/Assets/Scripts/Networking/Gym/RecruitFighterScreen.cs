@@ -26,19 +26,19 @@ public class RecruitFighterScreen : MMAScreen
             {
                 Log.i("[RecruitFighterScreen] UpdateView succeded");
                 Singleton<GymManager>.Instance.Gym.RefreshFighters(response);
-                StartCoroutine(ScreenElementsManager.PopulateFighters(fightersGrid, fighterItem, Singleton<GymManager>.Instance.Gym.AllFighters, RecruitFighter));
+                StartCoroutine(ScreenElementsManager.PopulateFighters(fightersGrid, fighterItem, Singleton<GymManager>.Instance.Gym.AllFighters, RecruitFighter, null, null));
             }, new UserFightersRequest(), (short errorCode) => OperationErrorHandler.SimpleMessageShowPopup(errorCode));
         }
         else
         {
-            StartCoroutine(ScreenElementsManager.PopulateFighters(fightersGrid, fighterItem, Singleton<GymManager>.Instance.Gym.AllFighters, RecruitFighter));
+            StartCoroutine(ScreenElementsManager.PopulateFighters(fightersGrid, fighterItem, Singleton<GymManager>.Instance.Gym.AllFighters, RecruitFighter, null, null));
         }
     }
 
     public void RecruitFighter(FighterInformationElements selectedFighter)
     {
         fighter = selectedFighter.FighterBase;
-        Singleton<PopupSystem>.Instance.ShowConfirmationPopup(string.Format(ScriptLocalization.Screens_Popup.fighter_recruitConfirm, fighter.fighterSimpleDTO.FighterInfo().FirstName), OnRecruitConfirmed);
+        Singleton<PopupSystem>.Instance.ShowConfirmationPopup(string.Format(ScriptLocalization.Screens_Popup.fighter_recruitConfirm, fighter.fighterSimpleDTO.FighterInfo().FirstName), OnRecruitConfirmed, null);
     }
 
     void OnRecruitConfirmed()

@@ -1,6 +1,4 @@
 using UnityEngine;
-using Common.Js.Database.Models;
-using Common.Models.GymModels;
 using Obravel.Common;
 using Assets.Scripts.Helper;
 using Common.Models.StorageModels.GridStorageItems;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Obravel.Extentions.Components;
 using Obravel.Common;
 using Obravel.Logger;
 using Obravel.Operations.CustomOperations;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using Common.Meta;
 
 public class SuccessPopup_RT : MonoBehaviour {
 

@@ -12,7 +12,6 @@ using UnityEngine;
 using Obravel.Extentions;
 using Obravel.Operations.CustomOperations;
 using Obravel.Storage;
-using Obravel.UISoundsManager;
 
 public class PointsDistribution : MMAScreen
 {

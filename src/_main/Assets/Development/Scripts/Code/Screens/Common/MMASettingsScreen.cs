@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using ObravelLibrary.Common.Extentions;
 using Common.Operations.RequestAndResponse;
 using Common.Types;
 using Obravel.Operations.CustomOperations;

@@ -4,7 +4,6 @@ using Common.Models.StorageModels.GridStorageItems;
 using I2.Loc;
 using UnityEngine;
 using Obravel.Storage;
-using Obravel.Storage.Data;
 
 public class ShopBankItems : GridScreen
 {

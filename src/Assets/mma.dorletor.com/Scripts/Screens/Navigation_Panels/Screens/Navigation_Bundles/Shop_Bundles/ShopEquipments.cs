@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Common.Models.MessageModels.Fight.Effect;
 using Common.Models.StorageModels;
 using Common.Models.StorageModels.GridStorageItems;
 using I2.Loc;
@@ -38,7 +37,7 @@ public class ShopEquipments : GridScreen
 
     public override void OnResoursesLoaded()
     {
-        PopupSystem.Instance.HideLoadingAnimation(z: -0.001f);
+        PopupSystem.Instance.HideLoadingAnimation(delay: -0.001f);
         if (!TutorialManager.Instance.isTutorial)
             FillEquipments(currentCategory);
 

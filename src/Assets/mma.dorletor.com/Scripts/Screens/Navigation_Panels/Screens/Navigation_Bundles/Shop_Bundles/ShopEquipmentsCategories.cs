@@ -49,7 +49,7 @@ public class ShopEquipmentsCategories : GridScreen
             equipmentCategoryItemElementList.Add(component);
             component.Init(itemCategorieGRSI.Key, itemCategorieGRSI.Key, _screenAtlas, OnEquipmentCategoryClicked);
         }
-        PopupSystem.Instance.HideLoadingAnimation(z: -0.001f);
+        PopupSystem.Instance.HideLoadingAnimation(delay: -0.001f);
         base.Init();
 
         if (categoryId > int.MinValue)

@@ -5,7 +5,6 @@ using Common.Models.StorageModels.GridStorageItems;
 using I2.Loc;
 using UnityEngine;
 using Obravel.Storage;
-using Obravel.Storage.Data;
 
 public class Shop_Facilities : GridScreen
 {

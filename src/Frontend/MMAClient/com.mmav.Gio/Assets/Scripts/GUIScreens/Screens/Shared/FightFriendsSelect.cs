@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using Assets.Scripts.Common;
-using Assets.Scripts.Common.DependencyInjection;
 using Assets.Scripts.User;
 using Common.Operations.DataTransferObjects;
 using Common.Operations.RequestAndResponse;

@@ -1,0 +1,4 @@
+// Video details of a MediaItem (no members are read).
+public interface IVideoInformationEntity
+{
+}
