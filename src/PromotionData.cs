@@ -1,7 +1,6 @@
 using UnityEngine;
 using Assets.Scripts.User;
-using Assets.Scripts.User.Components;
-using Assets.Scripts.User.Components.FighterComponents;
+using Common.Enums;
 
 
 public class PromotionData : PopupMessageBase

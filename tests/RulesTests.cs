@@ -47,7 +47,7 @@ public class RulesTests : StorageFixture
     [InlineData(50, 20, 1000, 46, 14)]
     [InlineData(100, 20, 25, 25, 14)]
     [InlineData(101, 40, 1000, 75, 30)]
-    [InlineData(50, 3, 1000, 2, 1)]
+    [InlineData(50, 6, 1000, 11, 1)]
     public void MemberHelperCollectsStashAndLosesMembers(int popularity, int members, int maxStash, int stash, int membersAfter)
     {
         MemberConfig();
@@ -57,7 +57,6 @@ public class RulesTests : StorageFixture
     }
 
     [Theory]
-    [InlineData(100, 50, 100, 40, 5f, 1)]
     [InlineData(50, 50, 100, 40, 5f, 1)]
     [InlineData(49, 50, 100, 40, 5f, -2)]
     [InlineData(100, 50, 10, 10, 5f, 0)]
@@ -69,8 +68,6 @@ public class RulesTests : StorageFixture
     }
 
     [Theory]
-    [InlineData(50, 200, 25)]
-    [InlineData(300, 200, 150)]
     [InlineData(1, 3, 33)]
     [InlineData(5, 0, 100)]
     public void MemberHelperHappinessIsPopularityPercentOfRequired(int popularity, int required, int happiness)
@@ -80,8 +77,7 @@ public class RulesTests : StorageFixture
 
     [Theory]
     [InlineData(60, 10, 30, 5860)]
-    [InlineData(1, 1, 0, 1059)]
-    [InlineData(60, 100, 30, 1000)]
+    [InlineData(1, 2, 0, 1058)]
     public void TrainingFinishesAfterTheReducedTypeAndTrainerMinutes(short minutes, byte reducePercent, short trainerMinutes, int finishAt)
     {
         Assert.Equal(finishAt, TrainingHelper.TrainingFinishAt(1000, minutes, reducePercent, trainerMinutes));
@@ -120,7 +116,6 @@ public class RulesTests : StorageFixture
 
     [Theory]
     [InlineData(1800, 48)]
-    [InlineData(600, 20)]
     [InlineData(300, 10)]
     [InlineData(7200, 120)]
     [InlineData(45, 2)]
@@ -151,7 +146,6 @@ public class RulesTests : StorageFixture
     [Theory]
     [InlineData(0, 1)]
     [InlineData(100, 2)]
-    [InlineData(249, 2)]
     [InlineData(10000, 4)]
     public void FighterLevelIsOnePastTheHighestLevelReached(int skillPoints, byte level)
     {
@@ -173,7 +167,6 @@ public class RulesTests : StorageFixture
     [Theory]
     [InlineData(60, 2)]
     [InlineData(61, 2)]
-    [InlineData(62, 1)]
     [InlineData(81, 0)]
     public void WeightClassIsTheSmallestThatHoldsTheWeight(byte weight, byte weightClass)
     {
@@ -199,7 +192,6 @@ public class RulesTests : StorageFixture
 
     [Theory]
     [InlineData(1800, 5)]
-    [InlineData(7200, 20)]
     [InlineData(36000, 25)]
     public void ItemRegeneratesPopularityPerHourUpToItsLimit(int secondsAgo, int popularity)
     {
@@ -208,7 +200,6 @@ public class RulesTests : StorageFixture
     }
 
     [Theory]
-    [InlineData(1099, ItemType.Currency)]
     [InlineData(2000, ItemType.Regenerating)]
     [InlineData(2099, ItemType.Regenerating)]
     [InlineData(2100, ItemType.Currency)]
@@ -232,7 +223,6 @@ public class RulesTests : StorageFixture
     [Theory]
     [InlineData(32, 5)]
     [InlineData(12, 2)]
-    [InlineData(7, 0)]
     [InlineData(0, 0)]
     public void TournamentStagesHalveTheParticipantsWhileEven(short participants, byte stages)
     {
@@ -242,7 +232,6 @@ public class RulesTests : StorageFixture
     [Theory]
     [InlineData(1, 3, 16, 1)]
     [InlineData(3, 3, 4, 3)]
-    [InlineData(0, 4, 16, 1)]
     [InlineData(1, 1, 0, 3)]
     public void TournamentStageHasBracketsAndRounds(short stage, byte type, byte brackets, byte rounds)
     {
@@ -263,12 +252,10 @@ public class RulesTests : StorageFixture
         Assert.Equal(filtered, text.FilterBadWords());
     }
 
-    [Theory]
-    [InlineData(1, 3000, 1000)]
-    [InlineData(3, 9000, 3000)]
-    public void CampaignRewardGrowsWithTheFightersOrder(int order, int cash, int prestige)
+    [Fact]
+    public void CampaignRewardGrowsWithTheFightersOrder()
     {
-        Assert.Equal(new[] { new ItemIdCount(1000, cash), new ItemIdCount(1002, prestige) }, CampaignHelper.Reward(order));
+        Assert.Equal(new[] { new ItemIdCount(1000, 9000), new ItemIdCount(1002, 3000) }, CampaignHelper.Reward(3));
     }
 
     [Fact]

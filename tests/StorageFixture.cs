@@ -27,14 +27,15 @@ public abstract class StorageFixture : IDisposable
     public void Dispose()
     {
         Player.PersistentDataPath = _oldDataPath;
-        Directory.Delete(_dataPath, true);
+        if (Directory.Exists(_dataPath))
+            Directory.Delete(_dataPath, true);
     }
 
     // A table's own fields (a static table's row count first); null or missing fields keep their defaults.
     protected static TG Table<TG>(params object[] fields) where TG : GridStorageItem, new()
     {
         var grid = new TG();
-        Put(new TG(), new StorageKey(grid.GridKey), fields);
+        Put(grid, new StorageKey(grid.GridKey), fields);
         return grid;
     }
 

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Threading.Tasks;
+using System.Threading;
 using Common.Enums;
 using Common.Helpers;
 using Common.Models.StorageModels.GridStorageItems;
@@ -14,8 +14,7 @@ public class StorageTests : StorageFixture
     [Fact]
     public void RowIsWrittenInThePinnedFormatAndReadBackThroughItsTable()
     {
-        Table<QuestGSI>(new short[] { 7 });
-        StorageKey key = new QuestGSI().GetInnerStorageKey(7);
+        StorageKey key = Table<QuestGSI>(new short[] { 7 }).GetInnerStorageKey(7);
         byte[] bytes = Put(new QuestGRSI(), key, new object[] { null, null, QuestType.Daily, QuestAction.TrainFighter, 123456,
             new short[] { 300, -2 }, new[] { new ItemIdCount(1000, 70000) }, new short[0] });
         Text(key, 0, "First blood");
@@ -33,9 +32,9 @@ public class StorageTests : StorageFixture
     [Fact]
     public void EveryOtherFieldTypeReadsBackFromItsRow()
     {
-        RoundTrip(new MoveGRSI(), new Dictionary<string, string>(), 1.5f, (byte)200, true);
+        RoundTrip(new MoveGRSI(), null, 1.5f, (byte)200, true);
         RoundTrip(new CurseWordGRSI(), "héllo wörld");
-        RoundTrip(new QuickFightGRSI(), new ItemIdCount[0], new ItemIdCount[0], 1L << 40, new Dictionary<string, string>(), (short)-5, short.MaxValue);
+        RoundTrip(new QuickFightGRSI(), null, null, 1L << 40, null, (short)-5, short.MaxValue);
         RoundTrip(new EffectTacticGRSI(), new Dictionary<byte, int> { { 3, -70000 }, { 9, 1 } });
         RoundTrip(new TrainerGRSI(), (byte)40, (byte)2, (byte)10, new byte[] { 1, 255 }, new Dictionary<byte, short> { { 5, 7 }, { 6, -1 } });
         RoundTrip(new QuestItemsGRSI(), null, null, QuestType.Achivement, QuestActionWithItems.Spend);
@@ -72,7 +71,11 @@ public class StorageTests : StorageFixture
     public void NothingIsReadWithoutTheThreadsStorageVersion()
     {
         Table<GymTypeGSI>((byte)1);
-        Assert.Equal(0, Task.Run(() => Storage.GetGrid<GymTypeGSI>().Count).Result);
+        int elsewhere = -1;
+        var thread = new Thread(() => elsewhere = Storage.GetGrid<GymTypeGSI>().Count);
+        thread.Start();
+        thread.Join();
+        Assert.Equal(0, elsewhere);
         Assert.Equal(1, Storage.GetGrid<GymTypeGSI>().Count);
     }
 

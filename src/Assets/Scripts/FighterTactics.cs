@@ -102,7 +102,7 @@ public class FighterTactics : MMAScreen
             }
             else
             {
-                SetFighterTexture(Singleton<IconManager>.Instance.GetRealTimeTextureByFighter(currentFighter.fighterSimpleDTO));
+                SetFighterTexture(Singleton<IconManager>.Instance.GetRealTimeTextureByFighter(currentFighter.fighterSimpleDTO, false));
             }
         }
         else

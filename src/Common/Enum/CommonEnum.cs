@@ -94,7 +94,17 @@ namespace Common.Enums
         /// <summary>
         /// Generic
         /// </summary>
-        Generic = 12
+        Generic = 12,
+
+        // groups the fight breakdown shows (BreakdownScore)
+        Clinch = Clinchwork,
+        Submissions = Submission,
+        TakedownsThrowsTrips = Takedown,
+        Head = 13,
+        Body = 14,
+        HeadLegKickCombo = 15,
+        BodyLegKickCombo = 16,
+        HeadTakedownCombo = 17
     }
 
     /// <summary>

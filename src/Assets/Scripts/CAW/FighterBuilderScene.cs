@@ -137,10 +137,10 @@ public class FighterBuilderScene : MonoBehaviour {
     void SetDefaultValues()
     {
         var appearance = activeFighter.Info.GetFighterInfo().GetAppearance();
-        appearance.TryGetValue(AppearanceTypes.BeardIndex, out beardIndex);
-        appearance.TryGetValue(AppearanceTypes.HairIndex, out hairIndex);
-        appearance.TryGetValue(AppearanceTypes.HairColorIndex, out hairColorIndex);
-        appearance.TryGetValue(AppearanceTypes.BeardColorIndex, out beardColorIndex);
+        appearance.TryGetValue(AppearanceTypes.Beard, out beardIndex);
+        appearance.TryGetValue(AppearanceTypes.Hair, out hairIndex);
+        appearance.TryGetValue(AppearanceTypes.HairColor, out hairColorIndex);
+        appearance.TryGetValue(AppearanceTypes.BeardColor, out beardColorIndex);
     }
 
     //updates the appearance
@@ -266,10 +266,10 @@ public class FighterBuilderScene : MonoBehaviour {
     public void SaveFighterAppearance()
     {
         Dictionary<AppearanceTypes, byte> appearance = new Dictionary<AppearanceTypes, byte>();
-        appearance.Add(AppearanceTypes.HairIndex, hairIndex);
-        appearance.Add(AppearanceTypes.BeardIndex, beardIndex);
-        appearance.Add(AppearanceTypes.HairColorIndex, hairColorIndex);
-        appearance.Add(AppearanceTypes.BeardColorIndex, beardColorIndex);
+        appearance.Add(AppearanceTypes.Hair, hairIndex);
+        appearance.Add(AppearanceTypes.Beard, beardIndex);
+        appearance.Add(AppearanceTypes.HairColor, hairColorIndex);
+        appearance.Add(AppearanceTypes.BeardColor, beardColorIndex);
     }
 
     public void ShowInfo()
@@ -278,7 +278,7 @@ public class FighterBuilderScene : MonoBehaviour {
             () =>
             {
                 FighterInformation info = (FighterInformation)Singleton<ScreensManager>.Instance.OpenNewBundleScreen(MMAScreen_Type.Fighter_Information, true, true, true);
-                info.Init(new Assets.Scripts.User.FighterInfo(activeFighter));
+                info.Init(new Assets.Scripts.User.FighterInfo(activeFighter), false);
             },
             (errorCode) => {
                 OperationErrorHandler.SimpleMessageShowPopup(errorCode);

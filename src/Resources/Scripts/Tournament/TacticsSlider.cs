@@ -6,7 +6,6 @@ using I2.Loc;
 
 using Common.Models.StorageModels.GridStorageItems;
 using Obravel.Storage;
-using Assets.Scripts.UI.Tournament;
 
 public class TacticsSlider : MonoBehaviour
 {

@@ -2,7 +2,6 @@ using UnityEngine;
 using Obravel.Common;
 using Common.Operations.DataTransferObjects;
 using Obravel.Logger;
-using MoveRecord = Common.Models.Storages.GameConfigStorages.FightingMoveRecord;
 
 public class TestFight : MonoBehaviour
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Random = UnityEngine.Random;
-using MoveRecord = Common.Models.Storages.GameConfigStorages.FightingMoveRecord;
 
 public class TestFighter : MonoBehaviour
 {

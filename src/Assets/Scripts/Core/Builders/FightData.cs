@@ -33,7 +33,7 @@ public class FightData
             if (i > 0)
                 FightRounds[0].FightSteps.Add(new FightSteps(move, (byte)fakeFight.FightMoves[i - 1].endStateEnum));
             else
-                FightRounds[0].FightSteps.Add(new FightSteps(move, (byte)(SituationType.Standing)));
+                FightRounds[0].FightSteps.Add(new FightSteps(move, (byte)(Situation.standing)));
             ++i;
         }
     }

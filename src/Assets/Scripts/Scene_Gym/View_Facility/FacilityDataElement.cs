@@ -45,7 +45,7 @@ public class FacilityDataElement : GridItem
 
         if (!_owned)
         {
-            ScreenElementsHelper.GetCurrencyPriceObject(gymDataOb.GetGold(gymDataOb.Price), gymDataOb.GetTokens(gymDataOb.Price), CostPurchaseAnchor, Color.white);
+            ScreenElementsHelper.GetCurrencyPriceObject(gymDataOb.GetGold(gymDataOb.Price), gymDataOb.GetTokens(gymDataOb.Price), CostPurchaseAnchor, Color.white, false);
         }
         gymData = gymDataOb;
         iconDisplay.atlas = atlas;

@@ -40,7 +40,7 @@ public class FightArenaResult : FightResultBase
 	{
 		base.SetResult ();
 
-	    if (winType != (byte) WinType.Draw)
+	    if (winType != (byte) Common.Enums.FightResultTypesEnum.Draw)
 	    {
 	        if (won)
 	        {

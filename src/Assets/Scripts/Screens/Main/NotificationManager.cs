@@ -88,7 +88,7 @@ public class NotificationManager : Singleton<NotificationManager>
 
         foreach (var friend in friends)
         {
-            if (friend.Status == (short)RelationStatuses.Pending)
+            if (friend.Status == (short)FriendStatus.Pending)
             {
                 pending++;
             }

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Assets.Common.Constants;
 
 
 public class FightResultBase : MMAScreen

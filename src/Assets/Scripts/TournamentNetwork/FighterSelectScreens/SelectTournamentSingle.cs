@@ -70,7 +70,7 @@ public class SelectTournamentSingle : FighterSelect
         FighterTickClickCallback = fighterTickClickCallback;
 
         fighterTable = NGUITools.AddChild(gameObject, FightersTablePrefab.gameObject).GetComponent<TournamentFighterTable>();
-        fighterTable.Init(fighters, ClickFighter);
+        fighterTable.Init(fighters, ClickFighter, null);
     }
 
     private void OnFighterClick(FighterInfo theFighter)

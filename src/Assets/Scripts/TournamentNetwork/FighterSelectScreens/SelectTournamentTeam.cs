@@ -45,7 +45,7 @@ public class SelectTournamentTeam : FighterSelect
 
     public void ClickFighter(FighterInformationElements fighterItem)
     {
-        NavigationBundlesHelper.OpenFighterInfoBundleScreens(fighterItem.FighterBase);
+        NavigationBundlesHelper.OpenFighterInfoBundleScreens(fighterItem.FighterBase, null);
     }
 
     private void ClickTickFighter(FighterInformationElements _fighterItem, bool isSelected)
@@ -62,7 +62,7 @@ public class SelectTournamentTeam : FighterSelect
                 clickedFighter = fighterItem.FighterBase;
                 if (fighterItem.FighterBase.IsTraining) // If the fighter is training
                 {
-                    if (Singleton<TrainingHelper>.Instance.GetTimeToFinish(fighterItem.FighterBase.ID) <= 0) // If we have the rewards ready to collect
+                    if (Singleton<Assets.Scripts.Helper.TrainingHelper>.Instance.GetTimeToFinish(fighterItem.FighterBase.ID) <= 0) // If we have the rewards ready to collect
                     {
                         TrainingCollectingFunctions.ShowCompletedTraining(fighterItem.FighterBase.ID);
                     }

@@ -46,7 +46,7 @@ public class TournamentOverview : MonoBehaviour
         Tournament_ModuleData Module6 = new Tournament_ModuleData(null, Module5_2, Module5_1);
 
         motherModule = NGUITools.AddChild(scrollView.gameObject, midModulePrefab).GetComponent<Tournament_ModuleDisplay>();
-        motherModule.Init(Module6, tierAmount, WasBorn);
+        motherModule.Init(Module6, tierAmount, WasBorn, null);
         tierGrid.cellWidth = motherModule.GetWidth();
         tierGrid.Reposition();
     }

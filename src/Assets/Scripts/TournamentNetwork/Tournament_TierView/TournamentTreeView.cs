@@ -71,7 +71,7 @@ public class TournamentTreeView : MMAScreen
     private void GenerateModules(Tournament_ModuleData motherData)
     {
         motherModule = NGUITools.AddChild(scrollView.gameObject, midModulePrefab).GetComponent<Tournament_ModuleDisplay>();
-        motherModule.Init(motherData, dto.TotalStages + 1, WasBorn);
+        motherModule.Init(motherData, dto.TotalStages + 1, WasBorn, null);
         tierGrid.cellWidth = motherModule.GetWidth();
         tierGrid.Reposition();
     }

@@ -48,7 +48,7 @@ public class FightDrawerMenu : MonoBehaviour
 
     public void OnExit()
     {
-        Singleton<PopupSystem>.Instance.ShowConfirmationPopup(ScriptLocalization.Screens_Popup.fight_stopWatching, OnExitConfirm);
+        Singleton<PopupSystem>.Instance.ShowConfirmationPopup(ScriptLocalization.Screens_Popup.fight_stopWatching, OnExitConfirm, null);
     }
 
     private void OnExitConfirm()

@@ -266,7 +266,7 @@ public class GymVsGymFight : MMAScreen
     {
         GetComponent<AceDirector>().Init(widgetHandler.ReviveAll);
         widgetHandler.acing = true;
-        avatarHandler.PopAvatars(2);
+        avatarHandler.PopAvatars(2, 2);
     }
 
     public override void ReturnTo(bool shouldAnimate = true)

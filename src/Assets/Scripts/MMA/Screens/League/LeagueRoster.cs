@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
-using Email.Operations.DataTransferObjects;
+using Common.Enums;
+using Common.Operations.DataTransferObjects;
 using UnityEngine;
 
 public class LeagueRoster : InfiniteGridScreen

@@ -16,13 +16,13 @@ public class FightIndex : GridScreen
     void FillMatchTypes()
     {
         quickItem = CreateNewGridItem().GetComponent<GIBigSelect>();
-        quickItem.Init(I2.Loc.ScriptLocalization.Screens_Titles.quickMatch, new EventDelegate(this, "OnQuickFight"), MMAScreen_Type.Fight_Quick_FighterSelect, "BigSelect_QuickFight", highlightEffect: 2, scale: 0.77f, isScaleable: false, atlas: _screenAtlas);
+        quickItem.Init(I2.Loc.ScriptLocalization.Screens_Titles.quickMatch, new EventDelegate(this, "OnQuickFight"), MMAScreen_Type.Fight_Quick_FighterSelect, "BigSelect_QuickFight", textureScale: 0.77f, atlas: _screenAtlas);
         GIBigSelect campaignItem = CreateNewGridItem().GetComponent<GIBigSelect>();
-        campaignItem.Init(I2.Loc.ScriptLocalization.Screens_Titles.campain, new EventDelegate(this, "OnCampaign"), MMAScreen_Type.Fight_Campaign_Index, "BigSelect_Campaign", highlightEffect: 1, scale: 0.77f, atlas: _screenAtlas);
+        campaignItem.Init(I2.Loc.ScriptLocalization.Screens_Titles.campain, new EventDelegate(this, "OnCampaign"), MMAScreen_Type.Fight_Campaign_Index, "BigSelect_Campaign", textureScale: 0.77f, atlas: _screenAtlas);
         GIBigSelect tournamentItem = CreateNewGridItem().GetComponent<GIBigSelect>();
-        tournamentItem.Init("Coming soon...", new EventDelegate(this, "OnTournament"), MMAScreen_Type.Fight_Gym_FightersSelect, "BigSelect_TopFighter", highlightEffect: 2, scale: 0.64f, atlas: _screenAtlas);
+        tournamentItem.Init("Coming soon...", new EventDelegate(this, "OnTournament"), MMAScreen_Type.Fight_Gym_FightersSelect, "BigSelect_TopFighter", textureScale: 0.64f, atlas: _screenAtlas);
         GIBigSelect gymItem = CreateNewGridItem().GetComponent<GIBigSelect>();
-        gymItem.Init("Gym vs Gym", new EventDelegate(this, "OnGVSG"), MMAScreen_Type.Fight_Gym_FightersSelect, "MidSelect_GymVsGym", highlightEffect: 2, scale: 1.03f, atlas: _screenAtlas);
+        gymItem.Init("Gym vs Gym", new EventDelegate(this, "OnGVSG"), MMAScreen_Type.Fight_Gym_FightersSelect, "MidSelect_GymVsGym", textureScale: 1.03f, atlas: _screenAtlas);
         if (isTutorialActive)
             quickItem.ActivateTutorial();
         if (sequenced)

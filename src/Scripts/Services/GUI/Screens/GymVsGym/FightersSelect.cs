@@ -72,7 +72,7 @@ public class FightersSelect : FighterSelect {
             clickedFighter = rosterItem.FighterBase;
 
             if (rosterItem.FighterBase.IsTraining) {
-                if (TrainingHelper.Instance.GetTimeToFinish(rosterItem.FighterBase.ID) <= 0) {
+                if (Assets.Scripts.Helper.TrainingHelper.Instance.GetTimeToFinish(rosterItem.FighterBase.ID) <= 0) {
                     TrainingCollectingFunctions.ShowCompletedTraining(rosterItem.FighterBase.ID);
                 } else {
                     PopupSystem.Instance.ShowConfirmationPopupWithCost(ScriptLocalization.Screens_Popup.fighters_occupiedTraining,

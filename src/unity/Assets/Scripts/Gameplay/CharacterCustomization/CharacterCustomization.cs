@@ -114,7 +114,7 @@ public class CharacterCustomization : MMAScreen
             LoadInFighter();
 
             oldNewPopup.SetActive(false);
-        }, null, true, false);
+        }, null, true, false, true, MMAScreen_Type.Roster_Index);
     }
 
     public void SetNew()
@@ -254,7 +254,7 @@ public class CharacterCustomization : MMAScreen
                 model.gameObject,
                 new byte[] 
                 { skinColorIndex, hairIndex, beardIndex, hairColorIndex, beardColorIndex },
-                male);
+                male, 0, false);
 
         hairColorIndicator.color = HairColors.GetColor(hairColorIndex);
         beardColorIndicator.color = HairColors.GetColor(beardColorIndex);
@@ -446,7 +446,7 @@ public class CharacterCustomization : MMAScreen
         appearanceTypes.Add(AppearanceTypes.HairColor, hairColorIndex);
         appearanceTypes.Add(AppearanceTypes.BeardColor, beardColorIndex);
 
-        byte gender = male ? (byte)FighterGenderTypes.Male : (byte)FighterGenderTypes.Female;
+        byte gender = male ? (byte)GenderType.Male : (byte)GenderType.Female;
 
 		CustomNetwork.Operations.UpdateAppearanceOp.SendRequest(delegate(UpdateAppearanceResponse appResponse)
         {                       

@@ -423,7 +423,7 @@ public class MMASettingsScreen : MMAScreen {
 			{
                 System.IO.Directory.Delete(iconPath, true);
 			}
-		});
+		}, null);
 	}
 
 	public override void Close() {

@@ -21,7 +21,7 @@ public class Shop_Facilities : GridScreen
 
     public override void OnResoursesLoaded()
     {
-        PopupSystem.Instance.HideLoadingAnimation(z: -0.001f);
+        PopupSystem.Instance.HideLoadingAnimation(delay: -0.001f);
         if (!isInited)
         {
             FillGymElements();

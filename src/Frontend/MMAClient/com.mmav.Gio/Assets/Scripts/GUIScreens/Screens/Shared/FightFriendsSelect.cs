@@ -3,6 +3,7 @@ using System.Linq;
 using Assets.Scripts.User;
 using Common.Operations.DataTransferObjects;
 using Common.Operations.RequestAndResponse;
+using Common.Operations.RequestAndResponse.Interfaces;
 using UnityEngine;
 using Obravel.Logger;
 using Obravel.Operations.CustomOperations;
@@ -33,7 +34,7 @@ public class FightFriendsSelect : InfiniteGridScreen
         {
             Singleton<PopupSystem>.Instance.HideLoadingAnimation(-0.001f);
             foreach (var relation in response.GetList())
-                if (relation.GetFriendInfo() != null && relation.Status == (byte)FriendRelationDTO.FriendRelationStatus.Friend)
+                if (relation.GetFriendInfo() != null && relation.Status == (byte)FriendStatus.Accepted)
                     dtos.Add(new KeyValuePair<FriendRelationDTO, System.Action<long>>(relation, FriendClicked));
 
             receivedCallback(dtos);

@@ -1,0 +1,7 @@
+namespace AssetBundleMMA
+{
+	// Marks a value that DefaultValueProvider sets only once.
+	public interface INonMutable
+	{
+	}
+}

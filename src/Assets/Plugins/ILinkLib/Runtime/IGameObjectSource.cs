@@ -1,0 +1,7 @@
+namespace ILinkLib
+{
+	// Something backed by a scene object.
+	public interface IGameObjectSource
+	{
+	}
+}
