@@ -15,7 +15,7 @@ public static class FirstScene
     private static readonly string[] Managers =
     {
         "GameManager", "GymManager", "GymDesignManager", "FightManager", "PurchasesTool", "AudioManager", "IconManager", "Invoker",
-        "Assets.Scripts.Helper.TrainingHelper", "Assets.Scripts.Helper.RestingHelper", "GuestCoachManager", "AchievementManager",
+        "Assets.Scripts.Helper.TrainingHelper", "Assets.Scripts.Helper.RestingHelper", "Assets.Common.Helpers.FighterHelper", "GuestCoachManager", "AchievementManager",
         "NewsManager", "NotificationManager", "NavigationQuestsManager", "EventsManager", "GoldStashManager", "TournamentBuilder",
         "OneSignalHandler", "LoadingManager"
     };

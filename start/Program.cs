@@ -128,7 +128,7 @@ public static class Program
         var sb = new StringBuilder("--- screen ---\n");
         foreach (Transform root in Roots())
         {
-            if (root.GetComponent<UIRoot>() != null) Print(root, root.name, sb);
+            if (root.GetComponents<UIRoot>().Length > 0) Print(root, root.name, sb);
         }
         Console.Write(sb.ToString());
         Console.Out.Flush();

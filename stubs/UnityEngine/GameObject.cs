@@ -86,8 +86,14 @@ namespace UnityEngine
 		public T GetComponent<T>() { return (T)(object)GetOrBlank(typeof(T)); }
 		public Component GetComponent(Type type) { return GetOrBlank(type); }
 		public Component GetComponent(string type) { return components.FirstOrDefault(c => !c.destroyed && c.GetType().Name == type); }
-		public T[] GetComponents<T>() { return components.Where(c => !c.destroyed && c is T).Cast<T>().ToArray(); }
-		public Component[] GetComponents(Type type) { return components.Where(c => !c.destroyed && type.IsInstanceOfType(c)).ToArray(); }
+		public T[] GetComponents<T>() { return GetComponents(typeof(T)).Cast<T>().ToArray(); }
+		public Component[] GetComponents(Type type)
+		{
+			// A blank placeholder holds a few of the engine's own components (audio sources...) that a prefab's code takes by index.
+			if (blank && GetComponentRaw(type) == null && Placeholders.CanCreate(type) && !typeof(MonoBehaviour).IsAssignableFrom(type) && type.Namespace == "UnityEngine")
+				for (int i = 0; i < 3; i++) AddComponent(type);
+			return components.Where(c => !c.destroyed && type.IsInstanceOfType(c)).ToArray();
+		}
 		public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
 		public T GetComponentInChildren<T>(bool includeInactive) { return (T)(object)GetComponentInChildren(typeof(T), includeInactive); }
 		public Component GetComponentInChildren(Type type) { return GetComponentInChildren(type, false); }
@@ -265,8 +271,21 @@ namespace UnityEngine
 			{
 				foreach (var f in Object.OwnFields(c.GetType()))
 				{
-					if (f.IsInitOnly || f.IsNotSerialized || f.IsDefined(typeof(HideInInspector)) || !typeof(Object).IsAssignableFrom(f.FieldType)) continue;
+					if (f.IsInitOnly || f.IsNotSerialized || f.IsDefined(typeof(HideInInspector))) continue;
 					if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
+					// Unity deserializes a serialized array or list as an empty one, never null.
+					if (f.GetValue(c) == null && (f.FieldType.IsSZArray || f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>)))
+						f.SetValue(c, f.FieldType.IsArray ? Array.CreateInstance(f.FieldType.GetElementType(), 0) : Activator.CreateInstance(f.FieldType));
+					// An array of assets (clips, textures...) holds one blank asset, so code that picks one from it finds one.
+					Type element = f.FieldType.IsSZArray ? f.FieldType.GetElementType() : null;
+					if (element != null && typeof(Object).IsAssignableFrom(element) && !typeof(Component).IsAssignableFrom(element) && element != typeof(GameObject)
+						&& ((Array)f.GetValue(c)).Length == 0 && Make(element, f.Name, c.go) is Object asset)
+					{
+						var one = Array.CreateInstance(element, 1);
+						one.SetValue(asset, 0);
+						f.SetValue(c, one);
+					}
+					if (!typeof(Object).IsAssignableFrom(f.FieldType)) continue;
 					if (f.GetValue(c) is Object cur && cur != null) continue;
 					var value = Make(f.FieldType, f.Name, c.go);
 					if (value != null) f.SetValue(c, value);

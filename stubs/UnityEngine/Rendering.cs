@@ -21,7 +21,8 @@ namespace UnityEngine
 		readonly Dictionary<string, object> props = new Dictionary<string, object>();
 		public Material(Shader shader) { this.shader = shader; }
 		public Material(Material source) { shader = source.shader; props = new Dictionary<string, object>(source.props); }
-		internal Material() { }
+		// A renderer's own material uses the engine's default shader.
+		internal Material() { shader = Shader.Find("Standard"); }
 		public Shader shader { get; set; }
 		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
 		public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }

@@ -52,7 +52,7 @@ public class LoadingManager : Singleton<LoadingManager>
     private UIRoot _uiRoot;
     private GymPrefabType loadedGymType = GymPrefabType.NotDefined;
     private byte? serverTutorialStep;
-    private bool credentialsInited;
+    private static bool credentialsInited;
 
     private class StorageProgress : UniRx.IProgress<float>
     {
@@ -65,6 +65,11 @@ public class LoadingManager : Singleton<LoadingManager>
     #endregion
 
     #region MonoBehaviour
+
+    private void Awake()
+    {
+        LogWriter.Initialize(false, null);
+    }
 
     private void Start()
     {
@@ -161,6 +166,7 @@ public class LoadingManager : Singleton<LoadingManager>
     private void LoadStorage()
     {
         Step("loading_storage", ScriptLocalization.Screens_Splash.loading_storage);
+        Obravel.Storage.Storage.Language = LocalizationHelper.GetStorageLanguage();
         StorageClient.Initialize();
         RequestHelper.SyncStorageWithServer(Connect,
             () => Fail("loading_storage", ScriptLocalization.ErrorMessages.StorageLoadingFailed),

@@ -240,7 +240,8 @@ public class ScreensManager : Singleton<ScreensManager>
 		var navPanelGo = Resources.Load<GameObject>(ResourceNavigationsPrefix + navPanel.ToString());
 
 		var newNavigationGameObject = AddUIObjectScaled(navPanelGo);
-		var newNavigationPanel = newNavigationGameObject.GetComponent<NavigationPanel>();
+		// The panel class the prefab carries is named after its type (prefab data are not written)
+		var newNavigationPanel = (NavigationPanel)newNavigationGameObject.GetComponent(typeof(NavigationPanel).Assembly.GetType(navPanel.ToString(), true, true));
 		newNavigationPanel.NavigationType = navPanel;
 		navigationPanels.Push(newNavigationPanel);
 		newNavigationPanel.SetDepth(1000 + navigationPanels.Count);

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Assets.Scripts.Helper;
 using UnityEngine;
 
@@ -21,6 +22,10 @@ public class MainScreen : MMAScreen
 	private UILabel popularityLabel;
 	[SerializeField]
 	private UILabel membersLabel;
+	[SerializeField]
+	private UILabel gymNameLabel;
+	[SerializeField]
+	private UILabel rosterLabel;
 	[SerializeField]
 	private MemberInfo memberInfoPopup;
 	[SerializeField]
@@ -46,6 +51,14 @@ public class MainScreen : MMAScreen
 	public EquipmentInterface ItemInterface { get { return itemInterface; } }
 	#endregion Properties
 
+	public override void Init()
+	{
+		base.Init();
+		memberInfoPopup.SetActiveState(false);
+		EventDelegate.Add(rosterButton.GetComponent<UIEventTrigger>().onClick, OnRosterButton);
+		EventDelegate.Add(membersButton.GetComponent<UIEventTrigger>().onClick, OnMembersButton);
+	}
+
 	public override void RefreshScreen()
 	{
 		base.RefreshScreen();
@@ -62,7 +75,30 @@ public class MainScreen : MMAScreen
 		tokenLabel.text = Util.BigNumberCommas(AccountState.User.Tokens.Count);
 		popularityLabel.text = Util.BigNumberCommas(AccountState.User.Popularity.Count + AccountState.User.FakePopularity);
 		membersLabel.text = AccountState.User.Members.Count.ToString();
+		gymNameLabel.text = AccountState.User.GymName;
+
+		Gym gym = Singleton<GymManager>.Instance.Gym;
+		rosterLabel.text = string.Format("{0}/{1}", gym.OwnedFighters.Count(), gym.CurrentGymTypeGRSI.MaxRoster);
+		memberInfoPopup.UpdateInfo();
 	}
+
+	#region Buttons
+	// A tutorial tap on the same button runs the tutorial's own action instead.
+	private void OnRosterButton()
+	{
+		if (tutorialTapAction != null)
+			return;
+		mmaManager.OpenNewNavigationPanel(MMANavigationPanel_Type.TitleWithCross, true, false);
+		NavigationBundlesHelper.OpenRosterBundleScreens();
+	}
+
+	private void OnMembersButton()
+	{
+		if (tutorialTapAction != null)
+			return;
+		memberInfoPopup.SwitchActive();
+	}
+	#endregion Buttons
 
 	public void UpdateTrainingElements()
 	{

@@ -9,6 +9,11 @@ public class GymGrid : GridCells
         if (GridCellsContainer == null || GridCellsContainer.Length == 0)
         {
             GymType gym = GetComponent<GymType>();
+            if (gym.width == 0 || gym.height == 0)
+            {
+                // A gym prefab without its grid data: a square floor of the gym type's space limit.
+                gym.width = gym.height = Mathf.CeilToInt(Mathf.Sqrt(Singleton<GymManager>.Instance.Gym.CurrentGymTypeGRSI.SpaceLimit));
+            }
             GridSize = new GridVector(gym.width, gym.height);
             InitContainer();
         }
