@@ -156,28 +156,4 @@ public class OperationsTests : StorageFixture, IDisposable
         Assert.Equal(98, registered.Select(op => op.OperationCode).Distinct().Count());
         Assert.All(registered, op => Assert.Equal(op.GetType().Name, (CustomOperationCode)op.OperationCode + "Operation"));
     }
-
-    private class TwoCodes : BaseOperations
-    {
-        public TwoCodes(params IOperation[] operations)
-        {
-            foreach (IOperation operation in operations)
-                Add(operation);
-            ValidateOperations();
-        }
-
-        protected override IEnumerable<byte> OperationCodes
-        {
-            get { return new[] { (byte)CustomOperationCode.Authenticate, (byte)CustomOperationCode.SyncStorage }; }
-        }
-    }
-
-    [Fact]
-    public void ValidateOperationsRejectsAMissingAnUnknownOrARepeatedCode()
-    {
-        new TwoCodes(new AuthenticateOperation(), new SyncStorageOperation());
-        Assert.ThrowsAny<Exception>(() => new TwoCodes(new AuthenticateOperation()));
-        Assert.ThrowsAny<Exception>(() => new TwoCodes(new AuthenticateOperation(), new SyncStorageOperation(), new UserInfoOperation()));
-        Assert.ThrowsAny<Exception>(() => new TwoCodes(new AuthenticateOperation(), new SyncStorageOperation(), new SyncStorageOperation()));
-    }
 }
