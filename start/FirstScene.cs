@@ -2,44 +2,42 @@
 // managers, and the persistent managers that Singleton<T> finds. It also starts and stops the game server stand-in.
 using System;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 
 public static class FirstScene
 {
     // Components of the "UI Root" object and of its children (the UI managers).
-    private static readonly string[] UiRootComponents = { "UIRoot", "ScreensManager" };
-    private static readonly string[] UiManagers = { "PopupSystem", "TutorialManager" };
+    private static readonly Type[] UiRootComponents = { typeof(UIRoot), typeof(ScreensManager) };
+    private static readonly Type[] UiManagers = { typeof(PopupSystem), typeof(TutorialManager) };
 
     // Persistent managers, each on its own object under "Managers"; LoadingManager starts the loading in its Start.
-    private static readonly string[] Managers =
+    private static readonly Type[] Managers =
     {
-        "GameManager", "GymManager", "GymDesignManager", "FightManager", "PurchasesTool", "AudioManager", "IconManager", "Invoker",
-        "Assets.Scripts.Helper.TrainingHelper", "Assets.Scripts.Helper.RestingHelper", "Assets.Common.Helpers.FighterHelper", "GuestCoachManager", "AchievementManager",
-        "NewsManager", "NotificationManager", "NavigationQuestsManager", "EventsManager", "GoldStashManager", "TournamentBuilder",
-        "OneSignalHandler", "LoadingManager"
+        typeof(GameManager), typeof(GymManager), typeof(GymDesignManager), typeof(FightManager), typeof(PurchasesTool), typeof(AudioManager),
+        typeof(IconManager), typeof(Invoker), typeof(Assets.Scripts.Helper.TrainingHelper), Internal("Assets.Scripts.Helper.RestingHelper"),
+        Internal("Assets.Common.Helpers.FighterHelper"), typeof(GuestCoachManager), typeof(AchievementManager), typeof(NewsManager),
+        typeof(NotificationManager), typeof(NavigationQuestsManager), typeof(EventsManager), typeof(GoldStashManager), typeof(TournamentBuilder),
+        typeof(OneSignalHandler), typeof(LoadingManager)
     };
-
-    private static readonly Assembly Game = Assembly.Load("Assembly-CSharp");
 
     public static void Create()
     {
         GameServer.Server.Start();
 
         GameObject uiRoot = new GameObject("UI Root");
-        foreach (string name in UiRootComponents) Add(uiRoot, name);
-        foreach (string name in UiManagers) Add(NewChild(uiRoot, name), name);
+        foreach (Type type in UiRootComponents) uiRoot.AddComponent(type);
+        foreach (Type type in UiManagers) NewChild(uiRoot, type.Name).AddComponent(type);
         UnityEngine.Object.DontDestroyOnLoad(uiRoot);
 
         GameObject managers = new GameObject("Managers");
         UnityEngine.Object.DontDestroyOnLoad(managers);
-        foreach (string name in Managers) Add(NewChild(managers, name.Split('.').Last()), name);
+        foreach (Type type in Managers) NewChild(managers, type.Name).AddComponent(type);
     }
 
     // The game is up once its main screen is open.
     public static bool IsUp()
     {
-        return UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().Any(b => b.GetType().Name == "MainScreen" && b.gameObject.activeInHierarchy);
+        return UnityEngine.Object.FindObjectsOfType<MainScreen>().Any(screen => screen.gameObject.activeInHierarchy);
     }
 
     public static void Stop()
@@ -47,21 +45,16 @@ public static class FirstScene
         GameServer.Server.Stop();
     }
 
+    // Managers that the game declares internal.
+    private static Type Internal(string name)
+    {
+        return typeof(LoadingManager).Assembly.GetType(name, true);
+    }
+
     private static GameObject NewChild(GameObject parent, string name)
     {
         GameObject go = new GameObject(name);
         go.transform.SetParent(parent.transform, false);
         return go;
-    }
-
-    private static void Add(GameObject go, string typeName)
-    {
-        Type type = Game.GetType(typeName) ?? typeof(UIRoot).Assembly.GetType(typeName);
-        if (type == null)
-        {
-            Debug.LogWarning("First scene: " + typeName + " is not in the build");
-            return;
-        }
-        go.AddComponent(type);
     }
 }
