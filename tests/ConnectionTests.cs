@@ -45,7 +45,7 @@ public class ConnectionTests : IDisposable
     public void GuestLogsInJoinsItsRoomAndGetsItsUserAndTheServedTables()
     {
         Server.Start(Write("player.json", PlayerFile), Write("storage.json", DataFile));
-        LogWriter.Initialize(false, null); // as LoadingManager.Start does
+        LogWriter.Initialize(false, null); // as LoadingManager.Awake does
 
         bool inited = false;
         CredentialsManager.Init(() => inited = true);

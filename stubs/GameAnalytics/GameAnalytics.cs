@@ -1,11 +1,9 @@
 // Stand-in for the GameAnalytics SDK for Unity (no analytics service here): records nothing.
-using System.Collections.Generic;
-
 namespace GameAnalyticsSDK
 {
-    public enum GAResourceFlowType { Undefined = 0, Source = 1, Sink = 2 }
+    public enum GAResourceFlowType { Source = 1, Sink = 2 }
 
-    public enum GAProgressionStatus { Undefined = 0, Start = 1, Complete = 2, Fail = 3 }
+    public enum GAProgressionStatus { }
 
     public static class GameAnalytics
     {

@@ -4,7 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Text.Json;
 using Common.Operations;
 using Common.Operations.RequestAndResponse;
 using ExitGames.Client.Photon;
@@ -101,7 +100,7 @@ namespace GameServer
             return Enum.GetName(typeof(CustomOperationCode), code) ?? Enum.GetName(typeof(OperationCodeCustom), code) ?? code.ToString();
         }
 
-        internal static string Format(object value)
+        static string Format(object value)
         {
             if (value is string || !(value is IEnumerable))
                 return value == null ? "null" : value.ToString();

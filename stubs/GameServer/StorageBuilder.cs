@@ -28,6 +28,7 @@ namespace GameServer
         public static ServedStorage Build(string path)
         {
             CustomLibrary.Init();
+            // The storage classes log through StorageLog, whose getter throws while no logger is set.
             try { StorageLog.Logger.ToString(); }
             catch (Exception) { StorageLog.Logger = new CustomLogger(LogLevel.Error); }
 

@@ -19,7 +19,7 @@ namespace Google
 
     public class GoogleSignIn
     {
-        public enum SignInStatus { Success, Canceled, DeveloperError, Error, NetworkError }
+        public enum SignInStatus { Canceled }
 
         public class SignInException : Exception
         {

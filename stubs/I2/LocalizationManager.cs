@@ -6,13 +6,11 @@ namespace I2.Loc
 {
     public static class LocalizationManager
     {
-        static readonly List<string> languages = new List<string> { "English" };
-
         public static string CurrentLanguage { get; set; } = "English";
 
         public static List<string> GetAllLanguages()
         {
-            return new List<string>(languages);
+            return new List<string> { "English" };
         }
 
         public static string GetTranslation(string Term, bool FixForRTL = true, int maxLineLengthForRTL = 0, bool ignoreRTLnumbers = true,

@@ -33,7 +33,6 @@ namespace LitJson
 
         public int Count { get { return ((JContainer)token).Count; } }
 
-
         public ICollection<string> Keys { get { return ((JObject)token).Properties().Select(p => p.Name).ToList(); } }
 
         internal bool ContainsKey(string key) { return token is JObject o && o.ContainsKey(key); }

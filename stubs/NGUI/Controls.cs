@@ -11,9 +11,7 @@ public class UIButton : MonoBehaviour
 	void OnClick()
 	{
 		if (current != null || !enabled) return;
-		current = this;
-		try { EventDelegate.Execute(onClick); }
-		finally { current = null; }
+		EventDelegate.Execute(onClick, ref current, this);
 	}
 }
 
@@ -30,17 +28,14 @@ public class UIToggle : MonoBehaviour
 		{
 			if (mIsActive == value) return;
 			mIsActive = value;
-			var before = current;
-			current = this;
-			try { EventDelegate.Execute(onChange); }
-			finally { current = before; }
+			EventDelegate.Execute(onChange, ref current, this);
 		}
 	}
 }
 
 public class UIProgressBar : MonoBehaviour
 {
-	public enum FillDirection { LeftToRight, RightToLeft, BottomToTop, TopToBottom }
+	public enum FillDirection { LeftToRight, RightToLeft }
 
 	public static UIProgressBar current;
 	public List<EventDelegate> onChange = new List<EventDelegate>();
@@ -61,10 +56,7 @@ public class UIProgressBar : MonoBehaviour
 			float before = this.value;
 			mValue = val;
 			if (before == this.value || !isActiveAndEnabled) return;
-			var prev = current;
-			current = this;
-			try { EventDelegate.Execute(onChange); }
-			finally { current = prev; }
+			EventDelegate.Execute(onChange, ref current, this);
 		}
 	}
 }
@@ -93,10 +85,7 @@ public class UIInput : MonoBehaviour
 			mValue = value;
 			// An empty input shows the label's own text (its hint), as NGUI does.
 			if (label != null) label.text = value.Length == 0 ? mDefaultText : value;
-			var before = current;
-			current = this;
-			try { EventDelegate.Execute(onChange); }
-			finally { current = before; }
+			EventDelegate.Execute(onChange, ref current, this);
 		}
 	}
 
@@ -124,10 +113,7 @@ public class UIPopupList : MonoBehaviour
 			value = value ?? "";
 			if (mSelectedItem == value) return;
 			mSelectedItem = value;
-			var before = current;
-			current = this;
-			try { EventDelegate.Execute(onChange); }
-			finally { current = before; }
+			EventDelegate.Execute(onChange, ref current, this);
 		}
 	}
 
@@ -147,15 +133,5 @@ public class UIEventTrigger : MonoBehaviour
 	public List<EventDelegate> onClick = new List<EventDelegate>();
 	public List<EventDelegate> onDragOut = new List<EventDelegate>();
 
-	void OnClick() { Run(onClick); }
-
-	void OnDragOut(GameObject go) { Run(onDragOut); }
-
-	void Run(List<EventDelegate> list)
-	{
-		var before = current;
-		current = this;
-		try { EventDelegate.Execute(list); }
-		finally { current = before; }
-	}
+	void OnClick() { EventDelegate.Execute(onClick, ref current, this); }
 }

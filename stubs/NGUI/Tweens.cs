@@ -6,8 +6,8 @@ using UnityEngine;
 // Not abstract here, so that a blank placeholder asked for its tweener gets one that plays and finishes.
 public class UITweener : MonoBehaviour
 {
-	public enum Method { Linear, EaseIn, EaseOut, EaseInOut }
-	public enum Style { Once, Loop, PingPong }
+	public enum Method { Linear, EaseInOut }
+	public enum Style { Once, PingPong }
 
 	public static UITweener current;
 
@@ -52,11 +52,7 @@ public class UITweener : MonoBehaviour
 		}
 		if (time < mStartTime) return;
 		mFactor += duration == 0f ? (mAmountPerDelta < 0f ? -1f : 1f) : amountPerDelta * delta;
-		if (style == Style.Loop)
-		{
-			if (mFactor > 1f) mFactor -= Mathf.Floor(mFactor);
-		}
-		else if (style == Style.PingPong)
+		if (style == Style.PingPong)
 		{
 			if (mFactor > 1f)
 			{
@@ -76,15 +72,12 @@ public class UITweener : MonoBehaviour
 			Sample(mFactor, true);
 			enabled = false;
 			if (current == this) return;
-			var before = current;
-			current = this;
 			// Callbacks may add themselves again; one-shot ones are dropped.
 			var list = onFinished;
 			onFinished = new List<EventDelegate>();
-			EventDelegate.Execute(list);
+			EventDelegate.Execute(list, ref current, this);
 			foreach (var ed in list)
 				if (ed != null && !ed.oneShot) EventDelegate.Add(onFinished, ed, ed.oneShot);
-			current = before;
 		}
 		else Sample(mFactor, false);
 	}
@@ -92,9 +85,7 @@ public class UITweener : MonoBehaviour
 	void Sample(float factor, bool isFinished)
 	{
 		float val = Mathf.Clamp01(factor);
-		if (method == Method.EaseIn) val = 1f - Mathf.Sin(0.5f * Mathf.PI * (1f - val));
-		else if (method == Method.EaseOut) val = Mathf.Sin(0.5f * Mathf.PI * val);
-		else if (method == Method.EaseInOut) val -= Mathf.Sin(val * 2f * Mathf.PI) / (2f * Mathf.PI);
+		if (method == Method.EaseInOut) val -= Mathf.Sin(val * 2f * Mathf.PI) / (2f * Mathf.PI);
 		OnUpdate(val, isFinished);
 	}
 
@@ -137,7 +128,8 @@ public class UITweener : MonoBehaviour
 		if (onFinished != null) onFinished.Remove(del);
 	}
 
-	protected static T Begin<T>(GameObject go, float duration, float delay = 0f) where T : UITweener
+	// Starts the tween from the object's current value (set by setFromTo); a zero-length one lands on the end value at once.
+	protected static T Begin<T>(GameObject go, float duration, float delay, Action<T> setFromTo) where T : UITweener
 	{
 		T comp = go.GetComponent<T>();
 		if (comp == null) comp = go.AddComponent<T>();
@@ -150,15 +142,13 @@ public class UITweener : MonoBehaviour
 		comp.style = Style.Once;
 		comp.onFinished.Clear();
 		comp.enabled = true;
+		setFromTo(comp);
+		if (duration <= 0f)
+		{
+			comp.Sample(1f, true);
+			comp.enabled = false;
+		}
 		return comp;
-	}
-
-	// A zero-length Begin lands on the end value at once.
-	protected void FinishIfInstant(float duration)
-	{
-		if (duration > 0f) return;
-		Sample(1f, true);
-		enabled = false;
 	}
 }
 
@@ -183,11 +173,7 @@ public class TweenAlpha : UITweener
 
 	public static TweenAlpha Begin(GameObject go, float duration, float alpha, float delay = 0f)
 	{
-		var comp = Begin<TweenAlpha>(go, duration, delay);
-		comp.from = comp.value;
-		comp.to = alpha;
-		comp.FinishIfInstant(duration);
-		return comp;
+		return Begin<TweenAlpha>(go, duration, delay, t => { t.from = t.value; t.to = alpha; });
 	}
 }
 
@@ -212,11 +198,7 @@ public class TweenColor : UITweener
 
 	public static TweenColor Begin(GameObject go, float duration, Color color)
 	{
-		var comp = Begin<TweenColor>(go, duration);
-		comp.from = comp.value;
-		comp.to = color;
-		comp.FinishIfInstant(duration);
-		return comp;
+		return Begin<TweenColor>(go, duration, 0f, t => { t.from = t.value; t.to = color; });
 	}
 }
 
@@ -231,11 +213,7 @@ public class TweenScale : UITweener
 
 	public static TweenScale Begin(GameObject go, float duration, Vector3 scale)
 	{
-		var comp = Begin<TweenScale>(go, duration);
-		comp.from = comp.value;
-		comp.to = scale;
-		comp.FinishIfInstant(duration);
-		return comp;
+		return Begin<TweenScale>(go, duration, 0f, t => { t.from = t.value; t.to = scale; });
 	}
 }
 

@@ -1,5 +1,4 @@
 // Stand-in for NGUI (renders nothing): rects, widgets, labels, sprites, textures, panels and the UI root as plain value holders.
-using System.Collections.Generic;
 using UnityEngine;
 
 public abstract class UIRect : MonoBehaviour
@@ -22,7 +21,7 @@ public abstract class UIRect : MonoBehaviour
 
 public class UIWidget : UIRect
 {
-	public enum Pivot { TopLeft, Top, TopRight, Left, Center, Right, BottomLeft, Bottom, BottomRight }
+	public enum Pivot { TopLeft = 0, TopRight = 2, Left = 3, Center = 4, Right = 5 }
 
 	public Color color = Color.white;
 	public Pivot pivot = Pivot.Center;
@@ -52,7 +51,7 @@ public class UIDrawCall : MonoBehaviour
 
 public class UIBasicSprite : UIWidget
 {
-	public enum Flip { Nothing, Horizontally, Vertically, Both }
+	public enum Flip { Nothing, Horizontally }
 
 	public Flip flip = Flip.Nothing;
 	public bool invert;
@@ -61,52 +60,37 @@ public class UIBasicSprite : UIWidget
 	public float fillAmount { get { return mFillAmount; } set { mFillAmount = Mathf.Clamp01(value); } }
 }
 
-public class UISpriteData
-{
-	public string name;
-}
+public class UISpriteData { }
 
-public class UIAtlas : MonoBehaviour
-{
-	public List<UISpriteData> spriteList = new List<UISpriteData>();
-
-	public UISpriteData GetSprite(string name)
-	{
-		return spriteList.Find(s => s.name == name);
-	}
-}
+public class UIAtlas : MonoBehaviour { }
 
 public class UISprite : UIBasicSprite
 {
-	UIAtlas mAtlas;
 	public string spriteName = "";
 
-	public UIAtlas atlas { get { return mAtlas; } set { mAtlas = value; } }
+	public UIAtlas atlas { get; set; }
 
-	public UISpriteData GetAtlasSprite()
-	{
-		return mAtlas != null && !string.IsNullOrEmpty(spriteName) ? mAtlas.GetSprite(spriteName) : null;
-	}
+	// No atlas holds sprite data here, so no sprite is found.
+	public UISpriteData GetAtlasSprite() { return null; }
 }
 
 public class UITexture : UIBasicSprite
 {
-	Texture mTexture;
 	public bool fixedAspect;
 
-	public Texture mainTexture { get { return mTexture; } set { mTexture = value; } }
+	public Texture mainTexture { get; set; }
 
 	public override void MakePixelPerfect()
 	{
-		if (mTexture == null) return;
-		width = mTexture.width;
-		height = mTexture.height;
+		if (mainTexture == null) return;
+		width = mainTexture.width;
+		height = mainTexture.height;
 	}
 }
 
 public static class NGUIText
 {
-	public enum Alignment { Automatic, Left, Center, Right, Justified }
+	public enum Alignment { Automatic, Left, Center, Right }
 }
 
 public class UILabel : UIWidget

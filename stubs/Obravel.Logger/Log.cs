@@ -6,7 +6,6 @@ namespace Obravel.Logger
     public enum LogLevel
     {
         None,
-        Crash,
         Error,
         Warning,
         Information,

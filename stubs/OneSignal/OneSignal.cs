@@ -28,5 +28,4 @@ public class OSSubscriptionState
 public class OSSubscriptionStateChanges
 {
     public OSSubscriptionState to;
-    public OSSubscriptionState from;
 }

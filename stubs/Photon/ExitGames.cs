@@ -36,13 +36,12 @@ namespace ExitGames.Client.Photon
     public class EventData
     {
         public byte Code;
-        public Dictionary<byte, object> Parameters = new Dictionary<byte, object>();
+        public Dictionary<byte, object> Parameters;
     }
 
     public interface IPhotonPeerListener
     {
         void OnOperationResponse(OperationResponse operationResponse);
-        void OnEvent(EventData eventData);
     }
 
     public class OperationCode
@@ -63,7 +62,6 @@ namespace ExitGames.Client.Photon
         public const byte UserId = 225;
         public const byte ClientAuthenticationType = 217;
         public const byte ClientAuthenticationParams = 216;
-        public const byte ClientAuthenticationData = 214;
     }
 
     // The in-process wire: a server stand-in listens on an address and port; operations sent there get its answer.
@@ -86,12 +84,6 @@ namespace ExitGames.Client.Photon
             Func<OperationRequest, OperationResponse> handler;
             lock (handlers) handlers.TryGetValue(address + ":" + port, out handler);
             return handler;
-        }
-
-        // A server push: delivered to the connected client on a later frame.
-        public static void RaiseEvent(byte code, Dictionary<byte, object> parameters)
-        {
-            PhotonNetwork.networkingPeer.ReceiveEvent(new EventData { Code = code, Parameters = parameters ?? new Dictionary<byte, object>() });
         }
     }
 

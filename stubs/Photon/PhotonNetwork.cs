@@ -7,9 +7,7 @@ public enum ConnectionState
 {
     Disconnected,
     Connecting,
-    Connected,
-    Disconnecting,
-    InitializingApplication
+    Connected
 }
 
 public enum ClientState
@@ -28,18 +26,14 @@ public enum DisconnectCause
     ExceptionOnConnect,
     DisconnectByClientTimeout,
     DisconnectByServerTimeout,
-    InvalidAuthentication,
-    CustomAuthenticationFailed
+    InvalidAuthentication
 }
 
 public class ErrorCode
 {
-    public const int InvalidAuthentication = 32767;
     public const int GameIdAlreadyExists = 32766;
     public const int GameFull = 32765;
-    public const int GameClosed = 32764;
     public const int NoRandomMatchFound = 32760;
-    public const int GameDoesNotExist = 32758;
     public const int CustomAuthenticationFailed = 32755;
 }
 
@@ -231,17 +225,6 @@ public partial class NetworkingPeer : PhotonPeer
                 listener.OnOperationResponse(response);
             if (handle != null)
                 handle(response);
-        });
-    }
-
-    internal void ReceiveEvent(EventData eventData)
-    {
-        Post(() =>
-        {
-            if (server == null)
-                return;
-            foreach (var listener in listeners.ToArray())
-                listener.OnEvent(eventData);
         });
     }
 

@@ -42,42 +42,17 @@ namespace UniRx
         }
     }
 
-    public class CompositeDisposable : IDisposable
-    {
-        readonly List<IDisposable> items = new List<IDisposable>();
-        bool disposed;
-
-        public void Add(IDisposable item)
-        {
-            lock (items) { if (!disposed) { items.Add(item); return; } }
-            item.Dispose();
-        }
-
-        public void Dispose()
-        {
-            IDisposable[] all;
-            lock (items) { disposed = true; all = items.ToArray(); items.Clear(); }
-            foreach (var item in all) item.Dispose();
-        }
-    }
-
     class ObservableDestroyTrigger : MonoBehaviour
     {
-        readonly CompositeDisposable disposables = new CompositeDisposable();
+        readonly List<IDisposable> disposables = new List<IDisposable>();
 
         internal void Add(IDisposable disposable) { disposables.Add(disposable); }
 
-        void OnDestroy() { disposables.Dispose(); }
+        void OnDestroy() { foreach (var disposable in disposables) disposable.Dispose(); }
     }
 
     public static class DisposableExtensions
     {
-        public static T AddTo<T>(this T disposable, CompositeDisposable container) where T : IDisposable
-        {
-            container.Add(disposable);
-            return disposable;
-        }
-
         public static T AddTo<T>(this T disposable, GameObject gameObject) where T : IDisposable
         {
             if (gameObject == null) { disposable.Dispose(); return disposable; }
@@ -99,8 +74,6 @@ namespace UniRx
         static readonly IEqualityComparer<T> comparer = EqualityComparer<T>.Default;
         readonly List<IObserver<T>> observers = new List<IObserver<T>>();
         T value;
-
-        public ReactiveProperty() { }
 
         public ReactiveProperty(T initialValue) { value = initialValue; }
 

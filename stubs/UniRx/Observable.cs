@@ -1,6 +1,5 @@
 // Working replacement for UniRx (Reactive Extensions for Unity): the observables and operators the game uses; main-thread work goes through UnityEngine.Player.Post.
 using System;
-using System.Collections.Generic;
 using System.Threading;
 
 namespace UniRx

@@ -6,8 +6,8 @@ using System.Text.Json;
 
 namespace UnityEngine
 {
-	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16, WebGLPlayer = 17, WSAPlayerX86 = 18, WP8Player = 20, WP = 20 }
-	public enum LogType { Error = 0, Assert = 1, Warning = 2, Log = 3, Exception = 4 }
+	public enum RuntimePlatform { OSXPlayer = 1, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, WP8Player = 20 }
+	public enum LogType { Error = 0, Warning = 2, Log = 3, Exception = 4 }
 
 	public static class Application
 	{
@@ -22,7 +22,6 @@ namespace UnityEngine
 		public static string streamingAssetsPath => Path.Combine(Player.ResourcesRoot, "StreamingAssets");
 		public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
 		public static bool isPlaying => true;
-		public static string version => "1.0";
 		public static void OpenURL(string url) { }
 	}
 
@@ -37,16 +36,10 @@ namespace UnityEngine
 			Application.Logged(text, type == LogType.Exception || type == LogType.Error ? Environment.StackTrace : "", type);
 		}
 		public static void Log(object message) { Write(LogType.Log, message); }
-		public static void Log(object message, Object context) { Write(LogType.Log, message); }
 		public static void LogWarning(object message) { Write(LogType.Warning, message); }
-		public static void LogWarning(object message, Object context) { Write(LogType.Warning, message); }
 		public static void LogError(object message) { Write(LogType.Error, message); }
-		public static void LogError(object message, Object context) { Write(LogType.Error, message); }
 		public static void LogException(Exception exception) { Write(LogType.Exception, exception); }
-		public static void LogException(Exception exception, Object context) { Write(LogType.Exception, exception); }
-		public static void DrawLine(Vector3 start, Vector3 end) { }
 		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-		public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
 	}
 
 	public static class PlayerPrefs
@@ -69,12 +62,9 @@ namespace UnityEngine
 		}
 		static void Set(string key, object value) { Data[key] = JsonSerializer.SerializeToElement(value); Save(); }
 		public static void SetInt(string key, int value) { Set(key, value); }
-		public static void SetFloat(string key, float value) { Set(key, value); }
 		public static void SetString(string key, string value) { Set(key, value); }
 		public static int GetInt(string key) { return GetInt(key, 0); }
 		public static int GetInt(string key, int defaultValue) { return Data.TryGetValue(key, out var v) && v.ValueKind == JsonValueKind.Number && v.TryGetInt32(out var i) ? i : defaultValue; }
-		public static float GetFloat(string key) { return GetFloat(key, 0f); }
-		public static float GetFloat(string key, float defaultValue) { return Data.TryGetValue(key, out var v) && v.ValueKind == JsonValueKind.Number ? v.GetSingle() : defaultValue; }
 		public static string GetString(string key) { return GetString(key, ""); }
 		public static string GetString(string key, string defaultValue) { return Data.TryGetValue(key, out var v) && v.ValueKind == JsonValueKind.String ? v.GetString() : defaultValue; }
 		public static bool HasKey(string key) { return Data.ContainsKey(key); }
@@ -85,7 +75,6 @@ namespace UnityEngine
 	public static class Screen
 	{
 		public static int width { get; set; } = 1280;
-		public static int height { get; set; } = 720;
 	}
 
 	public static class SystemInfo
@@ -102,14 +91,14 @@ namespace UnityEngine
 		public static string graphicsDeviceName => "None";
 	}
 
-	public enum TouchPhase { Began = 0, Moved = 1, Stationary = 2, Ended = 3, Canceled = 4 }
+	public enum TouchPhase { Began = 0, Moved = 1, Ended = 3 }
 	public struct Touch
 	{
 		public Vector2 position { get; set; }
 		public TouchPhase phase { get; set; }
 	}
 
-	public enum KeyCode { None = 0, Escape = 27, C = 99, I = 105, U = 117, LeftShift = 304 }
+	public enum KeyCode { Escape = 27, C = 99, I = 105, U = 117, LeftShift = 304 }
 
 	public static class Input
 	{

@@ -1,16 +1,14 @@
 // Stand-in for the Unity engine (plays nothing): audio sources, clips and mixers as plain value holders.
-using System.Collections.Generic;
-
 namespace UnityEngine
 {
-	public enum AudioRolloffMode { Logarithmic = 0, Linear = 1, Custom = 2 }
+	public enum AudioRolloffMode { Linear = 1 }
 
 	public class AudioClip : Object { public float length { get; set; } }
 
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip { get; set; }
-		public bool isPlaying { get; private set; }
+		public bool isPlaying => false;
 		public bool loop { get; set; }
 		public bool playOnAwake { get; set; } = true;
 		public float pitch { get; set; } = 1f;
@@ -20,10 +18,8 @@ namespace UnityEngine
 		public float minDistance { get; set; } = 1f;
 		public float maxDistance { get; set; } = 500f;
 		public Audio.AudioMixerGroup outputAudioMixerGroup { get; set; }
-		public void Play() { isPlaying = clip != null; }
 		public void PlayOneShot(AudioClip clip) { }
-		public void PlayOneShot(AudioClip clip, float volumeScale) { }
-		public void Stop() { isPlaying = false; }
+		public void Stop() { }
 	}
 
 	public class AudioListener : Behaviour { }
@@ -33,9 +29,7 @@ namespace UnityEngine.Audio
 {
 	public class AudioMixer : Object
 	{
-		readonly Dictionary<string, float> values = new Dictionary<string, float>();
-		public bool SetFloat(string name, float value) { values[name] = value; return true; }
-		public bool GetFloat(string name, out float value) { return values.TryGetValue(name, out value); }
+		public bool SetFloat(string name, float value) { return true; }
 	}
 	public class AudioMixerGroup : Object { }
 	public class AudioMixerSnapshot : Object { public void TransitionTo(float timeToReach) { } }

@@ -7,7 +7,7 @@ using UnityEngine.SceneManagement;
 
 namespace UnityEngine
 {
-	public enum SendMessageOptions { RequireReceiver = 0, DontRequireReceiver = 1 }
+	public enum SendMessageOptions { DontRequireReceiver = 1 }
 
 	public sealed class GameObject : Object
 	{
@@ -17,12 +17,7 @@ namespace UnityEngine
 		internal SceneInfo sceneInfo;
 		string objTag = "Untagged";
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, true) { }
-		public GameObject(string name, params Type[] components) : this(name, true)
-		{
-			foreach (var t in components) AddComponent(t);
-		}
 		internal GameObject(string name, bool _)
 		{
 			this.name = name;
@@ -42,7 +37,6 @@ namespace UnityEngine
 		public Transform transform => trans;
 		public int layer { get; set; }
 		public string tag { get { return objTag; } set { objTag = value; } }
-		public Scene scene => new Scene(sceneInfo);
 		public bool activeSelf => active;
 		public bool activeInHierarchy => active && !destroyed && (trans.parent == null || trans.parent.gameObject.activeInHierarchy);
 		internal bool isAsset => sceneInfo == null;
@@ -61,8 +55,7 @@ namespace UnityEngine
 		{
 			if (type == typeof(Transform)) return trans;
 			foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
-				foreach (var rt in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
-					if (rt != null && !rt.IsAbstract && GetComponentRaw(rt) == null) AddComponent(rt);
+				if (!rc.m_Type0.IsAbstract && GetComponentRaw(rc.m_Type0) == null) AddComponent(rc.m_Type0);
 			var c = (Component)Activator.CreateInstance(type, true);
 			AttachRaw(c);
 			Placeholders.Fill(c);
@@ -85,7 +78,6 @@ namespace UnityEngine
 
 		public T GetComponent<T>() { return (T)(object)GetOrBlank(typeof(T)); }
 		public Component GetComponent(Type type) { return GetOrBlank(type); }
-		public Component GetComponent(string type) { return components.FirstOrDefault(c => !c.destroyed && c.GetType().Name == type); }
 		public T[] GetComponents<T>() { return GetComponents(typeof(T)).Cast<T>().ToArray(); }
 		public Component[] GetComponents(Type type)
 		{
@@ -96,7 +88,6 @@ namespace UnityEngine
 		}
 		public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
 		public T GetComponentInChildren<T>(bool includeInactive) { return (T)(object)GetComponentInChildren(typeof(T), includeInactive); }
-		public Component GetComponentInChildren(Type type) { return GetComponentInChildren(type, false); }
 		public Component GetComponentInChildren(Type type, bool includeInactive)
 		{
 			var c = Walk(includeInactive).SelectMany(g => g.components).FirstOrDefault(x => !x.destroyed && type.IsInstanceOfType(x));
@@ -105,9 +96,6 @@ namespace UnityEngine
 		}
 		public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return Walk(includeInactive).SelectMany(g => g.components).Where(c => !c.destroyed && c is T).Cast<T>().ToArray(); }
-		public void GetComponentsInChildren<T>(bool includeInactive, List<T> result) { result.Clear(); result.AddRange(GetComponentsInChildren<T>(includeInactive)); }
-		public void GetComponentsInChildren<T>(List<T> result) { GetComponentsInChildren(false, result); }
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) { return Walk(includeInactive).SelectMany(g => g.components).Where(c => !c.destroyed && type.IsInstanceOfType(c)).ToArray(); }
 		public T GetComponentInParent<T>() { return (T)(object)GetComponentInParent(typeof(T)); }
 		public Component GetComponentInParent(Type type)
 		{
@@ -129,29 +117,10 @@ namespace UnityEngine
 		#endregion
 
 		#region Messages
-		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
-			if (!Deliver(methodName, value) && options == SendMessageOptions.RequireReceiver)
-				Debug.LogError("SendMessage " + methodName + " has no receiver!");
-		}
-		public void BroadcastMessage(string methodName) { BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-		public void BroadcastMessage(string methodName, object parameter) { BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver); }
-		public void BroadcastMessage(string methodName, SendMessageOptions options) { BroadcastMessage(methodName, null, options); }
-		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
-		{
-			bool any = false;
-			foreach (var g in Walk(false)) any |= g.Deliver(methodName, parameter);
-			if (!any && options == SendMessageOptions.RequireReceiver) Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
-		}
-		bool Deliver(string methodName, object value)
-		{
-			bool any = false;
 			foreach (var c in components.ToArray())
-				if (c is MonoBehaviour mb && !mb.destroyed) any |= PlayerLoop.SendMessageTo(mb, methodName, value);
-			return any;
+				if (c is MonoBehaviour mb && !mb.destroyed) PlayerLoop.SendMessageTo(mb, methodName, value);
 		}
 		#endregion
 
@@ -197,33 +166,13 @@ namespace UnityEngine
 		public GameObject gameObject => go;
 		public Transform transform => go?.transform;
 		public override string name { get { return go?.name; } set { if (go != null) go.name = value; } }
-		public string tag { get { return go.tag; } set { go.tag = value; } }
 		public bool CompareTag(string tag) { return go.CompareTag(tag); }
 
 		public T GetComponent<T>() { return go.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return go.GetComponent(type); }
-		public Component GetComponent(string type) { return go.GetComponent(type); }
 		public T[] GetComponents<T>() { return go.GetComponents<T>(); }
-		public Component[] GetComponents(Type type) { return go.GetComponents(type); }
 		public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
-		public T GetComponentInChildren<T>(bool includeInactive) { return go.GetComponentInChildren<T>(includeInactive); }
-		public Component GetComponentInChildren(Type type) { return go.GetComponentInChildren(type); }
 		public T[] GetComponentsInChildren<T>() { return go.GetComponentsInChildren<T>(); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive) { return go.GetComponentsInChildren<T>(includeInactive); }
-		public void GetComponentsInChildren<T>(bool includeInactive, List<T> result) { go.GetComponentsInChildren(includeInactive, result); }
-		public void GetComponentsInChildren<T>(List<T> result) { go.GetComponentsInChildren(result); }
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) { return go.GetComponentsInChildren(type, includeInactive); }
 		public T GetComponentInParent<T>() { return go.GetComponentInParent<T>(); }
-		public Component GetComponentInParent(Type type) { return go.GetComponentInParent(type); }
-
-		public void SendMessage(string methodName) { go.SendMessage(methodName); }
-		public void SendMessage(string methodName, object value) { go.SendMessage(methodName, value); }
-		public void SendMessage(string methodName, SendMessageOptions options) { go.SendMessage(methodName, options); }
-		public void SendMessage(string methodName, object value, SendMessageOptions options) { go.SendMessage(methodName, value, options); }
-		public void BroadcastMessage(string methodName) { go.BroadcastMessage(methodName); }
-		public void BroadcastMessage(string methodName, object parameter) { go.BroadcastMessage(methodName, parameter); }
-		public void BroadcastMessage(string methodName, SendMessageOptions options) { go.BroadcastMessage(methodName, options); }
-		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options) { go.BroadcastMessage(methodName, parameter, options); }
 
 		internal override void DestroyNow()
 		{
@@ -259,8 +208,22 @@ namespace UnityEngine
 
 		internal static bool CanCreate(Type t)
 		{
-			return typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && !t.IsInterface && !t.ContainsGenericParameters && !typeof(Transform).IsAssignableFrom(t)
-				&& t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null;
+			return typeof(Component).IsAssignableFrom(t) && !t.ContainsGenericParameters && !typeof(Transform).IsAssignableFrom(t) && Creatable(t);
+		}
+
+		static bool Creatable(Type t)
+		{
+			return !t.IsAbstract && t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null;
+		}
+
+		// A blank asset (clip, texture...) of a type that can be created.
+		internal static Object Asset(Type t, string name)
+		{
+			if (!Creatable(t)) return null;
+			var asset = (Object)Activator.CreateInstance(t, true);
+			asset.name = name;
+			asset.blank = true;
+			return asset;
 		}
 
 		internal static void Fill(Component c)
@@ -306,11 +269,7 @@ namespace UnityEngine
 				if (!CanCreate(t)) return null;
 				return Child(name, owner).AddComponent(t);
 			}
-			if (t.IsAbstract || t == typeof(Object) || t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) == null) return null;
-			var asset = (Object)Activator.CreateInstance(t, true);
-			asset.name = name;
-			asset.blank = true;
-			return asset;
+			return t == typeof(Object) ? null : Asset(t, name);
 		}
 
 		static GameObject Child(string name, GameObject owner)

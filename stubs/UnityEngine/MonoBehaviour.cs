@@ -9,7 +9,6 @@ namespace UnityEngine
 	{
 		internal bool awoken, started;
 
-
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
 			if (routine == null) return null;
@@ -50,8 +49,6 @@ namespace UnityEngine
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { PlayerLoop.invokes.Add(new PlayerLoop.Invocation { owner = this, method = methodName, due = Time.time + time, repeat = repeatRate }); }
 		public void CancelInvoke() { PlayerLoop.invokes.RemoveAll(i => ReferenceEquals(i.owner, this)); }
 		public void CancelInvoke(string methodName) { PlayerLoop.invokes.RemoveAll(i => ReferenceEquals(i.owner, this) && i.method == methodName); }
-		public bool IsInvoking() { return PlayerLoop.invokes.Exists(i => ReferenceEquals(i.owner, this)); }
-		public bool IsInvoking(string methodName) { return PlayerLoop.invokes.Exists(i => ReferenceEquals(i.owner, this) && i.method == methodName); }
 	}
 
 	public class YieldInstruction { }
@@ -82,7 +79,6 @@ namespace UnityEngine
 			{
 				case WaitForSeconds _: return Time.time >= resumeAt;
 				case Coroutine c: return c.done;
-				case CustomYieldInstruction y: return !y.keepWaiting;
 				case AsyncOperation a: return a.isDone;
 				default: return true;
 			}
@@ -145,7 +141,6 @@ namespace UnityEngine
 		internal Func<bool> check;
 		internal bool finished;
 		public bool isDone => finished || (check != null && check());
-		public virtual float progress => isDone ? 1f : 0f;
 		public bool allowSceneActivation { get; set; } = true;
 		internal void Finish() { finished = true; }
 	}

@@ -10,20 +10,15 @@ namespace UnityEngine
 
 	public class Object
 	{
-		static int nextId;
-		int instanceId;
 		string objName;
 		internal bool destroyed;
 		internal bool destroyQueued;
 		internal bool blank;
 
 		public virtual string name { get { return objName; } set { objName = value; } }
-		public int GetInstanceID() { if (instanceId == 0) instanceId = System.Threading.Interlocked.Increment(ref nextId); return instanceId; }
-		public override int GetHashCode() { return GetInstanceID(); }
+		public override int GetHashCode() { return base.GetHashCode(); }
 		public override bool Equals(object other) { return other is Object o ? this == o : other == null && destroyed; }
 		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
-
-		internal bool Alive => !destroyed;
 
 		public static bool operator ==(Object a, Object b)
 		{
@@ -35,24 +30,17 @@ namespace UnityEngine
 		public static implicit operator bool(Object o) { return !(o is null) && !o.destroyed; }
 
 		#region Instantiate
-		public static Object Instantiate(Object original) { return Clone(original, null, false, null, null); }
-		public static Object Instantiate(Object original, Transform parent) { return Clone(original, parent, false, null, null); }
-		public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace) { return Clone(original, parent, instantiateInWorldSpace, null, null); }
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Clone(original, null, true, position, rotation); }
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) { return Clone(original, parent, true, position, rotation); }
-		public static T Instantiate<T>(T original) where T : Object { return (T)Clone(original, null, false, null, null); }
-		public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Clone(original, parent, false, null, null); }
-		public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object { return (T)Clone(original, parent, worldPositionStays, null, null); }
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Clone(original, null, true, position, rotation); }
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object { return (T)Clone(original, parent, true, position, rotation); }
+		public static Object Instantiate(Object original) { return Clone(original); }
+		public static T Instantiate<T>(T original) where T : Object { return (T)Clone(original); }
 
-		static Object Clone(Object original, Transform parent, bool worldStays, Vector3? position, Quaternion? rotation)
+		static Object Clone(Object original)
 		{
 			if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
 			GameObject srcGo = original as GameObject ?? (original as Component)?.gameObject;
 			if (srcGo == null)
 			{
-				var copy = (Object)CloneFields(original, new Dictionary<Object, Object>(), true);
+				var copy = (Object)System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(original.GetType());
+				RemapFields(original, copy, new Dictionary<Object, Object>());
 				copy.name = original.name + "(Clone)";
 				return copy;
 			}
@@ -61,10 +49,6 @@ namespace UnityEngine
 			go.name = srcGo.name + "(Clone)";
 			foreach (var pair in map)
 				if (pair.Key is Component && !(pair.Key is Transform)) RemapFields(pair.Key, pair.Value, map);
-			Transform t = go.transform;
-			if (parent != null) t.SetParentRaw(parent, worldStays && !position.HasValue);
-			if (position.HasValue) { t.position = position.Value; t.rotation = rotation.Value; }
-			go.blank = srcGo.blank;
 			PlayerLoop.Activate(go);
 			return original is GameObject ? go : map[original];
 		}
@@ -108,13 +92,6 @@ namespace UnityEngine
 					yield return f;
 		}
 
-		static object CloneFields(object src, Dictionary<Object, Object> map, bool create)
-		{
-			var dst = System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(src.GetType());
-			RemapFields(src, dst, map);
-			return dst;
-		}
-
 		static void RemapFields(object src, object dst, Dictionary<Object, Object> map)
 		{
 			foreach (var f in OwnFields(src.GetType()))
@@ -141,17 +118,13 @@ namespace UnityEngine
 		#endregion
 
 		#region Destroy
-		public static void Destroy(Object obj) { Destroy(obj, 0f); }
-		public static void Destroy(Object obj, float t)
+		public static void Destroy(Object obj)
 		{
-			if (obj == null) return;
-			if (t > 0f) { PlayerLoop.DestroyLater(obj, Time.time + t); return; }
-			if (obj.destroyQueued) return;
+			if (obj == null || obj.destroyQueued) return;
 			obj.destroyQueued = true;
 			PlayerLoop.destroyQueue.Add(obj);
 		}
-		public static void DestroyImmediate(Object obj) { DestroyImmediate(obj, false); }
-		public static void DestroyImmediate(Object obj, bool allowDestroyingAssets)
+		public static void DestroyImmediate(Object obj)
 		{
 			if (obj == null) return;
 			obj.DestroyNow();
@@ -171,7 +144,6 @@ namespace UnityEngine
 		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
 		public static Object FindObjectOfType(Type type) { return FindAll(type).FirstOrDefault(); }
 		public static T[] FindObjectsOfType<T>() where T : Object { return FindAll(typeof(T)).Cast<T>().ToArray(); }
-		public static Object[] FindObjectsOfType(Type type) { return FindAll(type).ToArray(); }
 
 		static IEnumerable<Object> FindAll(Type type)
 		{
@@ -186,16 +158,5 @@ namespace UnityEngine
 		#endregion
 	}
 
-	public class ScriptableObject : Object
-	{
-		public static T CreateInstance<T>() where T : ScriptableObject { return (T)CreateInstance(typeof(T)); }
-		public static ScriptableObject CreateInstance(Type type)
-		{
-			var so = (ScriptableObject)Activator.CreateInstance(type, true);
-			so.name = "";
-			PlayerLoop.SendMessageTo(so, "Awake");
-			PlayerLoop.SendMessageTo(so, "OnEnable");
-			return so;
-		}
-	}
+	public class ScriptableObject : Object { }
 }

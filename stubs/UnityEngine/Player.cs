@@ -70,7 +70,6 @@ namespace UnityEngine
 		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		internal static readonly List<Invocation> invokes = new List<Invocation>();
 		internal static readonly List<Object> destroyQueue = new List<Object>();
-		internal static readonly List<KeyValuePair<Object, float>> delayedDestroy = new List<KeyValuePair<Object, float>>();
 		internal static readonly ConcurrentQueue<Action> posted = new ConcurrentQueue<Action>();
 		internal static Coroutine current;
 		internal static bool inFrame;
@@ -92,18 +91,17 @@ namespace UnityEngine
 			return methods[key] = m;
 		}
 
-		internal static bool SendMessageTo(object target, string name, object arg = null)
+		internal static void SendMessageTo(MonoBehaviour target, string name, object arg)
 		{
 			var m = FindMethod(target.GetType(), name, 1);
-			if (m == null) return false;
+			if (m == null) return;
 			try
 			{
 				var ret = m.Invoke(target, m.GetParameters().Length == 1 ? new[] { arg } : null);
-				if (ret is System.Collections.IEnumerator e && target is MonoBehaviour mb && mb.gameObject.activeInHierarchy) mb.StartCoroutine(e);
+				if (ret is System.Collections.IEnumerator e && target.gameObject.activeInHierarchy) target.StartCoroutine(e);
 			}
 			catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
 			catch (ArgumentException e) { Debug.LogException(e); }
-			return true;
 		}
 
 		static void Call(MonoBehaviour mb, string name)
@@ -218,8 +216,6 @@ namespace UnityEngine
 			coroutines.RemoveAll(x => { if (ReferenceEquals(x.owner, mb)) x.done = true; return ReferenceEquals(x.owner, mb); });
 			invokes.RemoveAll(i => ReferenceEquals(i.owner, mb));
 		}
-
-		internal static void DestroyLater(Object o, float at) { delayedDestroy.Add(new KeyValuePair<Object, float>(o, at)); }
 		#endregion
 
 		#region Frame
@@ -255,8 +251,6 @@ namespace UnityEngine
 			foreach (var mb in list) if (mb.started && Live(mb)) Call(mb, "LateUpdate");
 			RunCoroutines(true);
 
-			foreach (var d in delayedDestroy.ToArray())
-				if (Time.time >= d.Value) { delayedDestroy.Remove(d); Object.Destroy(d.Key); }
 			while (destroyQueue.Count > 0)
 			{
 				var o = destroyQueue[0];
@@ -282,7 +276,7 @@ namespace UnityEngine
 					try { DestroyGameObject(go); } catch (Exception e) { Debug.LogException(e); }
 				}
 			gameObjects.Clear(); behaviours.Clear(); coroutines.Clear(); invokes.Clear();
-			destroyQueue.Clear(); delayedDestroy.Clear();
+			destroyQueue.Clear();
 			while (posted.TryDequeue(out _)) { }
 			SceneManager.Reset();
 			Resources.Clear();
@@ -296,20 +290,15 @@ namespace UnityEngine
 	{
 		static readonly Stopwatch clock = Stopwatch.StartNew();
 		static double lastReal;
-		static float levelLoadTime;
 		public static float time { get; private set; }
 		public static float unscaledTime { get; private set; }
 		public static float deltaTime { get; private set; }
 		public static float unscaledDeltaTime { get; private set; }
-		public static float smoothDeltaTime => deltaTime;
 		public static float timeScale { get; set; } = 1f;
 		public static float fixedDeltaTime { get; set; } = 0.02f;
-		public static float fixedTime => time;
 		public static float maximumDeltaTime { get; set; } = 0.3333333f;
 		public static int frameCount { get; internal set; }
 		public static float realtimeSinceStartup => (float)clock.Elapsed.TotalSeconds;
-		public static float timeSinceLevelLoad => time - levelLoadTime;
-		internal static void LevelLoaded() { levelLoadTime = time; }
 
 		internal static void Advance()
 		{
@@ -320,6 +309,6 @@ namespace UnityEngine
 			deltaTime = Math.Min(unscaledDeltaTime, maximumDeltaTime) * timeScale;
 			time += deltaTime;
 		}
-		internal static void Reset() { time = 0; unscaledTime = 0; deltaTime = 0; frameCount = 0; timeScale = 1f; lastReal = clock.Elapsed.TotalSeconds; levelLoadTime = 0; }
+		internal static void Reset() { time = 0; unscaledTime = 0; deltaTime = 0; frameCount = 0; timeScale = 1f; lastReal = clock.Elapsed.TotalSeconds; }
 	}
 }

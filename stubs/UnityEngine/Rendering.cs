@@ -5,11 +5,11 @@ using System.IO;
 
 namespace UnityEngine
 {
-	public enum RenderTextureFormat { ARGB32 = 0, Depth = 1 }
-	public enum TextureFormat { RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
-	public enum TextureWrapMode { Repeat = 0, Clamp = 1 }
-	public enum DepthTextureMode { None = 0, Depth = 1, DepthNormals = 2 }
-	public enum LightShadows { None = 0, Hard = 1, Soft = 2 }
+	public enum RenderTextureFormat { ARGB32 = 0 }
+	public enum TextureFormat { RGBA32 = 4, ARGB32 = 5 }
+	public enum TextureWrapMode { Clamp = 1 }
+	public enum DepthTextureMode { Depth = 1 }
+	public enum LightShadows { None = 0, Soft = 2 }
 
 	public class Shader : Object
 	{
@@ -19,8 +19,6 @@ namespace UnityEngine
 	public class Material : Object
 	{
 		readonly Dictionary<string, object> props = new Dictionary<string, object>();
-		public Material(Shader shader) { this.shader = shader; }
-		public Material(Material source) { shader = source.shader; props = new Dictionary<string, object>(source.props); }
 		// A renderer's own material uses the engine's default shader.
 		internal Material() { shader = Shader.Find("Standard"); }
 		public Shader shader { get; set; }
@@ -30,7 +28,6 @@ namespace UnityEngine
 		T Get<T>(string name, T fallback) { return props.TryGetValue(name, out var v) && v is T t ? t : fallback; }
 		public void SetFloat(string name, float value) { props[name] = value; }
 		public float GetFloat(string name) { return Get(name, 0f); }
-		public void SetInt(string name, int value) { props[name] = value; }
 		public void SetColor(string name, Color value) { props[name] = value; }
 		public Color GetColor(string name) { return Get(name, name == "_Color" ? Color.white : Color.clear); }
 		public void SetTexture(string name, Texture value) { props[name] = value; }
@@ -131,7 +128,7 @@ namespace UnityEngine
 		public RenderTexture targetTexture { get; set; }
 		public DepthTextureMode depthTextureMode { get; set; }
 		public void Render() { }
-		public Ray ScreenPointToRay(Vector3 pos) { return new Ray(transform.position, transform.forward); }
+		public Ray ScreenPointToRay(Vector3 pos) { return new Ray(); }
 		public Vector3 WorldToViewportPoint(Vector3 p) { return p; }
 		public Vector3 ViewportToWorldPoint(Vector3 p) { return p; }
 	}
@@ -184,13 +181,7 @@ namespace UnityEngine
 		public MainModule main { get; } = new MainModule();
 		public EmissionModule emission { get; } = new EmissionModule();
 		public ShapeModule shape { get; } = new ShapeModule();
-		public bool isPlaying { get; private set; }
-		public float duration { get; set; } = 5f;
-		public bool loop { get; set; } = true;
 		public Color startColor { get { return main.startColor.color; } set { main.startColor = value; } }
-		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
-		public void Clear() { }
 		public void Emit(int count) { }
 	}
 }

@@ -11,7 +11,6 @@ namespace UnityEngine
 	{
 		byte[] data = new byte[0];
 		public TextAsset() { }
-		public TextAsset(string text) { data = Encoding.UTF8.GetBytes(text ?? ""); }
 		internal TextAsset(byte[] bytes) { data = bytes; }
 		public string text => Encoding.UTF8.GetString(data).TrimStart('\uFEFF');
 		public byte[] bytes => data;
@@ -60,15 +59,12 @@ namespace UnityEngine
 			return o;
 		}
 
-		internal static Object Blank(Type type, string name)
+		static Object Blank(Type type, string name)
 		{
 			if (type == typeof(Object) || type == typeof(GameObject)) return Prefab(name);
 			if (typeof(Component).IsAssignableFrom(type))
 				return Placeholders.CanCreate(type) ? Prefab(name).AddComponent(type) : Prefab(name).transform;
-			if (type.IsAbstract || type.GetConstructor(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic, null, Type.EmptyTypes, null) == null) return null;
-			var o = (Object)Activator.CreateInstance(type, true);
-			o.name = name; o.blank = true;
-			return o;
+			return Placeholders.Asset(type, name);
 		}
 
 		static GameObject Prefab(string name)
@@ -91,24 +87,6 @@ namespace UnityEngine
 			return o;
 		}
 
-		public static Object[] LoadAll(string path) { return LoadAll(path, typeof(Object)); }
-		public static T[] LoadAll<T>(string path) where T : Object { return LoadAll(path, typeof(T)).Cast<T>().ToArray(); }
-		public static Object[] LoadAll(string path, Type systemTypeInstance)
-		{
-			var list = new List<Object>();
-			foreach (var r in Roots())
-			{
-				var dir = Path.Combine(r, path);
-				if (!Directory.Exists(dir)) continue;
-				foreach (var f in Directory.EnumerateFiles(dir, "*", SearchOption.AllDirectories).Where(IsAssetFile).OrderBy(f => f, StringComparer.Ordinal))
-				{
-					var o = FromFile(f, systemTypeInstance);
-					if (o != null) list.Add(o);
-				}
-			}
-			return list.ToArray();
-		}
-		public static T GetBuiltinResource<T>(string path) where T : Object { return (T)Blank(typeof(T), path); }
 		public static Object GetBuiltinResource(Type type, string path) { return Blank(type, path); }
 		public static AsyncOperation UnloadUnusedAssets() { var op = new AsyncOperation(); op.Finish(); return op; }
 	}
@@ -116,9 +94,6 @@ namespace UnityEngine
 	public class AssetBundle : Object
 	{
 		public static AssetBundle LoadFromFile(string path) { return File.Exists(path) ? new AssetBundle { name = Path.GetFileName(path) } : null; }
-		public Object LoadAsset(string name) { return LoadAsset(name, typeof(Object)); }
-		public T LoadAsset<T>(string name) where T : Object { return (T)LoadAsset(name, typeof(T)); }
-		public Object LoadAsset(string name, Type type) { return Resources.Blank(type, name); }
 		public void Unload(bool unloadAllLoadedObjects) { }
 	}
 }

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum VerticalWrapMode { Truncate = 0, Overflow = 1 }
+	public enum VerticalWrapMode { Overflow = 1 }
 
 	public class Font : Object { }
 
@@ -35,8 +35,7 @@ namespace UnityEngine.UI
 		public class OptionData
 		{
 			public string text { get; set; }
-			public Sprite image { get; set; }
-			public OptionData(string text, Sprite image) { this.text = text; this.image = image; }
+			public OptionData(string text, Sprite image) { this.text = text; }
 		}
 
 		public List<OptionData> options { get; set; } = new List<OptionData>();

@@ -15,7 +15,6 @@ namespace UnityEngine
 		internal volatile bool done;
 		internal byte[] bytes = new byte[0];
 		internal string error;
-		internal long status;
 		internal bool networkError;
 		internal float progress;
 		internal Dictionary<string, string> headers = new Dictionary<string, string>();
@@ -26,7 +25,7 @@ namespace UnityEngine
 			{
 				try
 				{
-					if (IsFile(url, out var path)) { bytes = File.ReadAllBytes(path); status = 200; return; }
+					if (IsFile(url, out var path)) { bytes = File.ReadAllBytes(path); return; }
 					var req = new HttpRequestMessage(new HttpMethod(method), url);
 					if (body != null) req.Content = new ByteArrayContent(body);
 					if (requestHeaders != null)
@@ -38,7 +37,7 @@ namespace UnityEngine
 							}
 					using var resp = await client.SendAsync(req);
 					bytes = await resp.Content.ReadAsByteArrayAsync();
-					status = (long)resp.StatusCode;
+					var status = (long)resp.StatusCode;
 					headers["STATUS"] = "HTTP/" + resp.Version + " " + status + " " + resp.ReasonPhrase;
 					foreach (var h in resp.Headers.Concat(resp.Content.Headers)) headers[h.Key.ToUpperInvariant()] = string.Join(", ", h.Value);
 					if (!resp.IsSuccessStatusCode) error = status + " " + resp.ReasonPhrase;
@@ -55,7 +54,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class WWW : CustomYieldInstruction, IDisposable
+	public class WWW : CustomYieldInstruction
 	{
 		readonly HttpJob job;
 		public WWW(string url) { this.url = url; job = new HttpJob(url, "GET", null, null); }
@@ -69,7 +68,6 @@ namespace UnityEngine
 		public Dictionary<string, string> responseHeaders => job.done ? job.headers : new Dictionary<string, string>();
 		public Texture2D texture { get { var t = new Texture2D(2, 2); t.LoadImage(bytes); return t; } }
 		public override bool keepWaiting => !job.done;
-		public void Dispose() { }
 	}
 }
 
@@ -79,15 +77,11 @@ namespace UnityEngine.Networking
 	{
 		internal Func<byte[]> source = () => new byte[0];
 		public byte[] data => source();
-		public string text => Encoding.UTF8.GetString(data);
 	}
 
-	public class UnityWebRequestAsyncOperation : AsyncOperation
-	{
-		public UnityWebRequest webRequest { get; internal set; }
-	}
+	public class UnityWebRequestAsyncOperation : AsyncOperation { }
 
-	public class UnityWebRequest : IDisposable
+	public class UnityWebRequest
 	{
 		HttpJob job;
 		public UnityWebRequest(string url, string method) { this.url = url; this.method = method; }
@@ -97,17 +91,14 @@ namespace UnityEngine.Networking
 		public bool isDone => job != null && job.done;
 		public bool isNetworkError => isDone && job.networkError;
 		public string error => isDone ? job.error : null;
-		public long responseCode => isDone ? job.status : 0;
-		public float downloadProgress => job?.progress ?? 0f;
 
 		public UnityWebRequestAsyncOperation SendWebRequest()
 		{
 			var j = job = new HttpJob(url, method, null, null);
 			downloadHandler.source = () => j.done ? j.bytes : new byte[0];
-			return new UnityWebRequestAsyncOperation { webRequest = this, check = () => j.done };
+			return new UnityWebRequestAsyncOperation { check = () => j.done };
 		}
 		public UnityWebRequestAsyncOperation Send() { return SendWebRequest(); }
-		public void Dispose() { }
 
 		public static UnityWebRequest Get(string uri) { return new UnityWebRequest(uri, "GET"); }
 	}

@@ -1,13 +1,12 @@
-// Stand-in for Unity IAP (no store here): initialisation fails as "purchasing unavailable", so nothing is bought unless a test sets UnityPurchasing.TestStore.
+// Stand-in for Unity IAP (no store here): initialisation fails as "purchasing unavailable", so nothing is bought.
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine.Purchasing
 {
-    public enum ProductType { Consumable, NonConsumable, Subscription }
-    public enum InitializationFailureReason { PurchasingUnavailable, NoProductsAvailable, AppNotKnown }
-    public enum PurchaseFailureReason { PurchasingUnavailable, ExistingPurchasePending, ProductUnavailable, SignatureInvalid, UserCancelledPurchase, PaymentDeclined, DuplicateTransaction, Unknown }
-    public enum PurchaseProcessingResult { Complete, Pending }
+    public enum ProductType { Consumable }
+    public enum InitializationFailureReason { PurchasingUnavailable }
+    public enum PurchaseFailureReason { }
+    public enum PurchaseProcessingResult { Complete }
 
     public interface IStoreExtension { }
     public interface IStoreConfiguration { }
@@ -37,18 +36,10 @@ namespace UnityEngine.Purchasing
     public interface IStoreListener
     {
         void OnInitializeFailed(InitializationFailureReason error);
-        PurchaseProcessingResult ProcessPurchase(PurchaseEventArgs e);
-        void OnPurchaseFailed(Product i, PurchaseFailureReason p);
-        void OnInitialized(IStoreController controller, IExtensionProvider extensions);
     }
 
     public class ProductDefinition
     {
-        public ProductDefinition(string id, string storeSpecificId, ProductType type)
-        {
-            this.id = id; this.storeSpecificId = storeSpecificId; this.type = type;
-        }
-
         public string id { get; private set; }
         public string storeSpecificId { get; private set; }
         public ProductType type { get; private set; }
@@ -61,8 +52,6 @@ namespace UnityEngine.Purchasing
 
     public class Product
     {
-        public Product(ProductDefinition definition) { this.definition = definition; metadata = new ProductMetadata(); }
-
         public ProductDefinition definition { get; private set; }
         public ProductMetadata metadata { get; private set; }
         public bool availableToPurchase { get; set; }
@@ -73,18 +62,11 @@ namespace UnityEngine.Purchasing
 
     public class ProductCollection
     {
-        readonly List<Product> all;
-
-        public ProductCollection(IEnumerable<Product> products) { all = new List<Product>(products); }
-
-
-        public Product WithID(string id) { return all.Find(p => p.definition.id == id); }
+        public Product WithID(string id) { return null; }
     }
 
     public class PurchaseEventArgs
     {
-        public PurchaseEventArgs(Product purchasedProduct) { this.purchasedProduct = purchasedProduct; }
-
         public Product purchasedProduct { get; private set; }
     }
 
@@ -102,8 +84,6 @@ namespace UnityEngine.Purchasing
 
         ConfigurationBuilder() { }
 
-        public List<ProductDefinition> products { get; } = new List<ProductDefinition>();
-
         public static ConfigurationBuilder Instance(IPurchasingModule first, params IPurchasingModule[] rest) { return new ConfigurationBuilder(); }
 
         public T Configure<T>() where T : IStoreConfiguration
@@ -113,26 +93,15 @@ namespace UnityEngine.Purchasing
 
         public ConfigurationBuilder AddProduct(string id, ProductType type)
         {
-            products.Add(new ProductDefinition(id, id, type));
             return this;
         }
     }
 
     public static class UnityPurchasing
     {
-        // Set by a test to stand for a store; null (the default) means no store, so initialisation fails.
-        public static Func<ConfigurationBuilder, IStoreController> TestStore;
-
         public static void Initialize(IStoreListener listener, ConfigurationBuilder builder)
         {
-            var store = TestStore == null ? null : TestStore(builder);
-            if (store == null) listener.OnInitializeFailed(InitializationFailureReason.PurchasingUnavailable);
-            else listener.OnInitialized(store, new NoExtensions());
-        }
-
-        class NoExtensions : IExtensionProvider
-        {
-            public T GetExtension<T>() where T : IStoreExtension { return default(T); }
+            listener.OnInitializeFailed(InitializationFailureReason.PurchasingUnavailable);
         }
     }
 }

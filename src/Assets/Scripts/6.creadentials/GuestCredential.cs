@@ -6,24 +6,14 @@ using Obravel.Logger;
 
 public class GuestCredential : ICredential
 {
-    private bool isInited;
-
-    public GuestCredential()
-    {
-    }
-
     public void Init(Action onInit)
     {
-        isInited = true;
         if (onInit != null)
             onInit();
     }
 
     public void Login(Action<bool> onLogin)
     {
-        if (!isInited)
-            Init(null);
-
         if (onLogin != null)
             onLogin(true);
     }

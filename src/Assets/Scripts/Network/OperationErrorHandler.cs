@@ -1,9 +1,7 @@
 using System;
-using System.Collections;
 using Common.Models.StorageModels.GridStorageItems;
 using Common.Operations;
 using Obravel.Logger;
-using UnityEngine;
 
 public static class OperationErrorHandler
 {
@@ -22,26 +20,14 @@ public static class OperationErrorHandler
         Log.e("[OperationErrorHandler] error {0} ({1}): {2}", errorCode, (CustomErrorCode)errorCode, GetErrorMessage(errorCode));
     }
 
+    // Every caller passes a delay of 0.
     public static void SimpleMessageShowPopup(short errorCode, Action onConfirm = null, float delay = 0)
     {
         OnlyWriteLogs(errorCode);
-        PopupSystem popupSystem = Singleton<PopupSystem>.Instance;
-        if (delay > 0)
-        {
-            popupSystem.StartCoroutine(ShowPopupDelayed(GetErrorMessage(errorCode), onConfirm, delay));
-        }
-        else
-        {
-            popupSystem.ShowMessagePopup(GetErrorMessage(errorCode), onConfirm);
-        }
+        Singleton<PopupSystem>.Instance.ShowMessagePopup(GetErrorMessage(errorCode), onConfirm);
     }
 
-    public static void MessagePopupWithScreenBack(short errorCode)
-    {
-        SimpleMessageShowPopup(errorCode, () => Singleton<ScreensManager>.Instance.CurrentScreen.OnBack());
-    }
-
-    public static void MessagePopupWithScreenBack(short errorCode, Action onBack)
+    public static void MessagePopupWithScreenBack(short errorCode, Action onBack = null)
     {
         SimpleMessageShowPopup(errorCode, () =>
         {
@@ -49,11 +35,5 @@ public static class OperationErrorHandler
             if (onBack != null)
                 onBack();
         });
-    }
-
-    private static IEnumerator ShowPopupDelayed(string text, Action onConfirm, float delay)
-    {
-        yield return new WaitForSeconds(delay);
-        Singleton<PopupSystem>.Instance.ShowMessagePopup(text, onConfirm);
     }
 }

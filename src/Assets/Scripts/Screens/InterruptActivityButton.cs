@@ -72,7 +72,7 @@ public class InterruptActivityButton : MonoBehaviour
         {
             SetSyncing();
             TrainingCollectingFunctions.EarlyRecoverFighter(fighter, OnDone);
-        }, null, TrainingCollectingFunctions.CalculateFighterInterruptCost(fighter.ID));
+        }, null, fighter.IsTraining ? TrainingCollectingFunctions.CalculateFighterInterruptCost(fighter.ID) : Common.Helpers.RestingHelper.CompleteFee()[0]);
     }
 
     private void SetSyncing()

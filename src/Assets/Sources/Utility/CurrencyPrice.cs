@@ -2,7 +2,7 @@ using UnityEngine;
 
 // <summary>
 // A gold and tokens amount (a price or the user's currency); a part is shown when its amount is above zero,
-// or zero too for the user's currency. A negative amount is never shown.
+// or zero too for the user's currency; when neither is, the gold part is.
 // </summary>
 public class CurrencyPrice : MonoBehaviour
 {
@@ -35,7 +35,7 @@ public class CurrencyPrice : MonoBehaviour
 		tokensLabel.text = Util.BigNumberCommas(tokens);
 		goldPart.SetActive(gold > 0 || (showZero && gold == 0));
 		tokensPart.SetActive(tokens > 0 || (showZero && tokens == 0));
-		if (!goldPart.activeSelf && !tokensPart.activeSelf && tokens <= 0)
+		if (!goldPart.activeSelf && !tokensPart.activeSelf)
 			goldPart.SetActive(true);
 		table.Reposition();
 	}

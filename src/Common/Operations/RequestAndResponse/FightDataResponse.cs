@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Common.Operations.DataTransferObjects;
 using Common.Operations.RequestAndResponse.Interfaces;
-using Obravel.Operations.DataTransferObjects;
 using Obravel.Operations.RequestAndResponse;
 using Obravel.Operations.Types;
 
@@ -20,13 +19,5 @@ namespace Common.Operations.RequestAndResponse
 
         [DataMember(Code = 40, IsOptional = false)]
         public Dictionary<byte, object> Fight { get; private set; }
-    }
-
-    public static class FightDataResponseExt
-    {
-        public static FightDTO GetFight(this FightDataResponse response)
-        {
-            return response.Fight.ToDTO<FightDTO>();
-        }
     }
 }

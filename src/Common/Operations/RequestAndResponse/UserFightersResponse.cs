@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Common.Operations.DataTransferObjects;
 using Common.Operations.RequestAndResponse.Interfaces;
-using Obravel.Operations.DataTransferObjects;
 using Obravel.Operations.RequestAndResponse;
 using Obravel.Operations.Types;
 
@@ -20,13 +19,5 @@ namespace Common.Operations.RequestAndResponse
 
         [DataMember(Code = (byte)DataMemberCodes.Fighters, IsOptional = false)]
         public List<Dictionary<byte, object>> Fighters { get; private set; }
-    }
-
-    public static class UserFightersResponseExt
-    {
-        public static IEnumerable<FighterSimpleDTO> GetFighters(this UserFightersResponse response)
-        {
-            return response.Fighters.ToDTOEnumerable<FighterSimpleDTO>();
-        }
     }
 }

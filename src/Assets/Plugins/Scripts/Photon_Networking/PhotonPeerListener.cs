@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using Assets.Scripts.Helper;
 using Common.Operations.DataTransferObjects;
 using ExitGames.Client.Photon;
@@ -63,6 +62,10 @@ public class PhotonPeerListener : IPhotonPeerListener
 
             if (changes.ChangedFighters != null)
                 gym.RefreshFighters(changes.GetChangedFighters());
+            if (changes.ChangedFighterStatistics != null)
+                foreach (FighterResultStatisticDTO statistic in changes.GetChangedFighterStatistics())
+                    if (gym.AllFighters.ContainsKey(statistic.FighterId))
+                        gym.AllFighters[statistic.FighterId].fighterSimpleDTO.UpdateResultStatistics(statistic);
             if (changes.DeletedFighterIds != null)
                 foreach (long fighterId in changes.DeletedFighterIds)
                     gym.DeleteFighter(fighterId);

@@ -4,8 +4,6 @@ namespace Common.Types
 {
     public struct ItemIdCount
     {
-        private static readonly char[] Separators = { ':', ',', ';', ' ', '\t' };
-
         public ItemIdCount(short itemId, int count)
         {
             ItemId = itemId;
@@ -15,9 +13,9 @@ namespace Common.Types
         // Storage text form "itemId:count", as ToString writes it.
         public ItemIdCount(string value)
         {
-            string[] parts = value.Split(Separators, StringSplitOptions.RemoveEmptyEntries);
+            string[] parts = value.Split(':');
             ItemId = Int16.Parse(parts[0]);
-            Count = parts.Length > 1 ? Int32.Parse(parts[1]) : 0;
+            Count = Int32.Parse(parts[1]);
         }
 
         public short ItemId { get; set; }

@@ -4,8 +4,6 @@ namespace Common.Types
 {
     public struct ItemIdProbabilityCount
     {
-        private static readonly char[] Separators = { ':', ',', ';', ' ', '\t' };
-
         public ItemIdProbabilityCount(short itemId, short probabilityShort, short count)
         {
             ItemId = itemId;
@@ -16,7 +14,7 @@ namespace Common.Types
         // Storage text form "itemId:probability:count", as ToString writes it.
         public ItemIdProbabilityCount(string value)
         {
-            string[] parts = value.Split(Separators, StringSplitOptions.RemoveEmptyEntries);
+            string[] parts = value.Split(':');
             ItemId = Int16.Parse(parts[0]);
             ProbabilityShort = Int16.Parse(parts[1]);
             Count = Int16.Parse(parts[2]);

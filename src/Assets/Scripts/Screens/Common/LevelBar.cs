@@ -1,7 +1,4 @@
-using System.Linq;
 using Assets.Scripts.User;
-using Common.Models.StorageModels.GridStorageItems;
-using Obravel.Storage;
 using UnityEngine;
 
 // Fighter's level and the progress of his skill points towards the next level.
@@ -24,11 +21,7 @@ public class LevelBar : MonoBehaviour
 		levelLabel.text = level.ToString();
 		skillPointsLabel.text = skillPoints.ToString();
 
-		var levelCaps = Storage.GetGrid<FighterLevelGSI>().Values.Values.ToDictionary(l => (int)l.Level, l => l.SkillPoints);
-		int levelStart = levelCaps.ContainsKey(level - 1) ? levelCaps[level - 1] : 0;
-		if (levelCaps.ContainsKey(level) && levelCaps[level] > levelStart)
-			progressBar.value = Mathf.Clamp01((float)(skillPoints - levelStart) / (levelCaps[level] - levelStart));
-		else
-			progressBar.value = 1f;
+		GymManager gymManager = Singleton<GymManager>.Instance;
+		progressBar.value = Mathf.Clamp01(gymManager.GetCurrentSkillpoints(skillPoints) / (float)gymManager.GetSkillpointsThresholdForNextLevel(skillPoints));
 	}
 }

@@ -108,9 +108,7 @@ public class MainScreen : MMAScreen
 
 	public void CurrencyCollectFX(CollectType type)
 	{
-		MainScreenCurrency currency = type == CollectType.POPULARITY ? popularityCurrency : goldCurrency;
-		if (currency != null)
-			currency.Animate();
+		(type == CollectType.POPULARITY ? popularityCurrency : goldCurrency).Animate();
 
 		UpdateTopNavData();
 	}
@@ -186,10 +184,7 @@ public class MainScreen : MMAScreen
 		tutorialTapAction = onTap;
 		tutorialHighlight = ScreenElementsHelper.GetWidgetHighlight(widget);
 
-		var trigger = widget.GetComponent<UIEventTrigger>();
-		if (trigger == null)
-			trigger = widget.gameObject.AddComponent<UIEventTrigger>();
-		EventDelegate.Add(trigger.onClick, OnTutorialTap);
+		EventDelegate.Add(widget.GetComponent<UIEventTrigger>().onClick, OnTutorialTap);
 	}
 
 	private void OnTutorialTap()

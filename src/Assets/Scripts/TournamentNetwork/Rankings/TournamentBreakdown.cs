@@ -1,5 +1,6 @@
 using Common.Operations.CustomOperations;
 using Common.Operations.RequestAndResponse;
+using Common.Operations.RequestAndResponse.Interfaces;
 using UnityEngine;
 using Obravel.Common;
 using Obravel.Operations.CustomOperations;

@@ -10,6 +10,7 @@ using Obravel.Storage;
 using System.Collections.Generic;
 using System.Linq;
 using Common.Operations.RequestAndResponse;
+using Common.Operations.RequestAndResponse.Interfaces;
 using Obravel.Extentions;
 using Obravel.Operations.CustomOperations;
 using Obravel.Logger;

@@ -1,6 +1,6 @@
 namespace Common.Models.StorageModels.GridStorageItems
 {
-    // Grid keys of the tables, by the service that reads them (unused by the other tables).
+    // Grid keys of the tables, grouped by the service that reads them.
     public static class Network
     {
         public static class Services

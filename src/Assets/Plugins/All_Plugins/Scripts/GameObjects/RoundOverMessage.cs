@@ -24,12 +24,6 @@ public class RoundOverMessage : MonoBehaviour
 				messageLabel.text = ScriptLocalization.Game_Fight.ko;
 				break;
 		}
-
-		foreach (var tween in GetComponentsInChildren<UITweener>())
-		{
-			tween.ResetToBeginning();
-			tween.PlayForward();
-		}
 	}
 
 	public void Destroy()

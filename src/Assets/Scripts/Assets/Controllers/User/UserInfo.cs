@@ -18,19 +18,13 @@ namespace Assets.Scripts.User
 
         public class Item
         {
-            public Item(short itemId)
-            {
-                ItemId = itemId;
-            }
-
-            public short ItemId { get; private set; }
             public int Count { get; set; }
             public int RegeneratedAt { get; set; }
         }
 
         public event CurrencyItemsUpdateDelegate UpdateCurrencyItemsNotifier;
 
-        public List<LoginInfoDTO> logins = new List<LoginInfoDTO>();
+        public List<LoginInfoDTO> logins;
 
         private readonly Dictionary<short, Item> _items = new Dictionary<short, Item>();
 
@@ -45,14 +39,10 @@ namespace Assets.Scripts.User
 
         #region Names
 
-        public static string UpdatedManagerName { get; private set; }
-        public static string UpdatedGymName { get; private set; }
-
-        // Names chosen in the tutorial, sent to the server later.
+        // Names chosen in the tutorial: sent now, ahead of the reload that follows it and reads them back.
         public static void SetUpdateNames(string managerName, string gymName)
         {
-            UpdatedManagerName = managerName;
-            UpdatedGymName = gymName;
+            CustomNetwork.Operations.UpdateUserInfoOp.SendRequest(null, new UpdateUserInfoRequest(managerName, gymName), OperationErrorHandler.OnlyWriteLogs);
         }
 
         public long Id { get; private set; }
@@ -79,12 +69,12 @@ namespace Assets.Scripts.User
         public int FakePopularity { get; set; }
         public int FakeGoldStash { get; set; }
 
-        public Item GetItem(short itemId)
+        private Item GetItem(short itemId)
         {
             Item item;
             if (!_items.TryGetValue(itemId, out item))
             {
-                item = new Item(itemId);
+                item = new Item();
                 _items.Add(itemId, item);
             }
             return item;
@@ -112,11 +102,6 @@ namespace Assets.Scripts.User
         public bool CanBuy(IEnumerable<ItemIdCount> price)
         {
             return price == null || price.All(p => GetItem(p.ItemId).Count >= p.Count);
-        }
-
-        public bool CanBuy(ItemIdCount price)
-        {
-            return CanBuy(new[] { price });
         }
 
         public bool CheckIfCanBuyWithPopup(IEnumerable<ItemIdCount> price)

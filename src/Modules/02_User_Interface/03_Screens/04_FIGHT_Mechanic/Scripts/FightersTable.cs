@@ -65,12 +65,7 @@ public class FightersTable : MonoBehaviour
         FighterElements = fighterElements;
 
         foreach (var element in fighterElements.Values)
-        {
-            var navigation = element.GetComponent<NavigationScreenElement>();
-            if (navigation == null)
-                navigation = element.gameObject.AddComponent<NavigationScreenElement>();
-            navigation.SetScreenNavigateTo(navScreen);
-        }
+            element.GetComponent<NavigationScreenElement>().SetScreenNavigateTo(navScreen);
 
         if (elementsLoaded != null)
             elementsLoaded();

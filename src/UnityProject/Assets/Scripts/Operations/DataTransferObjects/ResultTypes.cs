@@ -1,15 +1,17 @@
+using Common.Enums;
+
 namespace Common.Operations.DataTransferObjects
 {
-    // Values of FighterResultStatisticDTO.ResultType, in the order of Common.Enums.FightResultStatisticTypesEnum.
+    // Values of FighterResultStatisticDTO.ResultType.
     public static class ResultTypes
     {
-        public const byte WinBySubmition = 1;
-        public const byte WinByKo = 2;
-        public const byte WinByTkoReferee = 3;
-        public const byte WinByPoints = 4;
-        public const byte Draw = 5;
-        public const byte Win = 6;
-        public const byte Lose = 7;
+        public const byte WinBySubmition = (byte)FightResultStatisticTypesEnum.Submission;
+        public const byte WinByKo = (byte)FightResultStatisticTypesEnum.KO;
+        public const byte WinByTkoReferee = (byte)FightResultStatisticTypesEnum.TKO;
+        public const byte WinByPoints = (byte)FightResultStatisticTypesEnum.Points;
+        public const byte Draw = (byte)FightResultStatisticTypesEnum.Draw;
+        public const byte Win = (byte)FightResultStatisticTypesEnum.Win;
+        public const byte Lose = (byte)FightResultStatisticTypesEnum.Lose;
     }
 
     // Values of FighterResultStatisticDTO.Type.

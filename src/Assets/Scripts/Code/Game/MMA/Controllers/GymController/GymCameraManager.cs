@@ -13,12 +13,6 @@ public class GymCameraManager : MonoBehaviour
 
     public bool isMoving;
 
-    private Vector2 cameraCenterOffset;
-    private Vector2 panAreaSize;
-    private float farZoomValue;
-    private float nearZoomValue;
-    private float zoomMultiplier;
-    private bool isDesigning;
     private Vector3 pressPosition;
 
     public Camera Camera
@@ -33,24 +27,18 @@ public class GymCameraManager : MonoBehaviour
 
     public void ReceiveGymCoords(Vector2 centerOffset, Vector2 panArea, float farZoom, float nearZoom, float defaultZoomMultiplier)
     {
-        cameraCenterOffset = centerOffset;
-        panAreaSize = panArea;
-        farZoomValue = farZoom;
-        nearZoomValue = nearZoom;
-        zoomMultiplier = defaultZoomMultiplier;
-        transform.localPosition = new Vector3(cameraCenterOffset.x, transform.localPosition.y, cameraCenterOffset.y);
+        transform.localPosition = new Vector3(centerOffset.x, transform.localPosition.y, centerOffset.y);
         if (gymCamera != null)
-            gymCamera.fieldOfView = Mathf.Lerp(nearZoomValue, farZoomValue, zoomMultiplier);
+            gymCamera.fieldOfView = Mathf.Lerp(nearZoom, farZoom, defaultZoomMultiplier);
     }
 
+    // Design mode would stop the touch panning of the camera, which this rig does not do.
     public void StartDesign()
     {
-        isDesigning = true;
     }
 
     public void StopDesign()
     {
-        isDesigning = false;
     }
 
     // Returns how far the pointer moved since it was pressed.
