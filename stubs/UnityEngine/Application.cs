@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: Application, Debug (to the console), PlayerPrefs (a file under persistentDataPath), Screen, SystemInfo, Input (no input).
+// Stand-in for the Unity engine: Application, Debug (to the console), PlayerPrefs (a file under persistentDataPath), Screen, SystemInfo, Input (one finger that the start moves).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -102,14 +102,31 @@ namespace UnityEngine
 
 	public static class Input
 	{
-		public static Vector3 mousePosition => Vector3.zero;
+		// A desktop player: the finger is mouse button 0 and there are no touches.
+		public static Vector3 mousePosition => Finger.position;
 		public static int touchCount => 0;
 		public static Touch[] touches => new Touch[0];
 		public static Touch GetTouch(int index) { throw new ArgumentException("Index out of bounds."); }
-		public static bool GetMouseButton(int button) { return false; }
-		public static bool GetMouseButtonDown(int button) { return false; }
-		public static bool GetMouseButtonUp(int button) { return false; }
+		public static bool GetMouseButton(int button) { return button == 0 && (Finger.held || GetMouseButtonDown(0)); }
+		public static bool GetMouseButtonDown(int button) { return button == 0 && Finger.downFrame == Time.frameCount; }
+		public static bool GetMouseButtonUp(int button) { return button == 0 && Finger.upFrame == Time.frameCount; }
 		public static bool GetKey(KeyCode key) { return false; }
 		public static bool GetKeyUp(KeyCode key) { return false; }
+	}
+
+	// The player's finger, put down, moved and lifted between frames; what it rests on is what a raycast from it hits.
+	public static class Finger
+	{
+		internal static Vector3 position;
+		internal static bool held;
+		internal static int downFrame = -1, upFrame = -1;
+		internal static GameObject on;
+
+		public static void Down(Vector2 at, GameObject onObject)
+		{
+			position = at; on = onObject; held = true; downFrame = Time.frameCount;
+		}
+		public static void MoveTo(Vector2 to) { position = to; }
+		public static void Up() { held = false; upFrame = Time.frameCount; }
 	}
 }

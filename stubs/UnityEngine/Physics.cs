@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (simulates nothing): rigidbodies, colliders, raycasts that always miss, named layers.
+// Stand-in for the Unity engine (simulates nothing): rigidbodies, colliders, raycasts that hit what the finger rests on, named layers.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -19,8 +19,20 @@ namespace UnityEngine
 
 	public static class Physics
 	{
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo) { hitInfo = default; return false; }
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask) { hitInfo = default; return false; }
+		const int DefaultRaycastLayers = ~(1 << 2);
+
+		// No geometry is kept: every ray the game casts goes through the finger, so it hits the collider of the object the finger
+		// rests on (if enabled, active and on a layer of the mask), at that object's position.
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo) { return Raycast(ray, out hitInfo, float.PositiveInfinity, DefaultRaycastLayers); }
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask)
+		{
+			hitInfo = default;
+			GameObject on = Finger.on;
+			Collider collider = on == null ? null : on.GetComponent<Collider>();
+			if (collider == null || !collider.enabled || !on.activeInHierarchy || (layerMask & (1 << on.layer)) == 0) return false;
+			hitInfo = new RaycastHit { collider = collider, point = on.transform.position };
+			return true;
+		}
 	}
 
 	public struct LayerMask
