@@ -64,6 +64,12 @@ public class UIProgressBar : MonoBehaviour
 public class UISlider : UIProgressBar
 {
 	public Action<bool> OnThumbPress;
+
+	// A finger put on the slider and lifted from it.
+	void OnPress(bool isPressed)
+	{
+		if (OnThumbPress != null) OnThumbPress(isPressed);
+	}
 }
 
 public class UIInput : MonoBehaviour

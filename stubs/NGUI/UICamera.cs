@@ -10,7 +10,21 @@ public class UICamera : MonoBehaviour
 
 	// The touch being handled, only while an event is delivered.
 	public static MouseOrTouch currentTouch;
-	public static GameObject selectedObject;
+	static GameObject mSelected;
+
+	// The object last pressed; a change tells the old one OnSelect(false) and the new one OnSelect(true).
+	public static GameObject selectedObject
+	{
+		get { return mSelected; }
+		set
+		{
+			if (mSelected == value) return;
+			GameObject before = mSelected;
+			mSelected = value;
+			if (before != null) Notify(before, "OnSelect", false);
+			if (value != null) Notify(value, "OnSelect", true);
+		}
+	}
 
 	// Delivers an event (e.g. "OnClick") to an active object as a touch on it would.
 	public static void Notify(GameObject go, string funcName, object obj)
@@ -18,7 +32,6 @@ public class UICamera : MonoBehaviour
 		if (go == null || !go.activeInHierarchy) return;
 		var before = currentTouch;
 		currentTouch = new MouseOrTouch { pos = Input.mousePosition };
-		selectedObject = go;
 		try { go.SendMessage(funcName, obj, SendMessageOptions.DontRequireReceiver); }
 		finally { currentTouch = before; }
 	}
