@@ -34,13 +34,18 @@ public class MMABundleScreens : MonoBehaviour
         { MMAScreen_Type.Fight_Gym_Fight, "GymVsGymFight" }, { MMAScreen_Type.Fight_Gym_Result, "GVSG_Result" },
         { MMAScreen_Type.Fight_Arena_Versus, "FightArenaVersus" }, { MMAScreen_Type.Fight_Arena_Fight, "FightArenaFight" },
         { MMAScreen_Type.Fight_Arena_Breakdown, "FightArenaBreakdown" }, { MMAScreen_Type.Fight_Arena_Result, "FightArenaResult" },
-        { MMAScreen_Type.Fight_Campaign_Index, "UI_Campaign_Index" }, { MMAScreen_Type.CampaignFighterSelect, "FighterSelectCampaign" },
+        { MMAScreen_Type.Fight_Campaign_Index, "Campaign_Index" }, { MMAScreen_Type.CampaignFighterSelect, "FighterSelectCampaign" },
         { MMAScreen_Type.Fight_League_Roster, "LeagueRoster" }, { MMAScreen_Type.Fight_Tournament_TeamSelect, "SelectTournamentTeam" },
         { MMAScreen_Type.Fight_Tournament_SingleSelect, "SelectTournamentSingle" }, { MMAScreen_Type.Fight_Tournament_TreeView, "TournamentTreeView" },
         { MMAScreen_Type.Fight_Tournament_FightInfo, "TournamentBreakdown" }, { MMAScreen_Type.Social_Friends, "FriendsIndex" },
         { MMAScreen_Type.Social_Chat, "ChatScreen" }, { MMAScreen_Type.Manager_Index, "ManagerIndex" },
         { MMAScreen_Type.Manager_HighScore_Index, "HighScoreIndex" }, { MMAScreen_Type.Settings_Settings, "MMASettingsScreen" },
-        { MMAScreen_Type.Help_HelpScreen, "HelpScreen" }, { MMAScreen_Type.ChooseProgressScreen, "ChooseProgressScreen" }
+        { MMAScreen_Type.Help_HelpScreen, "HelpScreen" }, { MMAScreen_Type.ChooseProgressScreen, "ChooseProgressScreen" },
+        { MMAScreen_Type.Social_Index, "SocialIndex" }, { MMAScreen_Type.Social_CommunityNews, "CommunityNews" },
+        { MMAScreen_Type.Manager_HighScore_TopFighter, "HighScoreFighter" }, { MMAScreen_Type.Manager_HighScore_TopManager, "HighScoreManager" },
+        { MMAScreen_Type.Manager_HighScore_TopGym, "HighScoreGym" }, { MMAScreen_Type.Settings_Welcome, "ChooseManagerName" },
+        { MMAScreen_Type.Settings_GymName, "ChooseGymName" }, { MMAScreen_Type.Fighter_Profile, "FighterProfile" },
+        { MMAScreen_Type.Shop_Bank_Credit_Info, "ShopBankItemInfo" }
     };
 
     [SerializeField]

@@ -65,5 +65,8 @@ public enum MMAScreen_Type
     Settings_Welcome,
     Settings_Settings,
     Help_HelpScreen,
-    ChooseProgressScreen
+    ChooseProgressScreen,
+    Social_Index,
+    Settings_GymName,
+    Fighter_Profile
 }
