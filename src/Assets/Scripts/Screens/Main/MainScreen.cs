@@ -35,7 +35,21 @@ public class MainScreen : MMAScreen
 	[SerializeField]
 	private MainScreenCurrency popularityCurrency;
 	[SerializeField]
-	private UIWidget rosterButton;
+	private MainScreenButton rosterButton;
+	[SerializeField]
+	private MainScreenButton fightButton;
+	[SerializeField]
+	private MainScreenButton shopButton;
+	[SerializeField]
+	private MainScreenButton socialButton;
+	[SerializeField]
+	private MainScreenButton managerButton;
+	[SerializeField]
+	private UIWidget designButton;
+	[SerializeField]
+	private UIWidget trainingButton;
+	[SerializeField]
+	private UIWidget settingsButton;
 	[SerializeField]
 	private UIWidget membersButton;
 
@@ -55,8 +69,37 @@ public class MainScreen : MMAScreen
 	{
 		base.Init();
 		memberInfoPopup.SetActiveState(false);
-		EventDelegate.Add(rosterButton.GetComponent<UIEventTrigger>().onClick, OnRosterButton);
-		EventDelegate.Add(membersButton.GetComponent<UIEventTrigger>().onClick, OnMembersButton);
+		// The hub's links, as NavigationQuestsManager's screen graph names them from the main screen
+		AddButton(rosterButton, OnRosterButton, MMAScreen_Type.Roster_Index);
+		AddButton(fightButton, () => OpenHubScreen(MMAScreen_Type.Fight_IndexFirst), MMAScreen_Type.Fight_IndexFirst);
+		AddButton(shopButton, () => OpenHubScreen(MMAScreen_Type.Shop_IndexFirst), MMAScreen_Type.Shop_IndexFirst);
+		AddButton(managerButton, () => OpenHubScreen(MMAScreen_Type.Manager_Index), MMAScreen_Type.Manager_Index);
+		AddButton(designButton, OnDesignButton, MMAScreen_Type.Design_Inventory);
+		AddButton(trainingButton, OnTrainingButton, MMAScreen_Type.Training_TrainingScreen);
+		AddButton(socialButton, () => OpenHubScreen(MMAScreen_Type.Social_Index), MMAScreen_Type.NotDefined);
+		AddButton(settingsButton, () => OpenHubScreen(MMAScreen_Type.Settings_Settings), MMAScreen_Type.NotDefined);
+		AddButton(membersButton, OnMembersButton, MMAScreen_Type.NotDefined);
+	}
+
+	private void OnEnable()
+	{
+		if (AccountState.User != null)
+			AccountState.User.UpdateCurrencyItemsNotifier += UpdateTopNavData;
+		Singleton<GoldStashManager>.Instance.UpdateCurrencyItemsNotifier += UpdateTopNavData;
+		Singleton<GymManager>.Instance.Gym.OnFighterUpdated += UpdateTopNavData;
+		Singleton<NotificationManager>.Instance.OnGotNotifications += ShowNotifications;
+	}
+
+	private void OnDisable()
+	{
+		if (AccountState.User != null)
+			AccountState.User.UpdateCurrencyItemsNotifier -= UpdateTopNavData;
+		if (Singleton<GoldStashManager>.Instance != null)
+			Singleton<GoldStashManager>.Instance.UpdateCurrencyItemsNotifier -= UpdateTopNavData;
+		if (Singleton<GymManager>.Instance != null)
+			Singleton<GymManager>.Instance.Gym.OnFighterUpdated -= UpdateTopNavData;
+		if (Singleton<NotificationManager>.Instance != null)
+			Singleton<NotificationManager>.Instance.OnGotNotifications -= ShowNotifications;
 	}
 
 	public override void RefreshScreen()
@@ -64,6 +107,7 @@ public class MainScreen : MMAScreen
 		base.RefreshScreen();
 		UpdateTopNavData();
 		UpdateTrainingElements();
+		Singleton<NotificationManager>.Instance.RefreshNotifications();
 	}
 
 	public void UpdateTopNavData()
@@ -83,6 +127,13 @@ public class MainScreen : MMAScreen
 	}
 
 	#region Buttons
+	private void AddButton(Component button, EventDelegate.Callback onClick, MMAScreen_Type navigateTo)
+	{
+		EventDelegate.Add(button.GetComponent<UIEventTrigger>().onClick, onClick);
+		if (navigateTo != MMAScreen_Type.NotDefined)
+			button.gameObject.AddComponent<NavigationScreenElement>().SetScreenNavigateTo(navigateTo);
+	}
+
 	// A tutorial tap on the same button runs the tutorial's own action instead.
 	private void OnRosterButton()
 	{
@@ -90,6 +141,35 @@ public class MainScreen : MMAScreen
 			return;
 		mmaManager.OpenNewNavigationPanel(MMANavigationPanel_Type.TitleWithCross, true, false);
 		NavigationBundlesHelper.OpenRosterBundleScreens();
+	}
+
+	// A screen under the title panel, whose title the screen sets itself
+	private void OpenHubScreen(MMAScreen_Type screenType)
+	{
+		if (tutorialTapAction != null)
+			return;
+		mmaManager.OpenNewNavigationPanel(MMANavigationPanel_Type.TitleWithCross, true, false);
+		mmaManager.OpenNewBundleScreen(screenType);
+	}
+
+	// Design mode has its own save and cancel buttons, no title panel
+	private void OnDesignButton()
+	{
+		if (tutorialTapAction != null)
+			return;
+		mmaManager.OpenNewBundleScreen(MMAScreen_Type.Design_Inventory);
+	}
+
+	private void OnTrainingButton()
+	{
+		if (tutorialTapAction != null)
+			return;
+		var trainingScreen = (TrainingFighterScreen)mmaManager.OpenNewBundleScreen(MMAScreen_Type.Training_TrainingScreen, false, false, true);
+		trainingScreen.Init(TrainingTabsEnum.FIGHTER, null);
+		trainingScreen.Open(false);
+		var title = (TitleWithCross)mmaManager.OpenNewNavigationPanel(MMANavigationPanel_Type.TitleWithCross, true, false);
+		title.SetCurrencyState(true);
+		title.SetNoTitleMode();
 	}
 
 	private void OnMembersButton()
@@ -104,6 +184,23 @@ public class MainScreen : MMAScreen
 	{
 		if (Singleton<TrainingHelper>.Instance != null && Singleton<GymDesignManager>.Instance != null && Singleton<GymDesignManager>.Instance.CurrentGym != null)
 			ScreenElementsManager.RefreshTrainings(Singleton<TrainingHelper>.Instance.GetTrainingsCache(TrainingComponent.ITEM));
+	}
+
+	// New content badges of the buttons, fed by NotificationManager
+	private void ShowNotifications(Dictionary<NotificationTypes, int> notifications)
+	{
+		ShowNewContent(rosterButton, notifications, NotificationTypes.ROSTER);
+		ShowNewContent(fightButton, notifications, NotificationTypes.FIGHT);
+		ShowNewContent(shopButton, notifications, NotificationTypes.SHOP);
+		ShowNewContent(socialButton, notifications, NotificationTypes.FRIENDS, NotificationTypes.CHAT, NotificationTypes.NEWS);
+		ShowNewContent(managerButton, notifications, NotificationTypes.ACHIEVEMENTS);
+	}
+
+	private static void ShowNewContent(MainScreenButton button, Dictionary<NotificationTypes, int> notifications, params NotificationTypes[] types)
+	{
+		int amount = types.Sum(type => notifications.ContainsKey(type) ? notifications[type] : 0);
+		if (amount > 0)
+			button.DisplayNewContent(amount);
 	}
 
 	public void CurrencyCollectFX(CollectType type)
@@ -159,7 +256,7 @@ public class MainScreen : MMAScreen
 	#region Tutorial
 	public void OnActivateRoosterTutorial(Action onRoster)
 	{
-		SetTutorialTap(rosterButton, onRoster);
+		SetTutorialTap(rosterButton.GetComponent<UIWidget>(), onRoster);
 	}
 
 	public void ActivateMembersTapTutorial(Action onMembers)
