@@ -240,7 +240,7 @@ public class FriendsIndex : InfiniteGridScreen
                 Singleton<PopupSystem>.Instance.HideLoadingAnimation(-0.001f);
 
                 base.Init();
-                ResetData();
+                ResetData(false);
                 TableDataReceived(loadedFriends);
                 UpdateTabs();
                 noFriendsLabel.enabled = loadedFriends.Count == 0;
@@ -278,7 +278,7 @@ public class FriendsIndex : InfiniteGridScreen
                 Singleton<PopupSystem>.Instance.HideLoadingAnimation(-0.001f);
 
                 base.Init();
-                ResetData();
+                ResetData(false);
                 TableDataReceived(loadedPending);
                 UpdateTabs();
 

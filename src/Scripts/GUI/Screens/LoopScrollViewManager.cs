@@ -3,8 +3,17 @@ using System.Collections.Generic;
 using UnityEngine;
 
 // Scroll view of one item per entry of itemDatas; reports the range of visible entries so that more data can be requested.
+// Items are made once the list has started (its owner has set OnPrefabTableInstantiated by then); the visible range is
+// reported after a drag or when asked, never from within a refresh, since owners fetch more data when they hear of it.
 public class LoopScrollViewManager : MonoBehaviour
 {
+    // The item class each list's item prefab carries, by the screen that owns the list (prefab data are not written).
+    private static readonly Dictionary<string, string> ItemComponents = new Dictionary<string, string>
+    {
+        { "ShopTrainers", "TrainerElements" }, { "ChatScreen", "ChatItem" }, { "CommunityNews", "CommunityNewsElement" },
+        { "FriendsIndex", "FriendItem" }, { "FightFriendsSelect", "FriendFightSelectElement" }, { "Recruit", "RecruitFighterInformation" }
+    };
+
     public UIScrollView mScrollView;
     public UIGrid mGrid;
     public GameObject itemPrefab;
@@ -18,11 +27,16 @@ public class LoopScrollViewManager : MonoBehaviour
     public event Action<int, int> OnChangedVisibleBounds;
 
     private bool locked;
+    private bool started;
     private int lastVisibleIndex = -1;
+    private Type itemComponent;
 
     void Start()
     {
         mScrollView.onDragFinished += UpdateItemVisable;
+        itemComponent = FindItemComponent();
+        started = true;
+        RefreshLoopScrollView();
     }
 
     // While locked (data being loaded) no visible bounds are reported
@@ -38,9 +52,14 @@ public class LoopScrollViewManager : MonoBehaviour
 
     public void RefreshLoopScrollView()
     {
+        if (!started)
+            return;
+
         while (mChildren.Count < itemDatas.Count)
         {
             GameObject item = NGUITools.AddChild(mGrid.gameObject, itemPrefab);
+            if (itemComponent != null)
+                item.GetComponent(itemComponent);
             mChildren.Add(item.GetComponent<UIWidget>());
             if (OnPrefabTableInstantiated != null)
                 OnPrefabTableInstantiated(item);
@@ -55,7 +74,18 @@ public class LoopScrollViewManager : MonoBehaviour
             mChildren[i].GetComponent<LoopBaseItem>().UpdateData(itemDatas[i]);
 
         mGrid.Reposition();
-        UpdateItemVisable();
+    }
+
+    private Type FindItemComponent()
+    {
+        MMAScreen owner = GetComponentInParent<MMAScreen>();
+        string componentName;
+        for (Type type = owner != null ? owner.GetType() : null; type != null; type = type.BaseType)
+        {
+            if (ItemComponents.TryGetValue(type.Name, out componentName))
+                return typeof(LoopBaseItem).Assembly.GetType(componentName);
+        }
+        return null;
     }
 
     public void UpdateItemVisable()
