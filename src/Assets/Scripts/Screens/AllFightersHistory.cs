@@ -40,4 +40,10 @@ public class AllFightersHistory : InfiniteGridScreen
             OperationErrorHandler.OnlyWriteLogs(errorCode);
         });
     }
+
+    public override void RefreshScreen()
+    {
+        NavigationPanelHelper.ChangeCrossPanelTitle(I2.Loc.ScriptLocalization.Screens_Titles.history);
+        base.RefreshScreen();
+    }
 }
