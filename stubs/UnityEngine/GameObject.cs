@@ -3,6 +3,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Diagnostics;
+using System.Runtime.CompilerServices;
 using UnityEngine.SceneManagement;
 
 namespace UnityEngine
@@ -104,7 +106,8 @@ namespace UnityEngine
 				var c = t.gameObject.GetComponentRaw(type);
 				if (c != null) return c;
 			}
-			return null;
+			// A blank placeholder stands where the prefab would have the component above it.
+			return blank && Placeholders.CanCreate(type) ? AddComponent(type) : null;
 		}
 
 		internal IEnumerable<GameObject> Walk(bool includeInactive)
@@ -148,8 +151,18 @@ namespace UnityEngine
 			}
 			return PlayerLoop.SceneObjects().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
 		}
-		public static GameObject FindGameObjectWithTag(string tag) { return FindGameObjectsWithTag(tag).FirstOrDefault(); }
-		public static GameObject[] FindGameObjectsWithTag(string tag) { return PlayerLoop.SceneObjects().Where(g => g.tag == tag && g.activeInHierarchy).ToArray(); }
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static GameObject FindGameObjectWithTag(string tag) { return Tagged(tag, new StackFrame(1), MethodBase.GetCurrentMethod()).FirstOrDefault(); }
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static GameObject[] FindGameObjectsWithTag(string tag) { return Tagged(tag, new StackFrame(1), MethodBase.GetCurrentMethod()); }
+
+		// Tags are scene data: with no object tagged so, the tag stands on the objects that carry the component the caller takes from what it finds.
+		static GameObject[] Tagged(string tag, StackFrame caller, MethodBase callee)
+		{
+			var found = PlayerLoop.SceneObjects().Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
+			var taken = found.Length > 0 ? null : GameCode.ComponentTakenFromResult(caller, callee);
+			return taken == null ? found : PlayerLoop.SceneObjects().Where(g => g.activeInHierarchy && g.GetComponentRaw(taken) != null).ToArray();
+		}
 		#endregion
 
 		internal override void DestroyNow()
@@ -203,8 +216,16 @@ namespace UnityEngine
 
 	static class Placeholders
 	{
+		// How deep placeholders of the game's own components nest (a screen, the widget holders in it, theirs); the engine's and NGUI's
+		// components don't count, their fields end in a few widgets. A prefab counts from its own root.
 		const int MaxDepth = 3;
+		// A serialized array holds ten blank elements: the most that a user indexes (DamageQuadNumbersDisplayer picks its digit textures
+		// by damage % 10); the five tier stars, six talent slots, seven LinkDevice views and three digit quads fit in.
+		const int ArrayLength = 10;
 		[ThreadStatic] static int depth;
+		static readonly Dictionary<FieldInfo, GameObject> prefabs = new Dictionary<FieldInfo, GameObject>();
+
+		internal static void Clear() { prefabs.Clear(); }
 
 		internal static bool CanCreate(Type t)
 		{
@@ -214,6 +235,13 @@ namespace UnityEngine
 		static bool Creatable(Type t)
 		{
 			return !t.IsAbstract && t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null;
+		}
+
+		// A class whose fields Unity serializes inside the field that holds it (and never leaves null).
+		static bool Serializable(Type t)
+		{
+			return t.IsClass && !t.IsArray && !t.IsGenericType && t.Namespace?.StartsWith("System") != true && t.IsDefined(typeof(SerializableAttribute), false)
+				&& !typeof(Object).IsAssignableFrom(t) && Creatable(t);
 		}
 
 		// A blank asset (clip, texture...) of a type that can be created.
@@ -228,55 +256,113 @@ namespace UnityEngine
 
 		internal static void Fill(Component c)
 		{
-			if (depth >= MaxDepth || c.go == null) return;
-			depth++;
-			try
-			{
-				foreach (var f in Object.OwnFields(c.GetType()))
-				{
-					if (f.IsInitOnly || f.IsNotSerialized || f.IsDefined(typeof(HideInInspector))) continue;
-					if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
-					// Unity deserializes a serialized array or list as an empty one, never null.
-					if (f.GetValue(c) == null && (f.FieldType.IsSZArray || f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>)))
-						f.SetValue(c, f.FieldType.IsArray ? Array.CreateInstance(f.FieldType.GetElementType(), 0) : Activator.CreateInstance(f.FieldType));
-					// An array of assets (clips, textures...) holds one blank asset, so code that picks one from it finds one.
-					Type element = f.FieldType.IsSZArray ? f.FieldType.GetElementType() : null;
-					if (element != null && typeof(Object).IsAssignableFrom(element) && !typeof(Component).IsAssignableFrom(element) && element != typeof(GameObject)
-						&& ((Array)f.GetValue(c)).Length == 0 && Make(element, f.Name, c.go) is Object asset)
-					{
-						var one = Array.CreateInstance(element, 1);
-						one.SetValue(asset, 0);
-						f.SetValue(c, one);
-					}
-					if (!typeof(Object).IsAssignableFrom(f.FieldType)) continue;
-					if (f.GetValue(c) is Object cur && cur != null) continue;
-					var value = Make(f.FieldType, f.Name, c.go);
-					if (value != null) f.SetValue(c, value);
-				}
-			}
-			finally { depth--; }
+			bool counts = c.GetType().Assembly != typeof(Placeholders).Assembly;
+			if (c.go == null || counts && depth >= MaxDepth) return;
+			if (counts) depth++;
+			try { FillFields(c, Object.OwnFields(c.GetType()), () => c.go, 0); }
+			finally { if (counts) depth--; }
 		}
 
-		static Object Make(Type t, string name, GameObject owner)
+		static void FillFields(object target, IEnumerable<FieldInfo> fields, Func<GameObject> holder, int nesting)
+		{
+			foreach (var f in fields)
+			{
+				if (f.IsInitOnly || f.IsNotSerialized || f.IsDefined(typeof(HideInInspector))) continue;
+				if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
+				Type t = f.FieldType;
+				object value = f.GetValue(target);
+				if (t.IsSZArray)
+				{
+					if (value == null || ((Array)value).Length == 0) f.SetValue(target, BlankArray(f, holder));
+				}
+				// Unity deserializes a list as an empty one, never null.
+				else if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
+				{
+					if (value == null) f.SetValue(target, Activator.CreateInstance(t));
+				}
+				else if (typeof(Object).IsAssignableFrom(t))
+				{
+					if (value is Object cur && cur != null) continue;
+					var made = Reference(f, holder);
+					if (made != null) f.SetValue(target, made);
+				}
+				else if (nesting < MaxDepth && Serializable(t))
+				{
+					if (value == null) f.SetValue(target, value = Activator.CreateInstance(t, true));
+					GameObject container = null;
+					FillFields(value, AllFields(t), () => container ??= Child(f.Name, holder()), nesting + 1);
+				}
+			}
+		}
+
+		static IEnumerable<FieldInfo> AllFields(Type t)
+		{
+			for (; t != typeof(object); t = t.BaseType)
+				foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					yield return f;
+		}
+
+		// Arrays of objects or enum values get their blank elements; others stay empty, as Unity deserializes them.
+		static Array BlankArray(FieldInfo f, Func<GameObject> holder)
+		{
+			Type element = f.FieldType.GetElementType();
+			bool objects = typeof(Object).IsAssignableFrom(element);
+			var array = Array.CreateInstance(element, objects || element.IsEnum ? ArrayLength : 0);
+			for (int i = 0; objects && i < array.Length; i++)
+			{
+				var blank = Make(element, f.Name, holder, false);
+				if (blank == null) return Array.CreateInstance(element, 0);
+				array.SetValue(blank, i);
+			}
+			return array;
+		}
+
+		// A prefab (a field named ...Prefab) is a blank prefab asset, out of the scene; a field that the type's own code fills with an
+		// object it makes stays empty; a popup stands hidden until the code shows it.
+		static Object Reference(FieldInfo f, Func<GameObject> holder)
+		{
+			if (f.Name.EndsWith("Prefab", StringComparison.OrdinalIgnoreCase)) return Prefab(f);
+			if (GameCode.MadeByCode(f)) return null;
+			if (GameCode.ParentReached(f)) { var owner = holder; holder = () => Child(f.Name, owner()); }
+			return Make(f.FieldType, f.Name, holder, f.Name.EndsWith("Popup"));
+		}
+
+		static Object Prefab(FieldInfo f)
+		{
+			Type t = f.FieldType;
+			if (!prefabs.TryGetValue(f, out var go))
+			{
+				prefabs[f] = go = Resources.Prefab(f.Name);
+				int outer = depth;
+				depth = 0;
+				try { if (CanCreate(t)) go.AddComponent(t); }
+				finally { depth = outer; }
+			}
+			if (t == typeof(GameObject)) return go;
+			return t == typeof(Transform) ? go.transform : go.GetComponentRaw(t);
+		}
+
+		static Object Make(Type t, string name, Func<GameObject> owner, bool hidden)
 		{
 			if (t == typeof(GameObject) || t == typeof(Transform))
 			{
-				var child = Child(name, owner);
+				var child = Child(name, owner(), hidden);
 				return t == typeof(GameObject) ? child : child.transform;
 			}
 			if (typeof(Component).IsAssignableFrom(t))
 			{
 				if (!CanCreate(t)) return null;
-				return Child(name, owner).AddComponent(t);
+				return Child(name, owner(), hidden).AddComponent(t);
 			}
 			return t == typeof(Object) ? null : Asset(t, name);
 		}
 
-		static GameObject Child(string name, GameObject owner)
+		internal static GameObject Child(string name, GameObject owner, bool hidden = false)
 		{
 			var g = new GameObject(name, false);
 			g.blank = true;
 			g.sceneInfo = owner.sceneInfo;
+			g.SetActiveRaw(!hidden);
 			g.transform.SetParentRaw(owner.transform, false);
 			return g;
 		}

@@ -280,6 +280,7 @@ namespace UnityEngine
 			while (posted.TryDequeue(out _)) { }
 			SceneManager.Reset();
 			Resources.Clear();
+			Placeholders.Clear();
 			PlayerPrefs.cache = null;
 			Time.Reset();
 		}

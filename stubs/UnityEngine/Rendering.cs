@@ -19,8 +19,14 @@ namespace UnityEngine
 	public class Material : Object
 	{
 		readonly Dictionary<string, object> props = new Dictionary<string, object>();
-		// A renderer's own material uses the engine's default shader.
-		internal Material() { shader = Shader.Find("Standard"); }
+		// A renderer's own material uses the engine's default shader; a blank model's (one that isn't written) has a blank texture, as a model's would.
+		internal Material() : this(false) { }
+		internal Material(bool textured)
+		{
+			name = "Default-Material";
+			shader = Shader.Find("Standard");
+			if (textured) mainTexture = new Texture2D { name = name };
+		}
 		public Shader shader { get; set; }
 		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
 		public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
@@ -104,11 +110,12 @@ namespace UnityEngine
 
 	public class Renderer : Component
 	{
-		Material[] mats = { new Material() };
+		Material[] mats;
+		Material[] Own => mats ??= new[] { new Material(gameObject != null && gameObject.blank) };
 		public bool enabled { get; set; } = true;
-		public Material material { get { return mats.Length > 0 ? mats[0] : null; } set { mats = new[] { value }; } }
+		public Material material { get { return Own.Length > 0 ? mats[0] : null; } set { mats = new[] { value }; } }
 		public Material sharedMaterial { get { return material; } set { material = value; } }
-		public Material[] materials { get { return mats; } set { mats = value ?? new Material[0]; } }
+		public Material[] materials { get { return Own; } set { mats = value ?? new Material[0]; } }
 		public int lightmapIndex { get; set; } = -1;
 		public Vector4 lightmapScaleOffset { get; set; }
 	}

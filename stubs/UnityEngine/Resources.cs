@@ -1,8 +1,11 @@
-// Stand-in for the Unity engine: Resources read from folders named Resources under src/ (text and bytes as TextAsset; a missing asset is a blank one), AssetBundle.
+// Stand-in for the Unity engine: Resources read from folders named Resources under src/ (text and bytes as TextAsset; a missing text is null, another missing asset a blank one), AssetBundle.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Diagnostics;
+using System.Reflection;
+using System.Runtime.CompilerServices;
 using System.Text;
 
 namespace UnityEngine
@@ -61,13 +64,15 @@ namespace UnityEngine
 
 		static Object Blank(Type type, string name)
 		{
+			// Text and bytes are files that this tree holds when they exist: one that isn't here is missing, as in Unity.
+			if (type == typeof(TextAsset)) return null;
 			if (type == typeof(Object) || type == typeof(GameObject)) return Prefab(name);
 			if (typeof(Component).IsAssignableFrom(type))
 				return Placeholders.CanCreate(type) ? Prefab(name).AddComponent(type) : Prefab(name).transform;
 			return Placeholders.Asset(type, name);
 		}
 
-		static GameObject Prefab(string name)
+		internal static GameObject Prefab(string name)
 		{
 			var go = new GameObject(name, false);
 			go.sceneInfo = null;
@@ -75,7 +80,13 @@ namespace UnityEngine
 			return go;
 		}
 
-		public static Object Load(string path) { return Load(path, typeof(Object)); }
+		// Unity hands the asset stored at the path, whatever its type; a missing one is blank of the type that the caller casts it to.
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public static Object Load(string path)
+		{
+			var cast = GameCode.CastOfResult(new StackFrame(1), MethodBase.GetCurrentMethod());
+			return Load(path, cast != null && typeof(Object).IsAssignableFrom(cast) ? cast : typeof(Object));
+		}
 		public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
 		public static Object Load(string path, Type systemTypeInstance)
 		{

@@ -19,7 +19,12 @@ namespace UnityEngine
 		public Transform parent { get { return parentT; } set { SetParent(value); } }
 		public Transform root { get { var t = this; while (t.parentT != null) t = t.parentT; return t; } }
 		public int childCount => children.Count;
-		public Transform GetChild(int index) { return children[index]; }
+		// A blank placeholder holds the children that code reaches by index in the prefab.
+		public Transform GetChild(int index)
+		{
+			while (gameObject.blank && index >= children.Count) Placeholders.Child(name + " (" + children.Count + ")", gameObject);
+			return children[index];
+		}
 		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 
 		public void SetParent(Transform p) { SetParent(p, true); }
