@@ -6,6 +6,7 @@ using System.IO;
 using System.Linq;
 using Common.Operations;
 using Common.Operations.RequestAndResponse;
+using Common.Types;
 using ExitGames.Client.Photon;
 using Obravel.Operations.DataTransferObjects;
 
@@ -31,7 +32,7 @@ namespace GameServer
             Stop();
             settings = PhotonSettings.GetPhotonServerSettings();
             player = new PlayerFile(playerFile ?? Path.Combine(DefaultDataFolder, "player.json"));
-            http = new StorageEndpoints(settings, StorageBuilder.Build(dataFile ?? Path.Combine(DefaultDataFolder, "storage.json")));
+            http = new StorageEndpoints(settings, StorageBuilder.Build(dataFile ?? Path.Combine(DefaultDataFolder, "storage.json")), player.Status);
             InProcessServer.Listen(settings.ServerAddress, settings.ServerPort, Handle);
             Write("started on {0}:{1}, {2}, {3}", settings.ServerAddress, settings.ServerPort, settings.StatusURL, settings.StorageURL);
         }
@@ -55,19 +56,25 @@ namespace GameServer
         static OperationResponse Handle(OperationRequest request)
         {
             string name = OperationName(request.OperationCode);
-            var response = new OperationResponse { OperationCode = request.OperationCode, Parameters = Answer(request, name) };
+            var response = new OperationResponse { OperationCode = request.OperationCode };
+            var events = new List<EventData>();
             short failure;
             if (player.TryGetFailure(name, out failure))
-            {
                 response.ReturnCode = failure;
-                response.Parameters = new Dictionary<byte, object>();
-            }
+            else
+                response.Parameters = Answer(request, name, events, out response.ReturnCode);
             Write("{0} ({1}) {2} -> {3} {4}", name, request.OperationCode, Format(request.Parameters), response.ReturnCode, Format(response.Parameters));
+            foreach (EventData raised in events)
+            {
+                Write("event {0} ({1}) {2}", Enum.GetName(typeof(CustomEventCode), raised.Code) ?? raised.Code.ToString(), raised.Code, Format(raised.Parameters));
+                InProcessServer.RaiseEvent(settings.ServerAddress, settings.ServerPort, raised);
+            }
             return response;
         }
 
-        static Dictionary<byte, object> Answer(OperationRequest request, string name)
+        static Dictionary<byte, object> Answer(OperationRequest request, string name, List<EventData> events, out short returnCode)
         {
+            returnCode = 0;
             switch (request.OperationCode)
             {
                 case OperationCode.Authenticate:
@@ -82,9 +89,18 @@ namespace GameServer
                 case OperationCode.Leave:
                     return new Dictionary<byte, object>();
             }
-            if (request.OperationCode == (byte)OperationCodeCustom.CheckAccount)
-                return player.Response(typeof(GetAccountInfoResponse));
-            return player.Response(name + "Response");
+            // CheckAccount carries GetAccountInfoRequest's credential: its answer is for the account of that login.
+            string typeName = request.OperationCode == (byte)OperationCodeCustom.CheckAccount ? "GetAccountInfo" : name;
+            Dictionary<string, object> values = PlayerFile.RequestValues(typeName + "Request", request.Parameters);
+            object credential;
+            if (values.TryGetValue("ClientAuthenticationParams", out credential) && credential != null)
+                values["LoginId"] = new AuthData((string)credential).LoginId;
+
+            player.Keep(name, values);
+            Dictionary<byte, object> answer = player.Answer(name, typeName + "Response", values, out returnCode);
+            if (returnCode == 0)
+                events.AddRange(player.Events(name, values));
+            return answer;
         }
 
         static string OperationName(byte code)

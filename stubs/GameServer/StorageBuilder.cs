@@ -79,6 +79,8 @@ namespace GameServer
         {
             if (!item.Init(key, data))
                 throw new InvalidDataException("data file: can't store " + key.ToStringFull());
+            if (storage.Items.ContainsKey(key.Key))
+                throw new InvalidDataException("data file: two tables store " + key.ToStringFull());
             storage.Items[key.Key] = item.GetBytes();
 
             for (int i = 0; i < data.Length; i++)
@@ -108,13 +110,13 @@ namespace GameServer
             return data;
         }
 
-        // The text form the byte parser reads: arrays comma-separated, dictionaries as "key:value" lines.
+        // The text form the byte parser reads: arrays one item a line, dictionaries as "key:value" lines.
         static string Text(JsonElement value)
         {
             switch (value.ValueKind)
             {
                 case JsonValueKind.String: return value.GetString();
-                case JsonValueKind.Array: return string.Join(",", value.EnumerateArray().Select(Text));
+                case JsonValueKind.Array: return string.Join("\n", value.EnumerateArray().Select(Text));
                 case JsonValueKind.Object: return string.Join("\n", value.EnumerateObject().Select(p => p.Name + ":" + Text(p.Value)));
                 default: return value.GetRawText();
             }

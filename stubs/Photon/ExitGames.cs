@@ -42,6 +42,8 @@ namespace ExitGames.Client.Photon
     public interface IPhotonPeerListener
     {
         void OnOperationResponse(OperationResponse operationResponse);
+
+        void OnEvent(EventData eventData);
     }
 
     public class OperationCode
@@ -64,10 +66,12 @@ namespace ExitGames.Client.Photon
         public const byte ClientAuthenticationParams = 216;
     }
 
-    // The in-process wire: a server stand-in listens on an address and port; operations sent there get its answer.
+    // The in-process wire: a server stand-in listens on an address and port; operations sent there get its answer, and the events
+    // it raises there reach every client connected to it.
     public static class InProcessServer
     {
         static readonly Dictionary<string, Func<OperationRequest, OperationResponse>> handlers = new Dictionary<string, Func<OperationRequest, OperationResponse>>();
+        static readonly Dictionary<string, Action<EventData>> clients = new Dictionary<string, Action<EventData>>();
 
         public static void Listen(string address, int port, Func<OperationRequest, OperationResponse> handler)
         {
@@ -84,6 +88,31 @@ namespace ExitGames.Client.Photon
             Func<OperationRequest, OperationResponse> handler;
             lock (handlers) handlers.TryGetValue(address + ":" + port, out handler);
             return handler;
+        }
+
+        public static void Join(string address, int port, Action<EventData> onEvent)
+        {
+            lock (clients) clients[address + ":" + port] = (Action<EventData>)Delegate.Combine(Clients(address, port), onEvent);
+        }
+
+        public static void Leave(string address, int port, Action<EventData> onEvent)
+        {
+            lock (clients) clients[address + ":" + port] = (Action<EventData>)Delegate.Remove(Clients(address, port), onEvent);
+        }
+
+        public static void RaiseEvent(string address, int port, EventData eventData)
+        {
+            Action<EventData> onEvent;
+            lock (clients) onEvent = Clients(address, port);
+            if (onEvent != null)
+                onEvent(eventData);
+        }
+
+        static Action<EventData> Clients(string address, int port)
+        {
+            Action<EventData> onEvent;
+            clients.TryGetValue(address + ":" + port, out onEvent);
+            return onEvent;
         }
     }
 

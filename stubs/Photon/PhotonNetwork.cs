@@ -97,6 +97,7 @@ public partial class NetworkingPeer : PhotonPeer
 {
     readonly List<IPhotonPeerListener> listeners = new List<IPhotonPeerListener>();
     Action<OperationResponse> pending;
+    ServerSettings joined;
 
     public ClientState State = ClientState.PeerCreated;
     public Room CurrentRoom;
@@ -123,6 +124,8 @@ public partial class NetworkingPeer : PhotonPeer
             return true;
         }
 
+        joined = settings;
+        InProcessServer.Join(settings.ServerAddress, settings.ServerPort, OnServerEvent);
         Post(() => SendMonoMessage("OnConnectedToPhoton"));
         var parameters = new Dictionary<byte, object>
         {
@@ -164,6 +167,9 @@ public partial class NetworkingPeer : PhotonPeer
         State = ClientState.Disconnected;
         CurrentRoom = null;
         server = null;
+        if (joined != null)
+            InProcessServer.Leave(joined.ServerAddress, joined.ServerPort, OnServerEvent);
+        joined = null;
         Post(() => SendMonoMessage("OnDisconnectedFromPhoton"));
     }
 
@@ -225,6 +231,17 @@ public partial class NetworkingPeer : PhotonPeer
                 listener.OnOperationResponse(response);
             if (handle != null)
                 handle(response);
+        });
+    }
+
+    void OnServerEvent(EventData eventData)
+    {
+        Post(() =>
+        {
+            if (server == null)
+                return;
+            foreach (var listener in listeners.ToArray())
+                listener.OnEvent(eventData);
         });
     }
 
