@@ -15,7 +15,7 @@ namespace Common.Models.StorageModels.GridStorageItems
     {
         public override byte GridKey
         {
-            get { return 139; }
+            get { return 150; }
         }
     }
 }
