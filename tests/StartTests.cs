@@ -1,51 +1,45 @@
-// The program's start, run as a person runs it with its input closed: the first scene's managers load the player's gym from the
-// game server stand-in and open the main screen; a second run starts from the storage and player prefs that the first one saved.
-using System;
-using System.Diagnostics;
-using System.IO;
+// The program's start, run as a person runs it: the first scene's managers load the player's gym from the game server stand-in and
+// open the main screen; a second run starts from the storage and player prefs that the first one saved; the hub's buttons and the
+// handlers that prefabs wire are reached through the start's own commands.
 using System.Text.RegularExpressions;
 using Xunit;
 
-public class StartTests : IDisposable
+public class StartTests
 {
-    private readonly string _dataPath = Path.Combine(Path.GetTempPath(), "mma-tests-" + Guid.NewGuid().ToString("N"));
-
-    public void Dispose()
-    {
-        if (Directory.Exists(_dataPath)) Directory.Delete(_dataPath, true);
-    }
+    private const string Main = "UI Root/Main_Bundle/screensScrollView/Main/";
 
     [Fact]
     public void StartLoadsThePlayersGymOntoTheMainScreenAndAgainFromWhatItSaved()
     {
-        string first = RunStart();
-        Assert.Contains("Screens/Splash/loading_finishing", first);
-        Assert.Contains("/Main/gymNameLabel \"Iron Den\"", first);
-        Assert.Contains("/Main/goldLabel \"5,000\"", first);
-        Assert.Contains("/Main/rosterLabel \"2/4\"", first);
-        Assert.Contains("[GameServer] RestingFighters", first);
+        using (var game = new Game())
+        {
+            string first = game.Run();
+            Assert.Contains("Screens/Splash/loading_finishing", first);
+            Assert.Contains("/Main/gymNameLabel \"Iron Den\"", first);
+            Assert.Contains("/Main/goldLabel \"5,000\"", first);
+            Assert.Contains("/Main/rosterLabel \"2/4\"", first);
+            Assert.Contains("[GameServer] RestingFighters", first);
 
-        string second = RunStart();
-        Assert.Matches(@"GET /SyncStorage\?version=\d+ +-> 200 \(0 bytes\)", second);
-        Assert.Contains("/Main/gymNameLabel \"Iron Den\"", second);
-        Assert.Equal(DeviceToken(first), DeviceToken(second));
+            string second = game.Run();
+            Assert.Matches(@"GET /SyncStorage\?version=\d+ +-> 200 \(0 bytes\)", second);
+            Assert.Contains("/Main/gymNameLabel \"Iron Den\"", second);
+            Assert.Equal(DeviceToken(first), DeviceToken(second));
+        }
     }
 
-    private string RunStart()
+    [Fact]
+    public void HubOpensTheShopWhoseMenuTileOpensEquipmentAndTheBackButtonReturns()
     {
-        var start = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "Start.dll"))
+        const string Tile = "UI Root/Shop_IndexFirst_Bundle/screensScrollView/Shop_IndexFirst/Grid/BigSelect_Screens/Titles/equipment";
+        using (var game = new Game())
         {
-            RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true, UseShellExecute = false
-        };
-        start.Environment["MMA_DATA_PATH"] = _dataPath;
-        using (Process process = Process.Start(start))
-        {
-            process.StandardInput.Close();
-            var error = process.StandardError.ReadToEndAsync();
-            string output = process.StandardOutput.ReadToEnd();
-            Assert.True(process.WaitForExit(120000));
-            Assert.Equal(0, process.ExitCode);
-            return output + error.Result;
+            string log = game.Run("click " + Main + "shopButton", "wait 1", "call " + Tile + " Click", "call " + Tile + " AnimationFinished ButtonReleased",
+                "wait 1", "screen", "call UI Root/TitleWithCross OnBackButton", "wait 1", "screen");
+            string[] screens = log.Split("--- screen ---");
+            Assert.Contains("TitleWithCross/Title \"Screens/Titles/equipment\"", screens[2]);
+            Assert.Contains("Shop_EquipmentCategories", screens[2]);
+            Assert.Contains("TitleWithCross/Title \"Screens/Titles/shop\"", screens[3]);
+            Assert.DoesNotContain("Shop_EquipmentCategories", screens[3]);
         }
     }
 

@@ -21,9 +21,10 @@ namespace GameServer
 
         public static readonly List<string> Log = new List<string>();
 
+        // The data files beside the program, or the folder that MMA_SERVER_DATA names (a test's own player).
         public static string DefaultDataFolder
         {
-            get { return Path.Combine(AppContext.BaseDirectory, "GameServerData"); }
+            get { return Environment.GetEnvironmentVariable("MMA_SERVER_DATA") ?? Path.Combine(AppContext.BaseDirectory, "GameServerData"); }
         }
 
         // Listens where the game's settings file points: Photon operations in process, the status and storage-sync endpoints over HTTP.
