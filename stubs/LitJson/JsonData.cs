@@ -51,7 +51,9 @@ namespace LitJson
     {
         public static JsonData ToObject(string json)
         {
-            return JsonData.Wrap(JToken.Parse(json));
+            // LitJson keeps a date's text as it is written
+            using (var reader = new JsonTextReader(new System.IO.StringReader(json)) { DateParseHandling = DateParseHandling.None })
+                return JsonData.Wrap(JToken.ReadFrom(reader));
         }
 
         public static string ToJson(object obj)

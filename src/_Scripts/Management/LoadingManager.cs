@@ -74,6 +74,7 @@ public class LoadingManager : Singleton<LoadingManager>
     private void Start()
     {
         DontDestroyOnLoad(gameObject);
+        LoadFeed();
         StartLoading();
     }
 
@@ -386,6 +387,26 @@ public class LoadingManager : Singleton<LoadingManager>
 
         if (onLoaded != null)
             onLoaded();
+    }
+
+    #endregion
+
+    #region Community news
+
+    // The community news feed (a list of posts), at the address of the settings file; read once a run, the maintenance screen shows it too.
+    private void LoadFeed()
+    {
+        ObservableWWW.GetWWW(PhotonSettings.GetPhotonServerSettings().FeedURL)
+            .Timeout(TimeSpan.FromSeconds(10))
+            .CatchIgnore((Exception exception) => Log.e("[LoadingManager] Feed not loaded - {0}", exception.Message))
+            .Subscribe(www =>
+            {
+                LitJson.JsonData feed = LitJson.JsonMapper.ToObject(www.text);
+                for (int i = 0; i < feed.Count; i++)
+                    Singleton<NewsManager>.Instance.CommunityNews.Add(new CommunityNewsItem(feed[i]));
+                if (OnGotFeedData != null)
+                    OnGotFeedData();
+            });
     }
 
     #endregion

@@ -11,6 +11,7 @@ public static class PhotonSettings
         public LogData.Branch ServerConnectBranch = LogData.Branch.None;
         public string StatusURL = string.Empty;
         public string StorageURL = string.Empty;
+        public string FeedURL = string.Empty;
     }
 
     private static ConnectSettings _settings;
@@ -35,6 +36,7 @@ public static class PhotonSettings
                 case "ServerConnectBranch": settings.ServerConnectBranch = (LogData.Branch)Enum.Parse(typeof(LogData.Branch), value); break;
                 case "StatusURL": settings.StatusURL = value; break;
                 case "StorageURL": settings.StorageURL = value; break;
+                case "FeedURL": settings.FeedURL = value; break;
             }
         }
 

@@ -52,6 +52,8 @@ public class MainScreen : MMAScreen
 	private UIWidget settingsButton;
 	[SerializeField]
 	private UIWidget membersButton;
+	[SerializeField]
+	private GameObject newsPopupPrefab;
 
 	public bool onTapTutorial;
 
@@ -108,6 +110,7 @@ public class MainScreen : MMAScreen
 		UpdateTopNavData();
 		UpdateTrainingElements();
 		Singleton<NotificationManager>.Instance.RefreshNotifications();
+		ShowNews();
 	}
 
 	public void UpdateTopNavData()
@@ -226,6 +229,16 @@ public class MainScreen : MMAScreen
 			currentOverlay = null;
 			ShowNextOverlay();
 		}
+	}
+
+	// The newest important community news the user hasn't seen; its popup marks it seen
+	private void ShowNews()
+	{
+		CommunityNewsItem news = Singleton<NewsManager>.Instance.AnythingForPopup();
+		if (news == null || currentOverlay == OverlayType.NEWS || overlays.Any(overlay => overlay.Key == OverlayType.NEWS))
+			return;
+		QueueOverlay(new KeyValuePair<OverlayType, Action>(OverlayType.NEWS,
+			() => NGUITools.AddChild(mmaManager.UIRoot, newsPopupPrefab).GetComponent<NewsPopup>().Init(news)));
 	}
 
 	private void ShowNextOverlay()

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-// Scrolling list of the community news feed that NewsManager holds.
+// Scrolling list of the community news feed that NewsManager holds; the news it shows are seen.
 public class CommunityNews : InfiniteGridScreen
 {
     protected override int ScrollDataCount { get { return Singleton<NewsManager>.Instance.CommunityNews.Count; } }
@@ -15,6 +15,7 @@ public class CommunityNews : InfiniteGridScreen
         var data = new List<object>();
         for (int i = startPlace; i < startPlace + count && i < news.Count; i++)
         {
+            news[i].MarkSeen();
             data.Add(news[i]);
         }
         receivedCallback(data);
