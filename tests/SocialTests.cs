@@ -24,10 +24,16 @@ public class SocialTests : StorageFixture
         return commands.ToArray();
     }
 
-    // What each "screen" command printed (its object lines only), from the second: the first is the main screen the start prints.
+    // What each "screen" printed, its object lines only: [1] is the main screen that the start prints, [2] the first command's.
     private static string[] Screens(string log)
     {
         return log.Split("--- screen ---").Select(block => string.Join("\n", block.Split('\n').Where(line => line.StartsWith("UI Root")))).ToArray();
+    }
+
+    private static void Shows(string printed, params string[] parts)
+    {
+        foreach (string part in parts)
+            Assert.Contains(part, printed);
     }
 
     [Fact]
@@ -44,14 +50,11 @@ public class SocialTests : StorageFixture
                 "call " + Friends + " ShowAddByID", "type " + Friends + "/idField 7", "call " + Friends + " AddByID", "wait 1", "screen UI Root/PopupSystem"));
             string[] screens = Screens(log);
 
-            Assert.Contains("itemPrefab[1]/managerName \"Ana Costa\"", screens[2]);
-            Assert.Contains("itemPrefab[2]/gymName \"Dojo Mori\"", screens[2]);
+            Shows(screens[2], "itemPrefab[1]/managerName \"Ana Costa\"", "itemPrefab[2]/gymName \"Dojo Mori\"");
             Assert.DoesNotContain("Lena Novak", screens[2]);
             Assert.Contains("tabPrefab[2]/titleLabel \"Game/Social/pending (2)\"", screens[2]);
 
-            Assert.Contains("itemPrefab[1]/managerName \"Lena Novak\"", screens[3]);
-            Assert.Contains("itemPrefab[2]/managerName \"Tom Baker\"", screens[3]);
-            Assert.Contains("/acceptDeclineBtns", screens[3]);
+            Shows(screens[3], "itemPrefab[1]/managerName \"Lena Novak\"", "itemPrefab[2]/managerName \"Tom Baker\"", "/acceptDeclineBtns");
             Assert.DoesNotContain("Ana Costa", screens[3]);
 
             Assert.Contains("[GameServer] FriendsAccept (60) {225: 5} -> 0", log);
@@ -61,10 +64,8 @@ public class SocialTests : StorageFixture
             Assert.Contains("textLabel \"Screens/Popup/friends_declined\"", screens[5]);
 
             Assert.Contains("[GameServer] FriendsRemove (62) {225: 3} -> 0", log);
-            Assert.Contains("textLabel \"Ana Costa removed!\"", screens[6]);
-            Assert.Contains("tabPrefab[1]/titleLabel \"Game/Social/friends (2)\"", screens[6]);
-            Assert.Contains("itemPrefab[1]/managerName \"Kenta Mori\"", screens[6]);
-            Assert.Contains("itemPrefab[2]/managerName \"Lena Novak\"", screens[6]);
+            Shows(screens[6], "textLabel \"Ana Costa removed!\"", "tabPrefab[1]/titleLabel \"Game/Social/friends (2)\"",
+                "itemPrefab[1]/managerName \"Kenta Mori\"", "itemPrefab[2]/managerName \"Lena Novak\"");
             Assert.DoesNotContain("managerName \"Ana Costa\"", screens[6]);
 
             Assert.Contains("[GameServer] FriendsRequest (59) {225: 7} -> 0", log);
@@ -84,12 +85,8 @@ public class SocialTests : StorageFixture
             string[] screens = Screens(log);
 
             Assert.Contains("[GameServer] ManagerProfileInfo (74) {225: 4} -> 0", log);
-            Assert.Contains("managerNameLabel \"Kenta Mori\"", screens[2]);
-            Assert.Contains("gymNameLabel \"Dojo Mori\"", screens[2]);
-            Assert.Contains("currentRankLabel \"150\"", screens[2]);
-            Assert.Contains("bestRankLabel \"(180)\"", screens[2]);
-            Assert.Contains("cashLabel \"6100\"", screens[2]);
-            Assert.Contains("fightersLabel \"3\"", screens[2]);
+            Shows(screens[2], "managerNameLabel \"Kenta Mori\"", "gymNameLabel \"Dojo Mori\"", "currentRankLabel \"150\"",
+                "bestRankLabel \"(180)\"", "cashLabel \"6100\"", "fightersLabel \"3\"");
             Assert.Contains("[GameServer] FriendsRequest (59) {225: 4} -> 0", log);
             Assert.Contains("textLabel \"Screens/Popup/friends_requestSent\"", screens[3]);
             Assert.Contains("textLabel \"Screens/ManagerProfile/visitNotComplete\"", screens[4]);
@@ -108,19 +105,16 @@ public class SocialTests : StorageFixture
                 "click " + Rows + "[2]", "wait 1", "screen UI Root/managerProfilePrefab"));
             string[] screens = Screens(log);
 
-            Assert.Contains("itemPrefab[1]/managerName \"Ana Costa\"", screens[2]);
-            Assert.Contains("itemPrefab[1]/messageText \"hello gym managers\"", screens[2]);
-            Assert.Contains("itemPrefab[3]/messageText \"this ***** fighter lost again\"", screens[2]);
+            Shows(screens[2], "itemPrefab[1]/managerName \"Ana Costa\"", "itemPrefab[1]/messageText \"hello gym managers\"",
+                "itemPrefab[3]/messageText \"this ***** fighter lost again\"");
             Assert.DoesNotContain("itemPrefab[4]", screens[2]);
 
             Assert.Single(System.Text.RegularExpressions.Regex.Matches(log, @"\[GameServer\] ChatSend "));
             Assert.Contains("[GameServer] event CHAT_RECEIVED (1)", log);
-            Assert.Contains("itemPrefab[4]/managerName \"Sam Rivera\"", screens[3]);
-            Assert.Contains("itemPrefab[4]/messageText \"hello ***** world\"", screens[3]);
+            Shows(screens[3], "itemPrefab[4]/managerName \"Sam Rivera\"", "itemPrefab[4]/messageText \"hello ***** world\"");
 
             Assert.Contains("[GameServer] ManagerProfileInfo (74) {225: 7} -> 0", log);
-            Assert.Contains("managerNameLabel \"Greg Hollis\"", screens[4]);
-            Assert.Contains("prestigeLabel \"5200\"", screens[4]);
+            Shows(screens[4], "managerNameLabel \"Greg Hollis\"", "prestigeLabel \"5200\"");
         }
     }
 
@@ -138,12 +132,11 @@ public class SocialTests : StorageFixture
 
             Assert.Contains("[GameServer] http GET /CommunityFeed  -> 200", first);
             Assert.Contains("newContentPrefab/label \"2\"", screens[2]);
-            Assert.Contains("newsPopupPrefab/description \"Gym vs gym weekend: double rewards until Monday! \"", screens[3]);
-            Assert.Contains("newsPopupPrefab/date \"05/20/2024\"", screens[3]);
+            Shows(screens[3], "newsPopupPrefab/description \"Gym vs gym weekend: double rewards until Monday! \"",
+                "newsPopupPrefab/date \"05/20/2024\"");
             Assert.Contains("notSquarePrefab/label \"1\"", screens[4]);
-            Assert.Contains("itemPrefab[1]/description \"Gym vs gym weekend: double rewards until Monday! \"", screens[5]);
-            Assert.Contains("itemPrefab[2]/description \"New trainers arrived in the shop. \"", screens[5]);
-            Assert.Contains("itemPrefab[2]/date \"05/12/2024\"", screens[5]);
+            Shows(screens[5], "itemPrefab[1]/description \"Gym vs gym weekend: double rewards until Monday! \"",
+                "itemPrefab[2]/description \"New trainers arrived in the shop. \"", "itemPrefab[2]/date \"05/12/2024\"");
 
             string second = game.Run("screen UI Root/newsPopupPrefab");
             Assert.Contains("screen: no active object at UI Root/newsPopupPrefab", second);
