@@ -140,7 +140,7 @@ public class ShopTrainers : InfiniteGridScreen
 
         trainersList = staffOverview ? GetHiredTrainers() : GetAvailableTrainers(isCoach);
 
-        ResetData();
+        ResetData(false);
         ReadyToReload();
     }
 
