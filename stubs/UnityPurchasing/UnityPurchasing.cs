@@ -1,11 +1,11 @@
-// Stand-in for Unity IAP (no store here): initialisation fails as "purchasing unavailable", so nothing is bought.
+// Stand-in for Unity IAP (no store here): the store starts with the game's products and declines every payment, so nothing is bought.
 using System;
 
 namespace UnityEngine.Purchasing
 {
     public enum ProductType { Consumable }
     public enum InitializationFailureReason { PurchasingUnavailable }
-    public enum PurchaseFailureReason { }
+    public enum PurchaseFailureReason { PaymentDeclined }
     public enum PurchaseProcessingResult { Complete }
 
     public interface IStoreExtension { }
@@ -35,11 +35,16 @@ namespace UnityEngine.Purchasing
 
     public interface IStoreListener
     {
+        void OnInitialized(IStoreController controller, IExtensionProvider extensions);
         void OnInitializeFailed(InitializationFailureReason error);
+        void OnPurchaseFailed(Product product, PurchaseFailureReason failureReason);
+        PurchaseProcessingResult ProcessPurchase(PurchaseEventArgs args);
     }
 
     public class ProductDefinition
     {
+        internal ProductDefinition(string id, ProductType type) { this.id = id; storeSpecificId = id; this.type = type; }
+
         public string id { get; private set; }
         public string storeSpecificId { get; private set; }
         public ProductType type { get; private set; }
@@ -52,6 +57,8 @@ namespace UnityEngine.Purchasing
 
     public class Product
     {
+        internal Product(ProductDefinition definition) { this.definition = definition; metadata = new ProductMetadata(); availableToPurchase = true; }
+
         public ProductDefinition definition { get; private set; }
         public ProductMetadata metadata { get; private set; }
         public bool availableToPurchase { get; set; }
@@ -62,7 +69,9 @@ namespace UnityEngine.Purchasing
 
     public class ProductCollection
     {
-        public Product WithID(string id) { return null; }
+        internal readonly System.Collections.Generic.List<Product> all = new System.Collections.Generic.List<Product>();
+
+        public Product WithID(string id) { return all.Find(p => p.definition.id == id); }
     }
 
     public class PurchaseEventArgs
@@ -82,6 +91,8 @@ namespace UnityEngine.Purchasing
             public void SetPublicKey(string key) { }
         }
 
+        internal readonly ProductCollection products = new ProductCollection();
+
         ConfigurationBuilder() { }
 
         public static ConfigurationBuilder Instance(IPurchasingModule first, params IPurchasingModule[] rest) { return new ConfigurationBuilder(); }
@@ -93,15 +104,28 @@ namespace UnityEngine.Purchasing
 
         public ConfigurationBuilder AddProduct(string id, ProductType type)
         {
+            products.all.Add(new Product(new ProductDefinition(id, type)));
             return this;
         }
     }
 
     public static class UnityPurchasing
     {
+        // No payment is ever taken: a purchase is answered as declined.
+        class Store : IStoreController, IExtensionProvider
+        {
+            public IStoreListener listener;
+            public ProductCollection products { get; set; }
+
+            public void InitiatePurchase(Product product) { listener.OnPurchaseFailed(product, PurchaseFailureReason.PaymentDeclined); }
+
+            public T GetExtension<T>() where T : IStoreExtension { return default(T); }
+        }
+
         public static void Initialize(IStoreListener listener, ConfigurationBuilder builder)
         {
-            listener.OnInitializeFailed(InitializationFailureReason.PurchasingUnavailable);
+            var store = new Store { listener = listener, products = builder.products };
+            listener.OnInitialized(store, store);
         }
     }
 }
