@@ -12,7 +12,7 @@ public class LoopScrollViewManager : MonoBehaviour
     {
         { "ShopTrainers", "TrainerElements" }, { "ChatScreen", "ChatItem" }, { "CommunityNews", "CommunityNewsElement" },
         { "FriendsIndex", "FriendItem" }, { "FightFriendsSelect", "FriendFightSelectElement" }, { "Recruit", "RecruitFighterInformation" },
-        { "HighscoreScreen", "HighscoreElement" }
+        { "HighscoreScreen", "HighscoreElement" }, { "AchievementsScreen", "AchievementElement" }
     };
 
     public UIScrollView mScrollView;

@@ -45,7 +45,7 @@ public class MMABundleScreens : MonoBehaviour
         { MMAScreen_Type.Manager_HighScore_TopFighter, "HighScoreFighter" }, { MMAScreen_Type.Manager_HighScore_TopManager, "HighScoreManager" },
         { MMAScreen_Type.Manager_HighScore_TopGym, "HighScoreGym" }, { MMAScreen_Type.Settings_Welcome, "ChooseManagerName" },
         { MMAScreen_Type.Settings_GymName, "ChooseGymName" }, { MMAScreen_Type.Fighter_Profile, "FighterProfile" },
-        { MMAScreen_Type.Shop_Bank_Credit_Info, "ShopBankItemInfo" }
+        { MMAScreen_Type.Shop_Bank_Credit_Info, "ShopBankItemInfo" }, { MMAScreen_Type.Manager_Achievements, "AchievementsScreen" }
     };
 
     [SerializeField]
