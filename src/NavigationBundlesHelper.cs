@@ -89,13 +89,14 @@ public class NavigationBundlesHelper
 
         currentFightType = FightType.QuickFight;
 
-        MMAScreen_Type[] fighterScreens = new MMAScreen_Type[5]
+        MMAScreen_Type[] fighterScreens = new MMAScreen_Type[6]
         {
             MMAScreen_Type.Fighter_Information,
             MMAScreen_Type.Fighter_Skills,
             MMAScreen_Type.Fighter_Tactics,
             MMAScreen_Type.Fighter_History,
-            MMAScreen_Type.Fighter_Talents
+            MMAScreen_Type.Fighter_Talents,
+            MMAScreen_Type.Fighter_GuestCoach
         };
 
         if (currentFighter.fighterAdditionalDTO == null)
@@ -316,6 +317,7 @@ public class NavigationBundlesHelper
                 }
                 break;
             case MMAScreen_Type.Fighter_GuestCoach:
+                ((GuestCoachScreen)theScreen).SetFighterId(currentFighter.ID);
                 break;
         }
     }

@@ -11,7 +11,8 @@ public class LoopScrollViewManager : MonoBehaviour
     private static readonly Dictionary<string, string> ItemComponents = new Dictionary<string, string>
     {
         { "ShopTrainers", "TrainerElements" }, { "ChatScreen", "ChatItem" }, { "CommunityNews", "CommunityNewsElement" },
-        { "FriendsIndex", "FriendItem" }, { "FightFriendsSelect", "FriendFightSelectElement" }, { "Recruit", "RecruitFighterInformation" }
+        { "FriendsIndex", "FriendItem" }, { "FightFriendsSelect", "FriendFightSelectElement" }, { "Recruit", "RecruitFighterInformation" },
+        { "FighterHistory", "FightHistoryElement" }, { "AllFightersHistory", "FightHistoryElement" }
     };
 
     public UIScrollView mScrollView;
