@@ -39,12 +39,18 @@ public static class Util {
         return Mathf.Clamp01(skillPoints / ConfigHelper.Get(ConfigTypes.maximum_individual_skills));
     }
 
+    // The first descendant of that name, else what the parent's Find answers for it
     public static Transform FindDeepChild(Transform parent, string name) {
+        Transform found = FindDescendant(parent, name);
+        return found != null ? found : parent.Find(name);
+    }
+
+    static Transform FindDescendant(Transform parent, string name) {
         foreach (Transform child in parent) {
             if (child.name == name) {
                 return child;
             }
-            Transform found = FindDeepChild(child, name);
+            Transform found = FindDescendant(child, name);
             if (found != null) {
                 return found;
             }

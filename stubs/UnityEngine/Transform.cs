@@ -49,6 +49,7 @@ namespace UnityEngine
 		}
 		static float Div(float a, float b) { return b == 0f ? a : a / b; }
 
+		// A blank placeholder holds the children that code finds by name in the prefab (a model's bones, a widget's background).
 		public Transform Find(string n)
 		{
 			Transform t = this;
@@ -57,6 +58,7 @@ namespace UnityEngine
 				Transform found = null;
 				if (part == "..") found = t.parentT;
 				else foreach (var c in t.children) if (c.name == part) { found = c; break; }
+				if (found == null && part != ".." && t.gameObject.blank) found = Placeholders.Child(part, t.gameObject).transform;
 				if (found == null) return null;
 				t = found;
 			}
