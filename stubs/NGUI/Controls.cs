@@ -45,7 +45,9 @@ public class UIProgressBar : MonoBehaviour
 	public FillDirection fillDirection = FillDirection.LeftToRight;
 	public int numberOfSteps;
 	float mValue = 1f;
+	bool mStarted;
 
+	// A value set before the bar has started (while its screen is set up) tells no one; starting tells the value once, as in NGUI.
 	public float value
 	{
 		get { return numberOfSteps > 1 ? Mathf.Round(mValue * (numberOfSteps - 1)) / (numberOfSteps - 1) : mValue; }
@@ -55,9 +57,15 @@ public class UIProgressBar : MonoBehaviour
 			if (mValue == val) return;
 			float before = this.value;
 			mValue = val;
-			if (before == this.value || !isActiveAndEnabled) return;
+			if (!mStarted || before == this.value || !isActiveAndEnabled) return;
 			EventDelegate.Execute(onChange, ref current, this);
 		}
+	}
+
+	protected void Start()
+	{
+		mStarted = true;
+		if (current == null) EventDelegate.Execute(onChange, ref current, this);
 	}
 }
 
