@@ -483,7 +483,7 @@ public class PointsDistribution : MMAScreen
     {
         for (int i = 0; i < startingPool; i++)
         {
-            byte a = (byte)UnityEngine.Random.Range(1, pointsPlacement.Count);
+            byte a = new List<byte>(pointsPlacement.Keys)[UnityEngine.Random.Range(0, pointsPlacement.Count)];
             pointsPlacement[a] = pointsPlacement[a] + 1;
         }
     }
