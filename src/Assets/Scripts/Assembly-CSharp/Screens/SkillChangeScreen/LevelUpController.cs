@@ -3,7 +3,8 @@ using Assets.Scripts.User;
 using Common.Helpers;
 using UnityEngine;
 
-// The level-up effect shown over the skill change screen: old level and new level; a click closes it.
+// The level-up effect shown over the skill change screen: old level and new level; a click closes it, first revealing the talent
+// whose slot the new level unlocks.
 public class LevelUpController : MonoBehaviour
 {
 	[SerializeField]
@@ -12,17 +13,24 @@ public class LevelUpController : MonoBehaviour
 	private UILabel newLevelLabel;
 
 	private Action onClose;
+	private FighterInfo fighter;
 
 	public void Init(FighterInfo fighter, int oldSkillPoints, Action _onClose = null)
 	{
 		onClose = _onClose;
+		this.fighter = fighter;
 		oldLevelLabel.text = FighterSkillHelper.GetFighterLevel(oldSkillPoints).ToString();
 		newLevelLabel.text = fighter.Level.ToString();
 	}
 
 	public void OnClick()
 	{
-		if (onClose != null)
+		int slot = TalentSteps.TalentSlotUnlockedByLevel(fighter.Level);
+		if (slot >= 0)
+		{
+			NGUITools.AddChild(transform.parent.gameObject, (GameObject)Resources.Load("GUI/TalentUnlocker")).GetComponent<TalentUnlocker>().Init(fighter, slot, onClose);
+		}
+		else if (onClose != null)
 		{
 			onClose();
 		}

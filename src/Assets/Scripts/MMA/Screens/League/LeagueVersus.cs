@@ -69,7 +69,8 @@ public class LeagueVersus : FightArenaVersus
 
     public void ViewFighterProfile()
     {
-
+        FighterProfile profile = (FighterProfile)Singleton<ScreensManager>.Instance.OpenNewBundleScreen(MMAScreen_Type.Fighter_Profile, true, true, false);
+        profile.Init(rightFighterArray[fightIndex].FighterInfo.ID);
     }
 
     #endregion INPUT
