@@ -3,8 +3,8 @@ using Assets.Scripts.User;
 using Common.Helpers;
 using UnityEngine;
 
-// The level-up effect shown over the skill change screen: old level and new level; a click closes it, first revealing the talent
-// whose slot the new level unlocks.
+// The level-up effect shown over the skill change screen: old level and new level; a click closes it and, where the new level
+// unlocks a talent slot, reveals the talent in it.
 public class LevelUpController : MonoBehaviour
 {
 	[SerializeField]
