@@ -12,7 +12,8 @@ public class LoopScrollViewManager : MonoBehaviour
     {
         { "ShopTrainers", "TrainerElements" }, { "ChatScreen", "ChatItem" }, { "CommunityNews", "CommunityNewsElement" },
         { "FriendsIndex", "FriendItem" }, { "FightFriendsSelect", "FriendFightSelectElement" }, { "Recruit", "RecruitFighterInformation" },
-        { "HighscoreScreen", "HighscoreElement" }, { "AchievementsScreen", "AchievementElement" }
+        { "HighscoreScreen", "HighscoreElement" }, { "AchievementsScreen", "AchievementElement" },
+        { "FighterHistory", "FightHistoryElement" }, { "AllFightersHistory", "FightHistoryElement" }
     };
 
     public UIScrollView mScrollView;
