@@ -361,11 +361,12 @@ public class FriendsIndex : InfiniteGridScreen
         gotAllTheData = false;
 
         List<object> data = new List<object>();
+        List<object> loaded = tabsPanel.CurrentSelectedTab == (int)FriendTabs.Pending ? loadedPending : loadedFriends;
         for (int i = startPlace; i <= startPlace + count; i++)
         {
-            if (loadedFriends.Count > i)
+            if (loaded.Count > i)
             {
-                data.Add(loadedFriends[i]);
+                data.Add(loaded[i]);
             }
         }
         receivedCallback(data);
