@@ -19,11 +19,11 @@ public static class TrainingCollectingFunctions
 		ShowCompletedTraining(Singleton<TrainingHelper>.Instance.GetTraining(TrainingComponent.FIGHTER, fighterId), callback);
 	}
 
+	// The answer's change set deletes the training (TrainingHelper.DeleteTraining), which shows its results.
 	public static void ShowCompletedTraining(TrainingHelper.TimingModel timingModel, Action<bool> callback = null)
 	{
 		CustomNetwork.Operations.FinishTrainingOp.SendRequest(response =>
 		{
-			Singleton<TrainingHelper>.Instance.FinishTraining(timingModel);
 			if (callback != null) callback(true);
 		}, new FinishTrainingRequest(timingModel.trainingDto.FighterId), errorCode =>
 		{
@@ -56,30 +56,31 @@ public static class TrainingCollectingFunctions
 		return Common.Helpers.TrainingHelper.GetTrainingSpendItem(Storage.GetGrid<TrainingTypeGSI>(), Math.Max(0, secondsLeft));
 	}
 
+	// The fee is taken by the answer's change set, which also deletes a finished training (and shows its results).
 	public static void EarlyRecoverFighter(FighterInfo fighter, Action<bool> callback)
 	{
 		Singleton<PopupSystem>.Instance.ShowLoadingAnimation();
+		Action<bool> done = success =>
+		{
+			Singleton<PopupSystem>.Instance.HideLoadingAnimation();
+			if (callback != null) callback(success);
+		};
 		Action<short> fail = errorCode =>
 		{
 			OperationErrorHandler.SimpleMessageShowPopup(errorCode);
-			if (callback != null) callback(false);
+			done(false);
 		};
 
 		if (fighter.IsTraining)
 		{
-			TrainingHelper.TimingModel timingModel = Singleton<TrainingHelper>.Instance.GetTraining(TrainingComponent.FIGHTER, fighter.ID);
-			CustomNetwork.Operations.CompleteTrainingOp.SendRequest(response =>
-			{
-				Singleton<TrainingHelper>.Instance.FinishTraining(timingModel);
-				if (callback != null) callback(true);
-			}, new CompleteTrainingRequest(fighter.ID), errorCode => fail(errorCode), null);
+			CustomNetwork.Operations.CompleteTrainingOp.SendRequest(response => done(true), new CompleteTrainingRequest(fighter.ID), errorCode => fail(errorCode), null);
 		}
 		else
 		{
 			CustomNetwork.Operations.CompleteRestingOp.SendRequest(response =>
 			{
 				Singleton<RestingHelper>.Instance.CompleteResting(fighter.ID);
-				if (callback != null) callback(true);
+				done(true);
 			}, new CompleteRestingRequest(fighter.ID), errorCode => fail(errorCode), null);
 		}
 	}

@@ -370,12 +370,11 @@ public class ScreensManager : Singleton<ScreensManager>
 	{
 		if (Singleton<GymDesignManager>.Instance.CurrentGym != null)
 		{
+			Singleton<GymDesignManager>.Instance.SpawnAllGymItems();
 			Singleton<GymDesignManager>.Instance.CurrentGym.OpenMainScreen();
 
 			if (callback != null)
 				callback(true);
-
-			Singleton<GymDesignManager>.Instance.SpawnAllGymItems();
 		}
 		else if (callback != null)
 		{

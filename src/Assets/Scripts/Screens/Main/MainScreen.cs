@@ -105,6 +105,7 @@ public class MainScreen : MMAScreen
 	public override void RefreshScreen()
 	{
 		base.RefreshScreen();
+		ShowGym();
 		UpdateTopNavData();
 		UpdateTrainingElements();
 		Singleton<NotificationManager>.Instance.RefreshNotifications();
@@ -241,6 +242,28 @@ public class MainScreen : MMAScreen
 	#endregion Overlays
 
 	#region Gym items
+	// The gym under the main screen, as a full screen (EquipmentInterface.HideGym) left it; a tap on a placed item opens its interface.
+	private void ShowGym()
+	{
+		GymDesignManager designManager = Singleton<GymDesignManager>.Instance;
+		if (designManager.CurrentGym == null)
+			return;
+
+		designManager.CurrentGym.Show();
+		designManager.CameraManager.Camera.enabled = true;
+		designManager.CameraManager.worldUIcam.enabled = true;
+		designManager.worldUIroot.gameObject.SetActive(true);
+
+		if (Singleton<TutorialManager>.Instance.isTutorial)
+			return;
+		foreach (long itemId in designManager.CurrentGym.ItemsInGym)
+		{
+			GymItem item = Singleton<GymManager>.Instance.Gym.GetGymSceneItem(itemId);
+			if (item != null)
+				item.SetPressCallbacks(null, tapped => OnOpenInterface(tapped.BoughtID));
+		}
+	}
+
 	public void OnOpenInterface(long boughtItemId)
 	{
 		itemInterface.gameObject.SetActive(true);

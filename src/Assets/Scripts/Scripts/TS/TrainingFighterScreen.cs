@@ -205,7 +205,7 @@ public class TrainingFighterScreen : MMAScreen
 			this.selectedItemID = ifFromItem;
 			this.selectedFighter = null;
 		}
-		this.TrainingTabs.Init(5, new Action<int>(this.TabSelected), (int)trainingTabActive);
+		this.TrainingTabs.InitWithTitles(this.TrainingTabsNames, new Action<int>(this.TabSelected));
 		this.barHandler.Init();
 		this.barHandler.UpdateStats(this.selectedFighter, this.selectedTraining, this.selectedItemID, this.selectedTrainerID);
 		this.TabSelected((int)trainingTabActive);

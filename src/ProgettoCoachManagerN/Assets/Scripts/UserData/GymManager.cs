@@ -136,7 +136,7 @@ public class GymManager : Singleton<GymManager>
 
     public int GetMaxLevel()
     {
-        return 1 + LevelCaps().Keys.Max();
+        return 1 + LevelCaps().Keys.DefaultIfEmpty().Max();
     }
 
     public int SkillpointsForLastLevel(byte level)
