@@ -114,10 +114,13 @@ namespace UnityEngine
 		public static bool GetKeyUp(KeyCode key) { return false; }
 	}
 
-	// The player's finger, put down, moved and lifted between frames; what it rests on is what a raycast from it hits.
+	// The player's finger, put down, moved and lifted between frames; what it rests on is what a raycast from it hits. The floor point
+	// under it starts where that object stands and follows its moves (the screen's x along the world's x, its y along z, 100 pixels a unit).
 	public static class Finger
 	{
+		const float PixelsPerUnit = 100f;
 		internal static Vector3 position;
+		internal static Vector3 floorPoint;
 		internal static bool held;
 		internal static int downFrame = -1, upFrame = -1;
 		internal static GameObject on;
@@ -125,8 +128,13 @@ namespace UnityEngine
 		public static void Down(Vector2 at, GameObject onObject)
 		{
 			position = at; on = onObject; held = true; downFrame = Time.frameCount;
+			floorPoint = onObject == null ? Vector3.zero : new Vector3(onObject.transform.position.x, 0f, onObject.transform.position.z);
 		}
-		public static void MoveTo(Vector2 to) { position = to; }
+		public static void MoveTo(Vector2 to)
+		{
+			floorPoint += new Vector3(to.x - position.x, 0f, to.y - position.y) / PixelsPerUnit;
+			position = to;
+		}
 		public static void Up() { held = false; upFrame = Time.frameCount; }
 	}
 }

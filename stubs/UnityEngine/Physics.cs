@@ -22,14 +22,21 @@ namespace UnityEngine
 		const int DefaultRaycastLayers = ~(1 << 2);
 
 		// No geometry is kept: every ray the game casts goes through the finger, so it hits the collider of the object the finger
-		// rests on (if enabled, active and on a layer of the mask), at that object's position.
+		// rests on (if enabled, active and on a layer of the mask), at that object's position; a mask that leaves out the object's
+		// layer lets the ray pass it to the floor, at the floor point under the finger (no collider).
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo) { return Raycast(ray, out hitInfo, float.PositiveInfinity, DefaultRaycastLayers); }
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask)
 		{
 			hitInfo = default;
 			GameObject on = Finger.on;
-			Collider collider = on == null ? null : on.GetComponent<Collider>();
-			if (collider == null || !collider.enabled || !on.activeInHierarchy || (layerMask & (1 << on.layer)) == 0) return false;
+			if (on == null || !on.activeInHierarchy) return false;
+			if ((layerMask & (1 << on.layer)) == 0)
+			{
+				hitInfo = new RaycastHit { point = Finger.floorPoint };
+				return true;
+			}
+			Collider collider = on.GetComponent<Collider>();
+			if (collider == null || !collider.enabled) return false;
 			hitInfo = new RaycastHit { collider = collider, point = on.transform.position };
 			return true;
 		}

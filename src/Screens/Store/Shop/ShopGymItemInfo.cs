@@ -145,6 +145,7 @@ public class ShopGymItemInfo : MMAScreen, AnimationListener
 
 	void OnGymChangeSuccess(ChangeGymResponse changeResponse)
 	{
+		Singleton<LoadingManager>.Instance.ReloadGym(null, false);
 		ShowSucceedGymChangePopup();
 	}
 

@@ -110,13 +110,14 @@ public class GymManager : Singleton<GymManager>
         }, null);
     }
 
+    // The item leaves the gym after onSuccess, which still reads it.
     public void SellBoughtItem(long boughtItemId, Action onSuccess, Action onFail)
     {
         CustomNetwork.Operations.SellGymItemOp.SendRequest(response =>
         {
             Log.i("[GymManager] Sold item {0}", boughtItemId);
-            Gym.DeleteItem(boughtItemId);
             if (onSuccess != null) onSuccess();
+            Gym.DeleteItem(boughtItemId);
         }, new SellGymItemRequest(boughtItemId), errorCode =>
         {
             OperationErrorHandler.SimpleMessageShowPopup(errorCode);
