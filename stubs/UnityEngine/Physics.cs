@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (simulates nothing): rigidbodies, colliders, raycasts that hit what the finger rests on, named layers.
+// Stand-in for the Unity engine (simulates nothing): rigidbodies, colliders, raycasts that hit what the finger rests on or the floor under it, named layers.
 using System.Collections.Generic;
 
 namespace UnityEngine
