@@ -1,6 +1,9 @@
-// Stand-in for the Facebook SDK for Unity (no Facebook here): initialises, is never logged in, and every request answers "cancelled".
+// Stand-in for the Facebook SDK for Unity (no Facebook here): logs in as the Facebook user the game server stand-in's data names; every other request answers "cancelled".
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Newtonsoft.Json.Linq;
 using UnityEngine;
 
 namespace Facebook.Unity
@@ -13,6 +16,12 @@ namespace Facebook.Unity
 
     public class AccessToken
     {
+        internal AccessToken(string tokenString)
+        {
+            TokenString = tokenString;
+            ExpirationTime = DateTime.UtcNow.AddDays(60);
+        }
+
         public string TokenString { get; private set; }
         public DateTime ExpirationTime { get; private set; }
     }
@@ -41,10 +50,40 @@ namespace Facebook.Unity
         public AccessToken AccessToken { get { return null; } }
     }
 
+    // A login: the user's id and token, or the error when there is no user to log in as.
+    class LoginResult : ILoginResult
+    {
+        public LoginResult(string userId)
+        {
+            if (userId == null)
+            {
+                Error = "No Facebook user";
+                return;
+            }
+            AccessToken = new AccessToken(userId + "-token");
+            ResultDictionary = new Dictionary<string, object> { { "user_id", userId }, { "access_token", AccessToken.TokenString } };
+            RawResult = "{\"user_id\":\"" + userId + "\",\"access_token\":\"" + AccessToken.TokenString + "\"}";
+        }
+
+        public string Error { get; private set; }
+        public IDictionary<string, object> ResultDictionary { get; private set; }
+        public string RawResult { get; private set; }
+        public bool Cancelled { get { return false; } }
+        public AccessToken AccessToken { get; private set; }
+    }
+
     public static class FB
     {
         public static bool IsInitialized { get; private set; }
-        public static bool IsLoggedIn { get { return false; } }
+        public static bool IsLoggedIn { get; private set; }
+
+        // The Facebook user here: the first "fb-" login id of the game server stand-in's accounts (GetAccountInfoResponse), or none.
+        static string DataUser()
+        {
+            string file = Path.Combine(Environment.GetEnvironmentVariable("MMA_SERVER_DATA") ?? Path.Combine(AppContext.BaseDirectory, "GameServerData"), "player.json");
+            var accounts = File.Exists(file) ? JObject.Parse(File.ReadAllText(file))["GetAccountInfoResponse"] as JObject : null;
+            return accounts == null ? null : accounts.Properties().Select(p => p.Name).FirstOrDefault(name => name.StartsWith("fb-"));
+        }
 
         public static void Init(InitDelegate onInitComplete = null, HideUnityDelegate onHideUnity = null, string authResponse = null)
         {
@@ -56,10 +95,12 @@ namespace Facebook.Unity
 
         public static void LogInWithReadPermissions(IEnumerable<string> permissions = null, FacebookDelegate<ILoginResult> callback = null)
         {
-            if (callback != null) callback(new CancelledResult());
+            var result = new LoginResult(DataUser());
+            IsLoggedIn = result.Error == null;
+            if (callback != null) callback(result);
         }
 
-        public static void LogOut() { }
+        public static void LogOut() { IsLoggedIn = false; }
 
         public static void API(string query, HttpMethod method, FacebookDelegate<IGraphResult> callback = null, IDictionary<string, string> formData = null)
         {

@@ -119,6 +119,8 @@ public class LoadingManager : Singleton<LoadingManager>
     {
         DoneLoading.Value = false;
         Splash.StartLoadingCoroutina();
+        // The local storage is up before the server status, so the update popup finds the store's address.
+        StorageClient.Initialize();
         CheckServer();
     }
 
@@ -167,7 +169,6 @@ public class LoadingManager : Singleton<LoadingManager>
     {
         Step("loading_storage", ScriptLocalization.Screens_Splash.loading_storage);
         Obravel.Storage.Storage.Language = LocalizationHelper.GetStorageLanguage();
-        StorageClient.Initialize();
         RequestHelper.SyncStorageWithServer(Connect,
             () => Fail("loading_storage", ScriptLocalization.ErrorMessages.StorageLoadingFailed),
             () => Log.i("[LoadingManager] Storage received"),
@@ -189,6 +190,8 @@ public class LoadingManager : Singleton<LoadingManager>
     private void LoadUser()
     {
         Step("loading_user", ScriptLocalization.Screens_Splash.loading_user);
+        // A login switched to another account syncs the previous login to it once connected.
+        CredentialsManager.CheckSyncOnLoad();
         Action loadClientData = () => CustomNetwork.Operations.GetClientDataOp.SendRequest(response =>
         {
             serverTutorialStep = response.ClientData != null && response.ClientData.Length > 0 ? response.ClientData[0] : (byte?)null;

@@ -314,7 +314,7 @@ public class MMASettingsScreen : MMAScreen {
 		var firstLogined = CredentialsManager.GetLocalFirstLoginned(new LoginInfoKind[] { LoginInfoKind.Device });
 		Obravel.Logger.Log.e ("First login found - " + firstLogined);
 		if (!firstLogined.HasValue) {
-			firstLogined = LoginInfoKind.Device;
+			firstLogined = LoginInfoKind.Guest;
 		}
 
 		CredentialsManager.Login(firstLogined.Value, (bool succeed) => {
