@@ -34,10 +34,11 @@ public static class FirstScene
         foreach (Type type in Managers) NewChild(managers, type.Name).AddComponent(type);
     }
 
-    // The game is up once its main screen is open.
+    // The game is up once its main screen is open, or a new player's tutorial shows its first message.
     public static bool IsUp()
     {
-        return UnityEngine.Object.FindObjectsOfType<MainScreen>().Any(screen => screen.gameObject.activeInHierarchy);
+        return UnityEngine.Object.FindObjectsOfType<MainScreen>().Any(screen => screen.gameObject.activeInHierarchy)
+            || UnityEngine.Object.FindObjectsOfType<TutorialMessagePopup>().Any(popup => popup.gameObject.activeInHierarchy);
     }
 
     public static void Stop()

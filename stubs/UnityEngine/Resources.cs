@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: Resources read from folders named Resources under src/ (text and bytes as TextAsset; a missing text is null, another missing asset a blank one), AssetBundle.
+// Stand-in for the Unity engine: Resources read from folders named Resources under src/ (text and bytes as TextAsset, a .prefab as JSON of its components' fields; a missing text is null, another missing asset a blank one), AssetBundle.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -57,6 +57,7 @@ namespace UnityEngine
 			Object o;
 			if (type.IsAssignableFrom(typeof(TextAsset))) o = new TextAsset(File.ReadAllBytes(file));
 			else if (type.IsAssignableFrom(typeof(Texture2D))) { var t = new Texture2D(2, 2); t.LoadImage(File.ReadAllBytes(file)); o = t; }
+			else if (type == typeof(GameObject) && Path.GetExtension(file) == ".prefab") o = PrefabFile(file);
 			else return null;
 			o.name = name;
 			return o;
@@ -70,6 +71,15 @@ namespace UnityEngine
 			if (typeof(Component).IsAssignableFrom(type))
 				return Placeholders.CanCreate(type) ? Prefab(name).AddComponent(type) : Prefab(name).transform;
 			return Placeholders.Asset(type, name);
+		}
+
+		// A prefab written as JSON: its components by class name, each with the values of its serialized fields.
+		static GameObject PrefabFile(string file)
+		{
+			var go = Prefab(Path.GetFileNameWithoutExtension(file));
+			foreach (var component in Newtonsoft.Json.Linq.JObject.Parse(File.ReadAllText(file)).Properties())
+				Newtonsoft.Json.JsonConvert.PopulateObject(component.Value.ToString(), go.AddComponent(Type.GetType(component.Name + ", Assembly-CSharp", true)));
+			return go;
 		}
 
 		internal static GameObject Prefab(string name)

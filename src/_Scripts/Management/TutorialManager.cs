@@ -699,7 +699,7 @@ public class TutorialManager : Singleton<TutorialManager>
     {
         if (AccountState.User == null || string.IsNullOrEmpty(AccountState.User.ManagerName))
         {
-            messagePopup.SetData(new TutorialStepData(I2.Loc.ScriptLocalization.Tutorial_Steps.message_enter_name, new Vector2(0, -500), -1), null);
+            MessagePopup.SetData(new TutorialStepData(I2.Loc.ScriptLocalization.Tutorial_Steps.message_enter_name, new Vector2(0, -500), -1), null);
 
             var chooseManagerScreen = (ChooseManagerName)Singleton<ScreensManager>.Instance.OpenNewBundleScreen(MMAScreen_Type.Settings_Welcome, true, false, false, false);
 
