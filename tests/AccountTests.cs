@@ -1,4 +1,4 @@
-// The account's jobs run as a person does: a social login linked from the settings (the progress chosen), signing out, the tutorial
+// The account's jobs run as a person does: the maintenance screen until the server is back, a social login linked from the settings (the progress chosen), signing out, the tutorial
 // of a new player skipped, the manager and gym names chosen, the settings kept across starts and the help's pages; then the rules
 // they rest on, through the game's own classes.
 using System.Linq;
@@ -20,6 +20,18 @@ public class AccountTests : StorageFixture
     {
         player["ClientData"] = new JsonArray();
         if (!named) player["ManagerName"] = "";
+    }
+
+    [Fact]
+    public void DuringMaintenanceTheGameChecksTheServerAgainAndEntersOnceItIsOnline()
+    {
+        using (var game = new Game().Player(p => p["Status"] = new JsonObject { ["Status"] = "Maintenance", ["Until"] = "now+4" }))
+        {
+            string log = game.Run();
+            Assert.Matches(@"GetServerInfo/ [^\n]* Maintenance until [^\n]*\n(.*\n)*.*GetServerInfo/ [^\n]* Online", log);
+            Assert.True(log.IndexOf("Reloading the game") > log.LastIndexOf("Maintenance until"));
+            Assert.Contains("/Main/gymNameLabel \"Iron Den\"", log);
+        }
     }
 
     [Fact]
