@@ -166,7 +166,8 @@ public class FightersTests
     public void ReleasingAFighterAsksForTheShownPhraseThenTheRosterHasOneFewer()
     {
         const string Secure = "UI Root/PopupSystem/secureDeletePopup";
-        using (var game = new Game())
+        // Dan is training in the served player; a fighter in training can't be released.
+        using (var game = new Game().Player(p => p["Trainings"]["items"] = new System.Text.Json.Nodes.JsonArray()))
         {
             string kick = "call " + Info + "Fighter_Information KickFighterPrompt";
             string log = Run(game, OpenFighter(2), new[] { kick, "wait 1", "screen " + Secure, "type " + Secure + "/input REMOVE",
