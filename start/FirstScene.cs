@@ -1,8 +1,10 @@
 // What the first scene of the game holds, built in code since scenes are not written: the UI root with the screen and popup
-// managers, and the persistent managers that Singleton<T> finds. It also starts and stops the game server stand-in.
+// managers, and the persistent managers that Singleton<T> finds; and what a fight's arena scene holds besides. It also starts and
+// stops the game server stand-in.
 using System;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 
 public static class FirstScene
 {
@@ -32,6 +34,12 @@ public static class FirstScene
         GameObject managers = new GameObject("Managers");
         UnityEngine.Object.DontDestroyOnLoad(managers);
         foreach (Type type in Managers) NewChild(managers, type.Name).AddComponent(type);
+
+        // A fight's arena scene holds the drawer menu (sound, leaving the replay for its result).
+        SceneManager.sceneLoaded += (scene, mode) =>
+        {
+            if (scene.name.StartsWith("Arena")) new GameObject(nameof(FightDrawerMenu)).AddComponent<FightDrawerMenu>();
+        };
     }
 
     // The game is up once its main screen is open.

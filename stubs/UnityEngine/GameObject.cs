@@ -302,12 +302,13 @@ namespace UnityEngine
 					yield return f;
 		}
 
-		// Arrays of objects or enum values get their blank elements; others stay empty, as Unity deserializes them.
+		// Arrays of objects or enum values get their blank elements, amounts (floats) that go with them zeros; others stay empty,
+		// as Unity deserializes them.
 		static Array BlankArray(FieldInfo f, Func<GameObject> holder)
 		{
 			Type element = f.FieldType.GetElementType();
 			bool objects = typeof(Object).IsAssignableFrom(element);
-			var array = Array.CreateInstance(element, objects || element.IsEnum ? ArrayLength : 0);
+			var array = Array.CreateInstance(element, objects || element.IsEnum || element == typeof(float) ? ArrayLength : 0);
 			for (int i = 0; objects && i < array.Length; i++)
 			{
 				var blank = Make(element, f.Name, holder, false);

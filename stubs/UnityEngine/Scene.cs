@@ -1,10 +1,16 @@
 // Stand-in for the Unity engine: scenes are not written; loading one makes a new empty scene active (DontDestroyOnLoad objects survive).
 using System.Collections.Generic;
 using System.Linq;
+using UnityEngine.Events;
 
 namespace UnityEngine
 {
 	class SceneInfo { internal string name; }
+}
+
+namespace UnityEngine.Events
+{
+	public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
 }
 
 namespace UnityEngine.SceneManagement
@@ -22,11 +28,15 @@ namespace UnityEngine.SceneManagement
 		public void GetRootGameObjects(List<GameObject> rootGameObjects) { rootGameObjects.Clear(); rootGameObjects.AddRange(GetRootGameObjects()); }
 	}
 
+	public enum LoadSceneMode { Single, Additive }
+
 	public static class SceneManager
 	{
 		internal static SceneInfo activeScene = new SceneInfo { name = "Main" };
 		internal static readonly SceneInfo dontDestroyScene = new SceneInfo { name = "DontDestroyOnLoad" };
 		static readonly List<(string name, AsyncOperation op)> pending = new List<(string, AsyncOperation)>();
+
+		public static event UnityAction<Scene, LoadSceneMode> sceneLoaded;
 
 		public static Scene GetActiveScene() { return new Scene(activeScene); }
 
@@ -47,6 +57,7 @@ namespace UnityEngine.SceneManagement
 				foreach (var g in PlayerLoop.gameObjects.ToArray())
 					if (!g.destroyed && g.sceneInfo == activeScene && g.transform.parent == null) g.DestroyNow();
 				activeScene = new SceneInfo { name = p.name };
+				sceneLoaded?.Invoke(new Scene(activeScene), LoadSceneMode.Single);
 				p.op.Finish();
 			}
 		}

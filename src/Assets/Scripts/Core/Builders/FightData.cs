@@ -49,7 +49,7 @@ public class FightData
             {
                 foreach (FightRounds round in FightRounds)
                 {
-                    totalFightTime = round.FightLengthSeconds;
+                    totalFightTime += round.FightLengthSeconds;
                 }
             }
             return totalFightTime;

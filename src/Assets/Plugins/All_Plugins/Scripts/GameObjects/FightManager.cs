@@ -47,7 +47,6 @@ public class FightManager : Singleton<FightManager>
 		Singleton<LoadingManager>.Instance.LoadFightScene(FightEnviromentScene.Arena1, () => {
 			fightObject.SetFight(fighter, opponent, fightDTO, trophyChange, false);
 			fightObject.Init(fighter, rewardItems, isCampaign);
-			fightObject.ShowVersusScreen();
 		});
 	}
 
