@@ -104,14 +104,21 @@ namespace UnityEngine
 			if (v is Array a)
 			{
 				var na = (Array)a.Clone();
-				for (int i = 0; i < na.Length; i++) if (na.GetValue(i) is Object e) na.SetValue(CopyValue(e, map), i);
+				for (int i = 0; i < na.Length; i++) if (na.GetValue(i) is object e && !e.GetType().IsValueType) na.SetValue(CopyValue(e, map), i);
 				return na;
 			}
 			if (v is IList l && v.GetType().IsGenericType && v.GetType().GetGenericTypeDefinition() == typeof(List<>))
 			{
 				var nl = (IList)Activator.CreateInstance(v.GetType());
-				foreach (var e in l) nl.Add(e is Object ? CopyValue(e, map) : e);
+				foreach (var e in l) nl.Add(CopyValue(e, map));
 				return nl;
+			}
+			// A [Serializable] class is serialized inside its holder: the copy gets its own, pointing into the copied objects.
+			if (v != null && v.GetType().IsClass && !(v is Delegate) && v.GetType().IsDefined(typeof(SerializableAttribute), false) && v.GetType().Namespace?.StartsWith("System") != true)
+			{
+				var nv = System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(v.GetType());
+				RemapFields(v, nv, map);
+				return nv;
 			}
 			return v;
 		}

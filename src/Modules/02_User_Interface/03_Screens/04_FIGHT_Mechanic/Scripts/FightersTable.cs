@@ -55,6 +55,8 @@ public class FightersTable : MonoBehaviour
         }
 
         recruitButton.SetActive(showRecruit);
+        // The fighter item prefab carries a RosterFighterInformation, as the tutorial's table takes it (prefab data are not written)
+        fighterItem.GetComponent<RosterFighterInformation>();
         StartCoroutine(ScreenElementsManager.PopulateFighters(fighterGrid, fighterItem, spawnFighters, OnFighterClicked, FighterTickSelectAction, GetFighterElements));
         CheckFullRoster();
         CheckNoFighters();
