@@ -220,12 +220,12 @@ public class FightersTests
     }
 
     [Fact]
-    public void GuestCoachHiredForTheShownFighterStartsHisCooldown()
+    public void GuestCoachHiredForTheShownFighterStartsHisCooldownAndShowsHisBoost()
     {
         const string Coach = Info + "Fighter_GuestCoach";
         using (var game = new Game())
         {
-            string log = Run(game, OpenFighter(2), Swipes(5), new[] { "screen " + Coach, "call " + Coach + " ActivateGuestCoach 1", "wait 1",
+            string log = Run(game, OpenFighter(2), Swipes(5), new[] { "screen " + Coach, "click " + Coach + "/Grid/guestCoach1", "wait 1",
                 "screen " + Popup, "call " + Popup + " YesBtnClicked", "wait 2", "screen " + Coach });
             string[] screens = Screens(log);
             Assert.DoesNotContain("cdCurtain", screens[1]);
@@ -233,6 +233,7 @@ public class FightersTests
             Assert.Contains("[GameServer] HireGuestCoach (42) {142: 102, 153: 1}", log);
             Assert.Contains("Fighter_GuestCoach/cdCurtain", screens[3]);
             Assert.Matches("cdLeftLabel \"59 Game/Common/minutes", screens[3]);
+            Assert.Contains("activeEffect \"Punches increased by 15%\"", screens[3]);
         }
     }
 

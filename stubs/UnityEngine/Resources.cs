@@ -73,13 +73,23 @@ namespace UnityEngine
 			return Placeholders.Asset(type, name);
 		}
 
-		// A prefab written as JSON: its components by class name, each with the values of its serialized fields.
+		// A prefab written as JSON: its components by class name, each with the values of its serialized fields; a path of
+		// child objects ("Grid/coach1") holds that child's components.
 		static GameObject PrefabFile(string file)
 		{
 			var go = Prefab(Path.GetFileNameWithoutExtension(file));
-			foreach (var component in Newtonsoft.Json.Linq.JObject.Parse(File.ReadAllText(file)).Properties())
-				Newtonsoft.Json.JsonConvert.PopulateObject(component.Value.ToString(), go.AddComponent(Type.GetType(component.Name + ", Assembly-CSharp", true)));
+			PrefabObject(go, Newtonsoft.Json.Linq.JObject.Parse(File.ReadAllText(file)));
 			return go;
+		}
+
+		static void PrefabObject(GameObject go, Newtonsoft.Json.Linq.JObject components)
+		{
+			foreach (var component in components.Properties())
+			{
+				var type = Type.GetType(component.Name + ", Assembly-CSharp");
+				if (type == null) PrefabObject(go.transform.Find(component.Name).gameObject, (Newtonsoft.Json.Linq.JObject)component.Value);
+				else Newtonsoft.Json.JsonConvert.PopulateObject(component.Value.ToString(), go.AddComponent(type));
+			}
 		}
 
 		internal static GameObject Prefab(string name)
