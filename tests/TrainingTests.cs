@@ -51,7 +51,7 @@ public class TrainingTests : StorageFixture
     {
         using (var game = new Game().Player(p => p["Trainings"]["items"][0]["Created"] = "now-7200"))
         {
-            string log = game.Run("wait 2", "call " + World + "CollectIcon_Prefab[1] ListenToClick", "wait 2", "call " + Results + " AppearDone", "wait 3",
+            string log = game.Run("wait 2", "tap " + World + "CollectIcon_Prefab[1]/myCollider", "wait 2", "call " + Results + " AppearDone", "wait 3",
                 "screen " + Results, "call " + Results + " RepeatClicked", "wait 2");
             Assert.Contains("[GameServer] FinishTraining (28) {142: 102}", log);
             Assert.Contains("fighterNameLabel \"Dan Kowalski\"", log);
@@ -124,7 +124,7 @@ public class TrainingTests : StorageFixture
     {
         using (var game = new Game())
         {
-            string log = game.Run("wait 4", "call " + World + "CollectIcon_Prefab[2] ListenToClick", "wait 2", "call " + World + "CollectGoldStash_Prefab ListenToClick",
+            string log = game.Run("wait 4", "tap " + World + "CollectIcon_Prefab[2]/myCollider", "wait 2", "tap " + World + "CollectGoldStash_Prefab/myCollider",
                 "wait 2", "screen", "screen " + World.TrimEnd('/'));
             string[] screens = log.Split("--- screen ---");
             Assert.Contains("[GameServer] GymItemGenerate (35) {68: 202}", log);
