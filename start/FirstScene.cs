@@ -35,10 +35,13 @@ public static class FirstScene
         UnityEngine.Object.DontDestroyOnLoad(managers);
         foreach (Type type in Managers) NewChild(managers, type.Name).AddComponent(type);
 
-        // A fight's arena scene holds the drawer menu (sound, leaving the replay for its result).
+        // A fight's arena scene holds the drawer menu (sound, leaving the replay for its result) and the ready button that the
+        // tutorial highlights on a breakdown.
         SceneManager.sceneLoaded += (scene, mode) =>
         {
-            if (scene.name.StartsWith("Arena")) new GameObject(nameof(FightDrawerMenu)).AddComponent<FightDrawerMenu>();
+            if (!scene.name.StartsWith("Arena")) return;
+            new GameObject(nameof(FightDrawerMenu)).AddComponent<FightDrawerMenu>();
+            new GameObject("ReadyButton").AddComponent<UIWidget>();
         };
     }
 

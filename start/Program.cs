@@ -179,7 +179,8 @@ public static class Program
         return null;
     }
 
-    // Calls a method on the object's components as Unity's SendMessage does (public or not), with the argument converted to its parameter.
+    // Calls a method on the object's components as Unity's SendMessage does (public or not), with the argument converted to its parameter
+    // (an object's path to the object).
     private static void Call(string words)
     {
         string text;
@@ -196,7 +197,10 @@ public static class Program
         if (argument.Length > 0 && parameter != null)
         {
             Type type = parameter.ParameterType;
-            try { value = type.IsEnum ? Enum.Parse(type, argument, true) : Convert.ChangeType(argument, type, CultureInfo.InvariantCulture); }
+            // An object's path stands for the object (the child that a center-on-child centers on once a finger stops scrolling).
+            GameObject named = type == typeof(GameObject) || type == typeof(Transform) ? FindByPath(argument) : null;
+            if (named != null) value = type == typeof(GameObject) ? named : (object)named.transform;
+            else try { value = type.IsEnum ? Enum.Parse(type, argument, true) : Convert.ChangeType(argument, type, CultureInfo.InvariantCulture); }
             catch (Exception e) when (e is FormatException || e is InvalidCastException || e is ArgumentException || e is OverflowException)
             {
                 Console.WriteLine("call: " + method + " takes a " + type.Name);

@@ -1,5 +1,5 @@
 // The account's jobs run as a person does: the maintenance screen until the server is back, a social login linked from the settings (the progress chosen), signing out, the tutorial
-// of a new player skipped, the manager and gym names chosen, the settings kept across starts and the help's pages; then the rules
+// of a new player played and skipped, the manager and gym names chosen, the settings kept across starts and the help's pages; then the rules
 // they rest on, through the game's own classes.
 using System.Linq;
 using System.Text.Json.Nodes;
@@ -104,6 +104,20 @@ public class AccountTests : StorageFixture
             string second = game.Run();
             Assert.Contains("/Main/gymNameLabel \"Iron Den\"", second);
             Assert.DoesNotContain("TutorialMessagePopup", second);
+        }
+    }
+
+    [Fact]
+    public void ANewPlayersTutorialPlaysTheIntroFightAndLeadsOnThroughItsSteps()
+    {
+        using (var game = new Game().Player(p => NewPlayer(p)))
+        {
+            const string Continue = "call UI Root/TutorialManager/tutorialStepParent/TutorialMessagePopup OnClose";
+            string[] screens = game.Run("wait 30", "screen", Continue, "wait 2", Continue, "wait 10", "screen").Split("--- screen ---");
+            Assert.Contains("messageLabel \"Tutorial/Steps/message_2\"", screens[2]);
+            Assert.Contains("Fight_Arena_Breakdown/roundGrid/statPrefab[1]/leftValue \"15\"", screens[2]);
+            Assert.Contains("messageLabel \"Tutorial/Steps/message_5\"", screens[3]);
+            Assert.Contains("Fighter_Information/informationData/cityLabel \"Moscow\"", screens[3]);
         }
     }
 

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: Resources read from folders named Resources under src/ (text and bytes as TextAsset, a .prefab as JSON of its components' fields; a missing text is null, another missing asset a blank one), AssetBundle.
+// Stand-in for the Unity engine: Resources read from folders named Resources under src/ (text and bytes as TextAsset, a .prefab as JSON of its components' fields, tag and children; a missing text is null, another missing asset a blank one), AssetBundle.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -73,8 +73,8 @@ namespace UnityEngine
 			return Placeholders.Asset(type, name);
 		}
 
-		// A prefab written as JSON: its components by class name, each with the values of its serialized fields; a path of
-		// child objects ("Grid/coach1") holds that child's components.
+		// A prefab written as JSON: its components by class name, each with the values of its serialized fields (a reference to an object
+		// of the prefab is the path of a child); "tag" its tag; a path of child objects ("Grid/coach1") holds that child's, written the same way.
 		static GameObject PrefabFile(string file)
 		{
 			var go = Prefab(Path.GetFileNameWithoutExtension(file));
@@ -87,8 +87,25 @@ namespace UnityEngine
 			foreach (var component in components.Properties())
 			{
 				var type = Type.GetType(component.Name + ", Assembly-CSharp");
-				if (type == null) PrefabObject(go.transform.Find(component.Name).gameObject, (Newtonsoft.Json.Linq.JObject)component.Value);
-				else Newtonsoft.Json.JsonConvert.PopulateObject(component.Value.ToString(), go.AddComponent(type));
+				if (component.Name == "tag") go.tag = (string)component.Value;
+				else if (type == null) PrefabObject(go.transform.Find(component.Name).gameObject, (Newtonsoft.Json.Linq.JObject)component.Value);
+				else Newtonsoft.Json.JsonConvert.PopulateObject(component.Value.ToString(), go.AddComponent(type),
+					new Newtonsoft.Json.JsonSerializerSettings { Converters = { new ChildReference(go) } });
+			}
+		}
+
+		sealed class ChildReference : Newtonsoft.Json.JsonConverter
+		{
+			readonly GameObject holder;
+			public ChildReference(GameObject holder) { this.holder = holder; }
+			public override bool CanConvert(Type t) { return typeof(Object).IsAssignableFrom(t); }
+			public override bool CanWrite => false;
+			public override void WriteJson(Newtonsoft.Json.JsonWriter writer, object value, Newtonsoft.Json.JsonSerializer serializer) { throw new NotSupportedException(); }
+			public override object ReadJson(Newtonsoft.Json.JsonReader reader, Type t, object existing, Newtonsoft.Json.JsonSerializer serializer)
+			{
+				var child = holder.transform.Find((string)reader.Value);
+				if (child == null || t == typeof(Transform)) return child;
+				return t == typeof(GameObject) ? child.gameObject : (object)child.gameObject.GetComponent(t);
 			}
 		}
 

@@ -522,6 +522,8 @@ public class Fight : MonoBehaviour
 		fightScreen.gameObject.SetActive(false);
 		
 		fightData = new FightData(fakeFight);
+		fightController.Initialize(outfitter.PlayerFighterObject, outfitter.OpponentFighterObject);
+		fightController.SetupTutorialRounds(fakeFight.FightMoves);
 		
 		if(!movie) {
 			Invoke ("StartTutorialFight", 0.05f);
