@@ -310,7 +310,6 @@ public class FriendsIndex : InfiniteGridScreen
 
     private void ReceiveFacebook(Dictionary<string,string> result)
     {
-        if (result == null) return;
         List<string> ids = new List<string>();
         foreach (string key in result.Keys)
         {

@@ -187,7 +187,7 @@ public class GymDesignManager : Singleton<GymDesignManager>
             GymBoughtItem bItem = pair.Value;
             if (bItem.isOnGym)
             {
-                CurrentGym.SpawnOnGym(bItem, false, true);
+                CurrentGym.SpawnOnGym(bItem, false, false);
                 if (!CurrentGym.IsValidPosition(bItem.GymSceneItem) && unputWrongItems != false)
                 {
                     Log.e("Item has invalid position {0}, removing from gym ", bItem.BoughtID);
@@ -349,7 +349,7 @@ public class GymDesignManager : Singleton<GymDesignManager>
 
             if (bItem.isOnGym)
             {
-                CurrentGym.SpawnOnGym(bItem, true, true);
+                CurrentGym.SpawnOnGym(bItem, true, false);
             }
         }
         UpdateItemsPath();

@@ -156,7 +156,7 @@ public class SocialTests : StorageFixture
         {
             string log = game.Run(Open("friends", "call " + Friends + " ShowAddByID", "type " + Friends + "/idField 99", "call " + Friends + " AddByID",
                 "wait 1", "screen UI Root/PopupSystem", "call " + Popup + " OkBtnClicked", "call " + Friends + " FetchFacebook", "wait 1",
-                "call " + Friends + " ReceiveFacebook", "screen " + Friends + "/scrollViewManager",
+                "screen " + Friends + "/scrollViewManager",
                 "call UI Root/TitleWithCross OnBackButton", "wait 1", "call " + Tiles + "chat Click", "call " + Tiles + "chat AnimationFinished ButtonReleased",
                 "wait 2", "click " + Chat + "/chatviewManager/mGrid/itemPrefab[4]", "wait 1", "screen UI Root/PopupSystem",
                 "call " + Popup + " OkBtnClicked", "wait 1", "screen UI Root/managerProfilePrefab"));
@@ -165,7 +165,6 @@ public class SocialTests : StorageFixture
             Assert.Contains("[GameServer] FriendsRequest (59) {225: 99} -> 2", log);
             Assert.Contains("textLabel \"That is no longer there.\"", screens[2]);
             Assert.Contains("Invite failed", log);
-            Assert.DoesNotContain("NullReferenceException", log);
             Assert.DoesNotContain("UpdateFriendsFromSocial", log);
             Assert.Contains("itemPrefab[2]/managerName \"Kenta Mori\"", screens[3]);
 

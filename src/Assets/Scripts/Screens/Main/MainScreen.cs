@@ -255,7 +255,8 @@ public class MainScreen : MMAScreen
 	#endregion Overlays
 
 	#region Gym items
-	// The gym under the main screen, as a full screen (EquipmentInterface.HideGym) left it; a tap on a placed item opens its interface.
+	// The gym under the main screen, as a full screen (EquipmentInterface.HideGym) left it, with its collect icons (SkillChangeScreen hides
+	// them while it shows); a tap on a placed item opens its interface.
 	private void ShowGym()
 	{
 		GymDesignManager designManager = Singleton<GymDesignManager>.Instance;
@@ -269,6 +270,7 @@ public class MainScreen : MMAScreen
 
 		if (Singleton<TutorialManager>.Instance.isTutorial)
 			return;
+		designManager.CurrentGym.ToggleCollectIcons(true);
 		foreach (long itemId in designManager.CurrentGym.ItemsInGym)
 		{
 			GymItem item = Singleton<GymManager>.Instance.Gym.GetGymSceneItem(itemId);

@@ -386,7 +386,7 @@ public class GymDesignScreen : MMAScreen {
     inventory.scrollView.enabled = false;
 
     if (inventoryItem.GetItem() == null) {
-      var newGymItem = Singleton<GymDesignManager>.Instance.CurrentGym.SpawnOnGym(inventoryItem.GetBoughtItem(), false, true);
+      var newGymItem = Singleton<GymDesignManager>.Instance.CurrentGym.SpawnOnGym(inventoryItem.GetBoughtItem(), false, false);
       newGymItem.SetPressCallbacks(ItemPressed, ItemReleased);
       newGymItem.ShowSelectedGrid();
       newGymItem.Hover();
