@@ -29,20 +29,33 @@ public class TrainingTests : StorageFixture
         using (var game = new Game().Player(p => p["GymTrainers"]["items"].AsArray().Add(JsonNode.Parse("{ \"StorageTrainerId\": 3, \"Created\": \"now-86400\" }"))))
         {
             string log = game.Run("click " + Main + "trainingButton", "wait 2", "screen", "call " + Training + " OnTrainClicked", "wait 1", "screen UI Root/PopupSystem",
-                "call " + Popup + " OkBtnClicked", "call UI Root/TitleWithCross OnCrossClose", "wait 2",
-                "tap " + Item(2), "wait 1", "call " + Main + "itemInterface Train", "wait 2",
-                "call " + Training + "/ElementsGrid/FighterCellPrefab(Clone)[1] OnGridElementClicked",
+                "call " + Popup + " OkBtnClicked", "call " + Training + "/ElementsGrid/FighterCellPrefab(Clone)[1] OnGridElementClicked",
                 "click " + Training + "/TrainingTabs/grid/tabPrefab[2]", "call " + Training + "/ElementsGrid/TrainingCellPrefab(Clone)[3] OnGridElementClicked",
                 "click " + Training + "/TrainingTabs/grid/tabPrefab[3]", "call " + Training + "/ElementsGrid/TrainerCellPrefab(Clone)[2] OnGridElementClicked",
-                "wait 1", "screen " + Training, "call " + Training + " OnTrainClicked", "wait 2", "screen " + World.TrimEnd('/'));
+                "screen " + Training + "/ElementsGrid", "click " + Training + "/TrainingTabs/grid/tabPrefab[4]", "call " + Training + "/ElementsGrid/ItemCellPrefab(Clone)[2] OnGridElementClicked",
+                "wait 1", "screen " + Training, "call " + Training + " OnTrainClicked", "wait 2", "screen " + World.TrimEnd('/'), "screen " + Main + "goldLabel");
             string[] screens = log.Split("--- screen ---");
             Assert.Contains("tabPrefab[1]/titleLabel \"GAME/TRAINING/FIGHTER\"", screens[2]);
             Assert.Contains("tabPrefab[4]/titleLabel \"GAME/TRAINING/ITEM\"", screens[2]);
+            Assert.Matches("FighterCellPrefab\\(Clone\\)\\[2\\]/timeLabel \"\\d+ Game/Common/minutes", screens[2]);
+            Assert.Matches("ItemCellPrefab\\(Clone\\)\\[1\\]/timeLabel \"\\d+ Game/Common/minutes", screens[5]);
             Assert.Contains("textLabel \"Screens/Popup/needToSelectMore\\n\\n-Game/Training/trainer\\n-Game/Training/item\\n-Screens/Titles/training\"", screens[3]);
             Assert.Contains("TrainerCellPrefab(Clone)[2]/nameLabel \"Ivan Volkov\"", screens[4]);
-            Assert.Contains("totalGold \"60\"", screens[4]);
+            Assert.Contains("totalGold \"60\"", screens[5]);
             Assert.Contains("[GameServer] StartTraining (27) {142: 101, 68: 202, 36: 3, 99: 3}", log);
-            Assert.Contains("Training[2]/type \"Wrestling\"", screens[5]);
+            Assert.DoesNotContain("Exception", log);
+            Assert.Contains("Training[2]/type \"Wrestling\"", screens[6]);
+            Assert.Contains("goldLabel \"4,950\"", screens[7]);
+        }
+        using (var game = new Game().Player(p => p["GymTrainers"]["items"].AsArray().Add(JsonNode.Parse("{ \"StorageTrainerId\": 3, \"Created\": \"now-86400\" }"))))
+        {
+            string log = game.Run("tap " + Item(2), "wait 1", "call " + Main + "itemInterface Train", "wait 2",
+                "call " + Training + "/ElementsGrid/FighterCellPrefab(Clone)[1] OnGridElementClicked",
+                "click " + Training + "/TrainingTabs/grid/tabPrefab[2]", "call " + Training + "/ElementsGrid/TrainingCellPrefab(Clone)[3] OnGridElementClicked",
+                "click " + Training + "/TrainingTabs/grid/tabPrefab[3]", "call " + Training + "/ElementsGrid/TrainerCellPrefab(Clone)[2] OnGridElementClicked",
+                "call " + Training + " OnTrainClicked", "wait 2", "screen " + World.TrimEnd('/'));
+            Assert.Contains("[GameServer] StartTraining (27) {142: 101, 68: 202, 36: 3, 99: 3}", log);
+            Assert.Contains("Training[2]/type \"Wrestling\"", log);
         }
     }
 

@@ -265,6 +265,8 @@ public class LoadingManager : Singleton<LoadingManager>
             foreach (TrainingDTO training in response.Trainings.ToDTOEnumerable<TrainingDTO>())
             {
                 Singleton<TrainingHelper>.Instance.AddOrUpdateTraining(training);
+                Singleton<GymManager>.Instance.Gym.AllFighters[training.FighterId].IsTraining = true;
+                Singleton<GymManager>.Instance.Gym.Items[training.GymItemId].StartTraining();
             }
             LoadGuestCoaches();
         }, new TrainingsRequest(), OnOperationFail, null);

@@ -105,9 +105,6 @@ namespace Assets.Scripts.Helper
 				this.fightersTrainingCache.Add(training.FighterId, formatData);
 				this.itemsTrainingCache.Add(training.GymItemId, formatData);
 				this.trainersTrainingCache.Add(training.StorageTrainerId, formatData);
-				if (Singleton<GymManager>.Instance.Gym.AllFighters.ContainsKey(training.FighterId))
-					Singleton<GymManager>.Instance.Gym.AllFighters[training.FighterId].IsTraining = true;
-				Singleton<GymManager>.Instance.Gym.Items[training.GymItemId].StartTraining();
 
 				Singleton<ScreensManager>.Instance.UpdateTrainingElements();
 			}
