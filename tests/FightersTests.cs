@@ -78,7 +78,7 @@ public class FightersTests
                 "call " + Recruit + "/successPopupPrefab CloseSuccess", "wait 1", "call UI Root/TitleWithCross OnBackButton", "wait 2", "screen " + Roster });
             string[] screens = Screens(log);
             Assert.Contains("[GameServer] FighterRecruit (8) {142: 301}", log);
-            Assert.Contains("description \"Game/Popup/youRecruited\"", screens[1]);
+            Assert.Contains("description \"You recruited Tomasz Nowak!\"", screens[1]);
             Assert.Contains("fighterItem[3]/nameLabel \"TOMASZ NOWAK\"", screens[2]);
             Assert.Contains("rosterCountLabel \"3/4\"", screens[2]);
         }
@@ -179,7 +179,7 @@ public class FightersTests
             Assert.Contains("textLabel \"Screens/Popup/game_noMatchKeyphrase\"", screens[2]);
             Assert.Single(Regex.Matches(log, @"\[GameServer\] FighterRemove "));
             Assert.Contains("[GameServer] FighterRemove (16) {142: 102}", log);
-            Assert.Contains("textLabel \"Screens/Popup/fighters_removed\"", screens[3]);
+            Assert.Contains("textLabel \"Dan has left your gym.\"", screens[3]);
             Assert.Contains("rosterCountLabel \"1/4\"", screens[4]);
             Assert.DoesNotContain("DAN KOWALSKI", screens[4]);
         }
@@ -215,6 +215,7 @@ public class FightersTests
             Assert.Contains("btns[1]/nameDisplay \"Iron Chin\"", screens[1]);
             Assert.True(log.IndexOf("ChangeTalent (36) {90: False, 142: 101, 89: 0}") < log.IndexOf("ChangeTalent (36) {90: True, 142: 101, 89: 0}"));
             Assert.Contains("Fighter_Talents/toolTitle \"Game/Talent/locked\"", screens[2]);
+            Assert.Contains("Fighter_Talents/toolDesc \"Unlocks at level 3\"", screens[2]);
             Assert.Equal(2, Regex.Matches(log, @"\[GameServer\] ChangeTalent ").Count);
         }
     }
@@ -252,7 +253,7 @@ public class FightersTests
                 "call " + Popup + " YesBtnClicked", "wait 1", "screen " + Popup });
             string[] screens = Screens(log);
             Assert.Contains("textLabel \"Screens/Popup/roaster_full\"", screens[1]);
-            Assert.Contains("textLabel \"Screens/Popup/purchase_noCash\"", screens[2]);
+            Assert.Contains("textLabel \"You don't have enough currency for this purchase.\"", screens[2]);
             Assert.DoesNotContain("[GameServer] FighterRecruit", log);
             Assert.DoesNotContain("[GameServer] RefreshRecruits", log);
         }

@@ -76,7 +76,7 @@ public class FightsTests : StorageFixture
             string[] screens = Screens(log);
 
             Assert.Contains("messagePopup/textLabel \"Screens/Popup/difficulty_lockedWithGym\"", screens[2]);
-            Assert.Contains("messagePopup/textLabel \"Screens/Popup/fight_difficultyNoCash\"", screens[3]);
+            Assert.Contains("messagePopup/textLabel \"You don't have enough cash for the Easy difficulty.\"", screens[3]);
             Assert.DoesNotContain("GetFighterOpponent", log);
         }
     }

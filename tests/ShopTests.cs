@@ -53,7 +53,7 @@ public class ShopTests : StorageFixture
                 "wait 1", "screen " + Main + "goldLabel", "click " + Main + "designButton", "wait 2", "screen UI Root/Design_Inventory_Bundle"));
             Assert.Contains("[GameServer] BuyGymItem (20) {68: 1} -> 0", log);
             Assert.Contains("[GameServer] BuyGymItem (20) {68: 2} -> 0", log);
-            Assert.Contains("successPopupPrefab/description \"Game/Popup/youBought\"", log);
+            Assert.Contains("successPopupPrefab/description \"You bought Heavy Bag!\"", log);
             Assert.Contains("/Main/goldLabel \"4,200\"", log);
             // the unplaced item of the player and the two bought
             Assert.Equal(3, Regex.Matches(log, @"inventory/grid/inventoryItemPrefab\[\d\]\n").Count);
@@ -61,7 +61,7 @@ public class ShopTests : StorageFixture
         using (var game = new Game().Player(p => p["CountableItems"][0]["Count"] = 100))
         {
             string log = game.Run(Commands(OpenEquipment(), Equipment("Heavy Bag1"), "screen " + Popup));
-            Assert.Contains("messagePopup/textLabel \"Screens/Popup/purchase_noCash\"", log);
+            Assert.Contains("messagePopup/textLabel \"You don't have enough currency for this purchase.\"", log);
             Assert.DoesNotContain("BuyGymItem", log);
         }
     }
@@ -84,7 +84,7 @@ public class ShopTests : StorageFixture
 
             Assert.Contains("[GameServer] HireGymTrainer (10) {85: 2} -> 0", screens[1]);
             Assert.Equal(new[] { "IVAN VOLKOV", "KENJI ITO" }, Names(screens[2], @"itemPrefab\[\d\]/trainerName"));
-            Assert.Contains("messagePopup/textLabel \"Screens/Popup/purchase_noCash\"", screens[3]);
+            Assert.Contains("messagePopup/textLabel \"You don't have enough currency for this purchase.\"", screens[3]);
             Assert.Single(Regex.Matches(string.Join("", screens), @"HireGymTrainer \(10\)"));
             Assert.Equal(new[] { "FRANK MORENO", "ANA SOUZA" }, Names(screens[4], @"itemPrefab\[\d\]/trainerName"));
         }
@@ -110,7 +110,7 @@ public class ShopTests : StorageFixture
             Assert.Contains("[Purchaser] OnPurchaseFailed: FAIL. Product: 'com.fenlelor.mma.credits_pile'", screens[2]);
             Assert.Contains("messagePopup/textLabel \"The purchase was not completed.\"", screens[3]);
             Assert.DoesNotContain("BankPurchase", string.Join("", screens));
-            Assert.Contains("messagePopup/textLabel \"Screens/Popup/purchase_noCash\"", screens[4]);
+            Assert.Contains("messagePopup/textLabel \"You don't have enough currency for this purchase.\"", screens[4]);
             Assert.Single(Regex.Matches(string.Join("", screens), @"\[GameServer\] BuyBankItem \(53\) \{154: 2\}"));
             Assert.Contains("/Main/goldLabel \"6,000\"", screens[5]);
         }

@@ -124,7 +124,7 @@ public class TrainingTests : StorageFixture
                 + "{68: 203, 78: 5, 77: 2, 76: 0, 3: True}]}", log);
             Assert.Contains("textLabel \"Screens/Popup/item_trainingUsing\"", screens[2]);
             Assert.Contains("[GameServer] UnPutGymItem (23) {114: 202}", log);
-            Assert.Contains("textLabel \"Screens/Popup/purchase_sellConfirm\"", screens[3]);
+            Assert.Contains("textLabel \"Sell Wrestling Mat?\"", screens[3]);
             Assert.Contains("CurrencyPrice/goldLabel \"50\"", screens[3]);
             Assert.Contains("[GameServer] SellGymItem (21) {114: 202}", log);
             Assert.Contains("itemName \"Speed Bag\"", screens[4]);
@@ -160,7 +160,7 @@ public class TrainingTests : StorageFixture
         using (var game = new Game().Player(p => { p["CountableItems"][2]["Count"] = 600; p["Trainings"]["items"].AsArray().Clear(); }))
         {
             string log = game.Run(buy);
-            Assert.Contains("textLabel \"Screens/Popup/purchase_noCash\"", log.Split("--- screen ---")[2]);
+            Assert.Contains("textLabel \"You don't have enough currency for this purchase.\"", log.Split("--- screen ---")[2]);
             Assert.DoesNotContain("[GameServer] BuyGym", log);
         }
         using (var game = new Game().Player(p =>
@@ -175,7 +175,7 @@ public class TrainingTests : StorageFixture
             string[] screens = log.Split("--- screen ---");
             Assert.Contains("[GameServer] BuyGym (17) {85: 2}", log);
             Assert.Contains("[GameServer] ChangeGym (18) {85: 2}", log);
-            Assert.Contains("textLabel \"Screens/Popup/gym_changeSucceed\"", screens[2]);
+            Assert.Contains("textLabel \"Your gym is now City Gym!\"", screens[2]);
             Assert.Contains("[LoadingManager] Gym SmallBasement loaded: 2(Clone)", log);
             Assert.Contains("rosterLabel \"2/8\"", screens[3]);
             Assert.Contains("goldLabel \"5,000\"", screens[3]);
