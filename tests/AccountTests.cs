@@ -95,11 +95,14 @@ public class AccountTests : StorageFixture
     {
         using (var game = new Game().Player(p => NewPlayer(p)))
         {
-            string first = game.Run("call UI Root/TutorialManager OnSkipTutorial", "wait 1", "call UI Root/PopupSystem/messagePopup YesBtnClicked", "wait 4", "screen");
+            string first = game.Run("wait 3", "call UI Root/TutorialManager OnSkipTutorial", "wait 1", "call UI Root/PopupSystem/messagePopup YesBtnClicked", "wait 12", "screen");
             string[] screens = first.Split("--- screen ---");
             Assert.Contains("TutorialMessagePopup/messageLabel \"Tutorial/Steps/message_1\"", screens[1]);
+            Assert.Contains("UI Root/Fight_Arena_Fight_Bundle", screens[1]);
             Assert.Contains("SetClientData (4) {175: [255, 0], 66: 1}", first);
             Assert.Contains("/Main/gymNameLabel \"Iron Den\"", screens[2]);
+            Assert.DoesNotContain("Fight_Arena_Result", screens[2]);
+            Assert.DoesNotContain("Exception", first);
 
             string second = game.Run();
             Assert.Contains("/Main/gymNameLabel \"Iron Den\"", second);

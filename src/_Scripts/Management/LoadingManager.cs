@@ -87,6 +87,7 @@ public class LoadingManager : Singleton<LoadingManager>
         Log.w("[LoadingManager] Reloading the game");
         isReloading = true;
         StopAllCoroutines();
+        Singleton<FightManager>.Instance.EndFight();
         FirstSceneLoaded = false;
         Singleton<GymManager>.Instance.Gym.Reset();
         Singleton<GuestCoachManager>.Instance.ActiveGuestCoachList.Clear();

@@ -55,9 +55,16 @@ public class FightManager : Singleton<FightManager>
 	}
 
 	public void ReturnToMain() {
-		fightObject.StopFight();
-		Time.timeScale = 1f;
+		EndFight();
 		Singleton<ScreensManager>.Instance.OpenMainScreen(null, true);
+	}
+
+	// Ends a running fight, as leaving the arena scene does: its rounds, its timed steps and the intro's fast-forward button.
+	public void EndFight() {
+		fightObject.StopFight();
+		fightObject.CancelInvoke();
+		arenaCameraManager.HideFFbutton();
+		Time.timeScale = 1f;
 	}
 
 	#endregion
