@@ -146,7 +146,7 @@ public class FightsTests : StorageFixture
     }
 
     [Fact]
-    public void GymVsGymTakesSevenFightersAndPlaysEachRoundToTheResult()
+    public void GymVsGymTakesSevenFightersLetsThePlayerPickAfterALostRoundAndPlaysEachRoundToTheResult()
     {
         const string Select = "UI Root/Fight_Gym_FightersSelect_Bundle/screensScrollView/Fight_Gym_FightersSelect";
         const string Fight = "UI Root/Fight_Gym_Fight_Bundle/screensScrollView/Fight_Gym_Fight";
@@ -159,6 +159,8 @@ public class FightsTests : StorageFixture
         {
             "call " + Select + " OnFight", "wait 3", "screen UI Root/Fight_Gym_Found_Bundle", "call UI Root/Fight_Gym_Found_Bundle/screensScrollView/Fight_Gym_Found OnFight",
             "wait 4", "call " + Fight + "/PlayerWidgetsGrid/fighterWidgetPrefab[1] Clicked", "call " + Fight + " Ready", "wait 6",
+            "call " + Fight + "/PlayerWidgetsGrid/fighterWidgetPrefab[1] DefeatAnimDone", "wait 4", "screen " + Fight,
+            "call " + Fight + "/PlayerWidgetsGrid/fighterWidgetPrefab[2] Clicked", "call " + Fight + " Ready", "wait 6",
             Defeated, "wait 7", Defeated, "wait 7", Defeated, "wait 7", Defeated, "wait 14", "screen"
         });
         using (var game = new Game().Player(p =>
@@ -177,9 +179,11 @@ public class FightsTests : StorageFixture
             Assert.Contains("messagePopup/textLabel \"Screens/Popup/figthers_notEnough\"", screens[2]);
             Assert.Contains("FighterTablePrefab(Clone)/association \"Red Square Fight Club\"", screens[3]);
             Assert.Contains("[GameServer] StartGymVsGymChallenge (32) {65: [101, 102, 301, 302, 303, 304, 305], 38: 9, 85: 1} -> 0 {29: 77}", log);
-            Assert.Equal(4, log.Split("[GameServer] StartGymVsGymFight (33) {47: 70").Length - 1);
-            Assert.Contains(Fight + "/playerScoreLabel \"4\"", screens[4]);
-            Assert.Contains("Fight_Gym_Result/gold \"+100\"", screens[4]);
+            Assert.Matches(@"StartGymVsGymFight \(33\) \{47: 70\d, 29: 77, 92: 101\} -> 0 \{60: 1,", log);
+            Assert.Contains(Fight + "/opponentScoreLabel \"1\"", screens[4]);
+            Assert.Equal(4, log.Split("29: 77, 92: 102} -> 0 {60: 0,").Length - 1);
+            Assert.Contains(Fight + "/playerScoreLabel \"4\"", screens[5]);
+            Assert.Contains("Fight_Gym_Result/gold \"+100\"", screens[5]);
         }
     }
 

@@ -150,6 +150,7 @@ public class GVSG_SequenceHandler : MonoBehaviour {
 			fightHandler.UpdateState(GymVsGymState.OPPONENT_CHOOSING);
 			fightHandler.UpdateRoundCounter();
 		}
+		else fightHandler.UpdateState(GymVsGymState.USER_CHOOSING);
 	}
 
 	#endregion
