@@ -9,8 +9,16 @@ public abstract class UIRect : MonoBehaviour
 
 	public abstract float alpha { get; set; }
 
-	// The nearest rect above this one.
-	public UIRect parent { get { return transform.parent != null ? transform.parent.GetComponentInParent<UIRect>() : null; } }
+	// The nearest rect above this one; a blank placeholder above without one holds the widget that the prefab has there.
+	public UIRect parent
+	{
+		get
+		{
+			Transform above = transform.parent;
+			if (above == null) return null;
+			return above.gameObject.blank && above.GetComponent<UIRect>() == null ? above.GetComponent<UIWidget>() : above.GetComponentInParent<UIRect>();
+		}
+	}
 
 	// Nothing is laid out on a screen, so anchors have nothing to follow.
 	public void SetAnchor(GameObject go) { }

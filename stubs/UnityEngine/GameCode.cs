@@ -72,8 +72,8 @@ namespace UnityEngine
 				{
 					if (code[i].op == OpCodes.Stfld && MadeBefore(m, code, i) && Resolve<FieldInfo>(m, code[i].token) is FieldInfo stored)
 						found.made.Add(stored);
-					if (code[i].op == OpCodes.Ldfld && i + 2 < code.Count && IsCall(code[i + 1]) && IsCall(code[i + 2])
-						&& Resolve<MethodBase>(m, code[i + 1].token)?.Name == "get_transform" && Resolve<MethodBase>(m, code[i + 2].token)?.Name == "get_parent"
+					if (code[i].op == OpCodes.Ldfld && i + 1 < code.Count && IsCall(code[i + 1]) && (Resolve<MethodBase>(m, code[i + 1].token)?.Name == "get_parent"
+						|| i + 2 < code.Count && IsCall(code[i + 2]) && Resolve<MethodBase>(m, code[i + 1].token)?.Name == "get_transform" && Resolve<MethodBase>(m, code[i + 2].token)?.Name == "get_parent")
 						&& Resolve<FieldInfo>(m, code[i].token) is FieldInfo read)
 						found.parentReached.Add(read);
 				}
@@ -102,7 +102,7 @@ namespace UnityEngine
 		// the prefab leaves it empty.
 		internal static bool MadeByCode(FieldInfo f) { return Fields(f.DeclaringType).made.Contains(f); }
 
-		// A serialized field whose object's parent the type's own code reaches (as `label.transform.parent`): in the prefab it sits in a container of its own.
+		// A serialized field whose object's parent the type's own code reaches (as `label.transform.parent` or a widget's `parent`): in the prefab it sits in a container of its own.
 		internal static bool ParentReached(FieldInfo f) { return Fields(f.DeclaringType).parentReached.Contains(f); }
 
 		// The caller's code after the call it is making to the callee: the first such call from the statement that the caller is at.

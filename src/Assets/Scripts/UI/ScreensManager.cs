@@ -240,8 +240,7 @@ public class ScreensManager : Singleton<ScreensManager>
 		var navPanelGo = Resources.Load<GameObject>(ResourceNavigationsPrefix + navPanel.ToString());
 
 		var newNavigationGameObject = AddUIObjectScaled(navPanelGo);
-		// The panel class the prefab carries is named after its type (prefab data are not written)
-		var newNavigationPanel = (NavigationPanel)newNavigationGameObject.GetComponent(typeof(NavigationPanel).Assembly.GetType(navPanel.ToString(), true, true));
+		var newNavigationPanel = newNavigationGameObject.GetComponent<NavigationPanel>();
 		newNavigationPanel.NavigationType = navPanel;
 		navigationPanels.Push(newNavigationPanel);
 		newNavigationPanel.SetDepth(1000 + navigationPanels.Count);
@@ -370,11 +369,12 @@ public class ScreensManager : Singleton<ScreensManager>
 	{
 		if (Singleton<GymDesignManager>.Instance.CurrentGym != null)
 		{
-			Singleton<GymDesignManager>.Instance.SpawnAllGymItems();
 			Singleton<GymDesignManager>.Instance.CurrentGym.OpenMainScreen();
 
 			if (callback != null)
 				callback(true);
+
+			Singleton<GymDesignManager>.Instance.SpawnAllGymItems();
 		}
 		else if (callback != null)
 		{

@@ -255,8 +255,9 @@ public class MainScreen : MMAScreen
 	#endregion Overlays
 
 	#region Gym items
-	// The gym under the main screen, as a full screen (EquipmentInterface.HideGym) left it, with its collect icons (SkillChangeScreen hides
-	// them while it shows); a tap on a placed item opens its interface.
+	// The gym under the main screen, as a full screen (EquipmentInterface.HideGym) left it, with its items spawned (as the game's callers
+	// spawn them before they open the main screen) and its collect icons (SkillChangeScreen hides them while it shows); a tap on a placed
+	// item opens its interface.
 	private void ShowGym()
 	{
 		GymDesignManager designManager = Singleton<GymDesignManager>.Instance;
@@ -270,6 +271,7 @@ public class MainScreen : MMAScreen
 
 		if (Singleton<TutorialManager>.Instance.isTutorial)
 			return;
+		designManager.SpawnAllGymItems();
 		designManager.CurrentGym.ToggleCollectIcons(true);
 		foreach (long itemId in designManager.CurrentGym.ItemsInGym)
 		{

@@ -68,8 +68,8 @@ public class EquipmentInterface : MonoBehaviour
 
     private void Start()
     {
-        collectButtonGO = collectButton.gameObject;
-        trainButtonGO = trainButton.gameObject;
+        collectButtonGO = collectButton.parent.gameObject;
+        trainButtonGO = trainButton.parent.gameObject;
 
         SetStartWidth();
     }

@@ -7,7 +7,7 @@ public class HelpContentBase : MonoBehaviour
 
 	public virtual void Init(byte componentID, HelpElementsGRSI elementData)
 	{
-		HelpContentBase element = NGUITools.AddChild(gameObject, (GameObject)Resources.Load("GUI/Screens/Help/Components/HelpComponent_" + elementData.Action)).GetComponent(HelpComponents.Of(elementData.Action)) as HelpContentBase;
+		HelpContentBase element = NGUITools.AddChild(gameObject, (GameObject)Resources.Load("GUI/Screens/Help/Components/HelpComponent_" + elementData.Action)).GetComponent<HelpContentBase>();
 		if (element != null)
 		{
 			element.Init(componentID, elementData);
