@@ -113,7 +113,7 @@ public class Healthbar : MonoBehaviour {
         isTweening = true;
 
         dmgTransform.localPosition = new Vector3(hpBar.value * barWidth, dmgBar.transform.position.y , dmgBar.transform.position.z);
-        if (stars != null)
+        if (stars != null && thumb != null)
         {
             stars.localPosition = thumb.transform.localPosition;
         }
