@@ -19,6 +19,10 @@ public class FingerRotator : MonoBehaviour {
 		{
 			a.localEulerAngles = masterFingersFirstJoint.localEulerAngles;
 		}
+		foreach(Transform b in slaveFingersSecondJoints)
+		{
+			b.localEulerAngles = masterFingersSecondJoint.localEulerAngles;
+		}
 	}
 
 }
