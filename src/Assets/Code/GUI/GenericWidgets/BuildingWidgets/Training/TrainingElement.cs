@@ -57,7 +57,8 @@ public class TrainingElement : MonoBehaviour
         timeProgressBar.value = 0;
         transform.parent = GymDesignManager.Instance.worldUIroot.transform;
 
-        Util.CopyTransform(transform, boughtItem.GymSceneItem.modelParent.transform, true, false, true);
+        if (boughtItem.GymSceneItem != null)
+            Util.CopyTransform(transform, boughtItem.GymSceneItem.modelParent.transform, true, false, true);
 
         if (boughtItem.GymSceneItem != null)
                 boughtItem.GymSceneItem.SetCollectableType(CollectType.NONE);
