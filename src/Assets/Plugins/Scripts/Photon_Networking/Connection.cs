@@ -276,9 +276,9 @@ public class Connection : Photon.MonoBehaviour
 
     void OnJoinedLobby()
     {
-        Obravel.Logger.Log.i("[Connection] OnJoinLobby. PhotonNetwork.lobby: {0}.", PhotonNetwork.lobby, PhotonNetwork.room.PlayerCount);
+        Obravel.Logger.Log.i("[Connection] OnJoinLobby. PhotonNetwork.lobby: {0}.", PhotonNetwork.lobby, PhotonNetwork.room != null ? PhotonNetwork.room.PlayerCount : 0);
 
-        if (PhotonNetwork.room.PlayerCount == 1)
+        if (PhotonNetwork.room != null && PhotonNetwork.room.PlayerCount == 1)
         {
             Debug.Log("We load the 'Room for 1' ");
         }
@@ -323,6 +323,7 @@ public class Connection : Photon.MonoBehaviour
     void OnDisconnectedFromPhoton()
     {
         Obravel.Logger.Log.i("[Connection] OnDisconnectedFromPhoton. Connection tries done {0}, current instance state {1}, connection required.", currentTryConnection, _state);
+        bool wasLogout = _state == State.Logout;
         if (_onDisconnect != null)
         {
 
@@ -330,7 +331,7 @@ public class Connection : Photon.MonoBehaviour
             _onDisconnect = null;
         }
         
-        if (_state != State.Logout)
+        if (!wasLogout)
         {
             FailConnect(true, "On Disconnected");
         }
@@ -355,6 +356,8 @@ public class Connection : Photon.MonoBehaviour
                 FailConnect(true, "ConnectionFail: " + cause);
                 break;
         }
+        if (_state == State.ConnectionError)
+            _state = State.Logout;
     }
     void OnFailedToConnectToPhoton(DisconnectCause cause)
     {
