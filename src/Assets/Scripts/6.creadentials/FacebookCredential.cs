@@ -73,6 +73,8 @@ public class FacebookCredential : ICredential
         else
         {
             FB.ActivateApp();
+            if (_onOnit != null)
+                _onOnit();
         }
     }
 
@@ -222,6 +224,8 @@ public class FacebookCredential : ICredential
     public void Logout()
     {
         FB.LogOut();
+        LoginId = string.Empty;
+        Token = string.Empty;
     }
 
     
@@ -333,7 +337,7 @@ public class FacebookCredential : ICredential
                       "title", 
                       "caption", 
                       "Check out this game", 
-                      new System.Uri("https://this this uri"), 
+                      new System.Uri(gameImagePreviewString), 
                       string.Empty, 
                       result => 
                       {
