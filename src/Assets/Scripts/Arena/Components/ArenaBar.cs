@@ -75,6 +75,7 @@ public class ArenaBar : MonoBehaviour {
     {
         var newFill = newValue / maxValue;
         progressBar.value = fgFill.fillAmount = newFill;
+        oldValue = newValue;
         LerpFinished();
     }
 	
