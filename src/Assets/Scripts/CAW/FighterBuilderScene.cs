@@ -119,6 +119,10 @@ public class FighterBuilderScene : MonoBehaviour {
     public void LoadNextFighter()
     {
         index++;
+        if (index >= campaignFighters.Count)
+        {
+            index = 0;
+        }
         ApplyIndex();
     }
 
