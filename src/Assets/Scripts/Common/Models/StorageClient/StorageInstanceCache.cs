@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using Obravel.Storage;
 
@@ -20,11 +21,24 @@ namespace Common.Models.StorageClient
 
         public bool TryRemove(StorageKey key)
         {
-            if (!_data.ContainsKey(key.ToString()))
+            var prefix = key + ".";
+            var matches = new List<string>();
+            foreach (var k in _data.Keys)
+            {
+                int v;
+                if (k.StartsWith(prefix, StringComparison.Ordinal) && int.TryParse(k.Substring(prefix.Length), out v))
+                {
+                    matches.Add(k);
+                }
+            }
+            if (matches.Count == 0)
             {
                 return false;
             }
-            _data.Remove(key.ToString());
+            foreach (var k in matches)
+            {
+                _data.Remove(k);
+            }
             return true;
         }
 
