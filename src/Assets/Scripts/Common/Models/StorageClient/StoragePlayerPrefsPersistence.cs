@@ -72,6 +72,7 @@ namespace Common.Models.StorageClient
 				PlayerPrefs.DeleteKey(keyId.ToString());
 			}
 			PlayerPrefs.DeleteKey("StorageKeyIds");
+			_keyIds = null;
 		}
 		
 		public int GetVersion(StorageKey key, int version)
