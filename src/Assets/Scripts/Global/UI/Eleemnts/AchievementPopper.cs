@@ -97,7 +97,7 @@ public class AchievementPopper : MonoBehaviour {
         int index = 0;
         while (playing) {
             amountOfAchievs = instanceQueue.Count; 
-            for (int i = 0; i < amountOfAchievs; i++) {
+            for (int i = index; i < amountOfAchievs; i++) {
                 
                 Debug.Log("Count: " + instanceQueue.Count + " Index: " + i + " AmountOfAchievs: " + amountOfAchievs);
                 var ae = instanceQueue[i];
@@ -121,6 +121,8 @@ public class AchievementPopper : MonoBehaviour {
                     next = false;
                 }
             }
+            index = amountOfAchievs;
+            yield return null;
         }
     }
 
