@@ -77,6 +77,9 @@ public class Inventory : MonoBehaviour
     public void RemoveItem(InventoryItem inventoryItem)
     {
         inventoryItem.Unmark();
+        items.Remove(inventoryItem);
+        if (SelectedItem == inventoryItem)
+            SelectedItem = null;
         Destroy(inventoryItem.gameObject);
         grid.Reposition();
     }
