@@ -126,7 +126,8 @@ public class InventoryItem : MonoBehaviour
             var itemCount = gymBoughtItemIDs.Count;
             foreach (long itemID in gymBoughtItemIDs)
             {
-                if (Singleton<GymManager>.Instance.Gym.GetBoughtItem(itemID).isOnGym)
+                var boughtItem = Singleton<GymManager>.Instance.Gym.GetBoughtItem(itemID);
+                if (boughtItem == null || boughtItem.isOnGym)
                 {
                     itemCount--;
                 }
@@ -165,7 +166,8 @@ public class InventoryItem : MonoBehaviour
     {
         foreach (long itemID in gymBoughtItemIDs)
         {
-            if (!Singleton<GymManager>.Instance.Gym.GetBoughtItem(itemID).isOnGym)
+            var boughtItem = Singleton<GymManager>.Instance.Gym.GetBoughtItem(itemID);
+            if (boughtItem != null && !boughtItem.isOnGym)
             {
                 return false;
             }
