@@ -102,9 +102,9 @@ namespace Assets.Scripts.Helper
 				Log.i("SetNewTraining of training: {0} Now: {1}", training.Created, CustomDate.Now);
 				var formatData = new TimingModel(training);
 
-				this.fightersTrainingCache.Add(training.FighterId, formatData);
-				this.itemsTrainingCache.Add(training.GymItemId, formatData);
-				this.trainersTrainingCache.Add(training.StorageTrainerId, formatData);
+				this.fightersTrainingCache[training.FighterId] = formatData;
+				this.itemsTrainingCache[training.GymItemId] = formatData;
+				this.trainersTrainingCache[training.StorageTrainerId] = formatData;
 
 				Singleton<ScreensManager>.Instance.UpdateTrainingElements();
 			}
