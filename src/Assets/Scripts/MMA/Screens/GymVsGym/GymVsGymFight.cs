@@ -712,7 +712,7 @@ public class GymVsGymFight : MMAScreen
 
         if (playerCurrentFighterInfo == null) { EnableFighterSelection(); }
         else if (opponentCurrentFighterInfo == null) { Ready(); }
-        else if (data.BlueId != 0 && data.RedId != 0) { Ready(); }
+        else if (data.BlueId != 0 && data.RedId != 0) { CancelInvoke("PostFightRequest"); Ready(); }
         else if (data.RedId == 0) { EnableFighterSelection(); }
         else if (data.BlueId == 0)
         {
