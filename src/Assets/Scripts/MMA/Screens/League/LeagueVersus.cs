@@ -50,7 +50,7 @@ public class LeagueVersus : FightArenaVersus
         if (NavigationBundlesHelper.GetCurrentOpponent() != null) { fighters.Add(new KeyValuePair<long, Assets.Scripts.User.FighterInfo>(NavigationBundlesHelper.GetCurrentOpponent().ID, NavigationBundlesHelper.GetCurrentOpponent())); }
 
         leagueName.text = _leagueName;
-        int totalSecs = (int)(DateTime.UtcNow - _matchTime).TotalSeconds;
+        int totalSecs = (int)(_matchTime - DateTime.UtcNow).TotalSeconds;
 
         timeLeft.text = Util.IntToTimeString(totalSecs);
 
