@@ -6,7 +6,7 @@ public class CenterSizeAlpha : MonoBehaviour {
     GameObject sizer;
 
     float distance;
-    float lastXpos;
+    float lastXpos = float.NaN;
     float scale;
 
     void Update()
