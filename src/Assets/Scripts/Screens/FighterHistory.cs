@@ -101,6 +101,7 @@ public class FighterHistory : InfiniteGridScreen
                 noHistoryLabel.gameObject.SetActive(scrollViewManager.itemDatas.Count == 0);
         },new FightHistoryRequest(fighter.ID,(short) startPlace,(byte) count),errorCode =>
         {
+            Singleton<PopupSystem>.Instance.HideLoadingAnimation();
             OperationErrorHandler.OnlyWriteLogs(errorCode);
         });
     }
