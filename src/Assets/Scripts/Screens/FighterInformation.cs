@@ -165,7 +165,7 @@ public class FighterInformation : SwipingMMAScreen
 
     void SkillUpdated(Common.Operations.DataTransferObjects.FighterSkillFullDTO dto)
     {
-        if (dto.FighterId != fighter.ID)
+        if (fighter == null || dto.FighterId != fighter.ID)
         {
             return;
         }
