@@ -61,6 +61,7 @@ public class MainScreen : MMAScreen
 	private OverlayType? currentOverlay;
 	private TutorialHighlight tutorialHighlight;
 	private Action tutorialTapAction;
+	private UIWidget tutorialTapWidget;
 
 	#region Properties
 	public MemberInfo MemberInfoPopup { get { return memberInfoPopup; } }
@@ -318,6 +319,9 @@ public class MainScreen : MMAScreen
 	private void SetTutorialTap(UIWidget widget, Action onTap)
 	{
 		HideTutorialHighlight();
+		if (tutorialTapWidget != null)
+			EventDelegate.Remove(tutorialTapWidget.GetComponent<UIEventTrigger>().onClick, OnTutorialTap);
+		tutorialTapWidget = widget;
 		tutorialTapAction = onTap;
 		tutorialHighlight = ScreenElementsHelper.GetWidgetHighlight(widget);
 
