@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using UniRx;
 using UnityEngine;
@@ -24,6 +25,25 @@ public static class StorageClient
     }
 
     private static readonly StorageFilePersistence _filePersistence = new StorageFilePersistence();
+
+    private sealed class StorageDictionaryBinder : SerializationBinder
+    {
+        public override Type BindToType(string assemblyName, string typeName)
+        {
+            Type type = Type.GetType(typeName + ", " + assemblyName, false);
+            if (type != null &&
+                (type == typeof(Dictionary<long, byte[]>) ||
+                 type == typeof(KeyValuePair<long, byte[]>[]) ||
+                 type == typeof(KeyValuePair<long, byte[]>) ||
+                 type == typeof(byte[]) ||
+                 type == typeof(long) ||
+                 type == EqualityComparer<long>.Default.GetType()))
+            {
+                return type;
+            }
+            throw new SerializationException("Unexpected type in storage data: " + typeName);
+        }
+    }
 
     private static bool _initialized = false;
 
@@ -171,6 +191,7 @@ public static class StorageClient
                         try
                         {
                             var bf = new BinaryFormatter();
+                            bf.Binder = new StorageDictionaryBinder();
                             var newDictionary = (Dictionary<long, byte[]>)bf.Deserialize(fileMemoryStream);
 
                             Storage.Set(newDictionary);
