@@ -345,7 +345,7 @@ public static class TextureCombiner
                 {
                     continue;
                 }
-                var premul = overlay.GetPixel(j, i) * overlay.GetPixel(j, i).a;
+                var premul = new Color(newColor.r * newColor.a, newColor.g * newColor.a, newColor.b * newColor.a, newColor.a);
                 var lastColor = newTex.GetPixel((int)(j + offset.x), (int)(i + offset.y)) * (1 - premul.a);
                 newTex.SetPixel((int)(j + offset.x), (int)(i + offset.y), lastColor + premul);
             }
@@ -373,7 +373,7 @@ public static class TextureCombiner
                 {
                     continue;
                 }
-                var premul = overlay.GetPixel(j, i) * overlay.GetPixel(j, i).a;
+                var premul = new Color(newColor.r * newColor.a, newColor.g * newColor.a, newColor.b * newColor.a, newColor.a);
                 var lastColor = newTex.GetPixel((int)(j + offset.x), (int)(i + offset.y)) * (1 - premul.a);
                 newTex.SetPixel((int)(j + offset.x), (int)(i + offset.y), lastColor + premul);
             }
