@@ -98,7 +98,7 @@ public class TournamentTreeView : MMAScreen
 
     void Update()
     {
-        if (Input.GetMouseButton(0))
+        if (Input.GetMouseButton(0) && motherModule != null)
             ScrollChanged();
     }
 
