@@ -187,7 +187,7 @@ public class Tournament_ModuleDisplay : MonoBehaviour
     /// <param name="which">Which option the highlight is preferred to merge at.</param>
     public void HighlightTrail(byte which)
     {
-        if(data.bracketDTO == null)
+        if(data.bracketDTO == null && which > 0)
         {
             return;
         }
