@@ -108,7 +108,7 @@ public static class ScreenElementsManager
 
         if (_callback != null) _callback(fighterInformation);
 
-        StartListeningToFightersUpdates();
+        StopListeningToFightersUpdates();
 
         yield return 0;
     }
