@@ -29,6 +29,7 @@ public class IndicatorGrid : MonoBehaviour
     public void ResetIndicators(int amount)
     {
         assumedAmount = amount;
+        prevScrollActiveScreen = 0;
         IndicatorsGrid.gameObject.SetActive(amount > 1);
         if (Indicators.Count > 0)
         {
