@@ -200,7 +200,7 @@ public class NavigationQuestsManager : Singleton<NavigationQuestsManager>
 			DropNavigations();
 		}
 		
-		if (CurrentNavigationData.CurrentPathNode.screenType == theScreen.ScreenType)
+		if (CurrentNavigationDataNode != null && CurrentNavigationData.CurrentPathNode.screenType == theScreen.ScreenType)
 		{
 			MMAScreen_Type nextScreenType = MMAScreen_Type.NotDefined;
 			if (CurrentNavigationData.NextPathNode != null)
@@ -235,7 +235,7 @@ public class NavigationQuestsManager : Singleton<NavigationQuestsManager>
 		}
 
 		// finish current node, move to next node
-		if (CurrentNavigationData.CurrentPathNode.screenType == theScreen.ScreenType)
+		if (CurrentNavigationDataNode != null && CurrentNavigationData.CurrentPathNode.screenType == theScreen.ScreenType)
 		{
 			CurrentNavigationData.MoveToNextChain();
 			
@@ -244,7 +244,7 @@ public class NavigationQuestsManager : Singleton<NavigationQuestsManager>
 				DropNavigations();
 			}
 		}
-		else
+		else if (CurrentNavigationData != null)
 		{
 			DropNavigations();
 		}
