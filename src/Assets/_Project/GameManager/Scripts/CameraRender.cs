@@ -24,6 +24,11 @@ public class CameraRender : MonoBehaviour
             Destroy(screenShotTexture);
             screenShotTexture = null;
         }
+        if (cameraRT != null)
+        {
+            Destroy(cameraRT);
+            cameraRT = null;
+        }
 
         this.renderTextureWidth = renderTextureWidth;
         this.renderTextureHeight = renderTextureHeight;
