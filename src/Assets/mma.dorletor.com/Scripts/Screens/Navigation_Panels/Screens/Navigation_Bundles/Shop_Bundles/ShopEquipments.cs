@@ -17,7 +17,7 @@ public class ShopEquipments : GridScreen
 
     private Action onClickItemBy;
 
-    private List<ShopEquipmentElements> elementsList;
+    private List<ShopEquipmentElements> elementsList = new List<ShopEquipmentElements>();
 
     public TitleWithCross titleWithCross;
 
