@@ -184,7 +184,7 @@ public class ChatScreen : InfiniteTableScreen
         gotAllTheData = false;
 
         List<object> data = new List<object>();
-        for (int i = startPlace; i <= startPlace + count; i++)
+        for (int i = startPlace; i < startPlace + count; i++)
         {
             if (loadedChats.Count > i)
             {
