@@ -26,6 +26,7 @@ public class SwitchCubemap : MonoBehaviour
     private Color debugAreaColor = Color.red;
     private Material itemFighterMaterial;
     private Vector3 itemFighterPosition;
+    [SerializeField]
     private Shader shaderBPCML, shaderBPCML2;
 
     [SerializeField]
