@@ -62,7 +62,7 @@ public class WWWManager : MonoBehaviour
         UnityWebRequest www = UnityWebRequest.Get(uri);
         yield return www.Send();
 
-        if (www.isNetworkError)
+        if (www.isNetworkError || www.isHttpError)
         {
             Debug.LogError("[WWWManager] Error on getting - " + www.error);
         }
@@ -71,6 +71,6 @@ public class WWWManager : MonoBehaviour
             var data = www.downloadHandler.data;
             Debug.LogError("Succeed got data - " + data.Length);
         }
-        getResult(!www.isNetworkError);
+        getResult(!(www.isNetworkError || www.isHttpError));
     }
 }

@@ -90,6 +90,7 @@ namespace UnityEngine.Networking
 		public DownloadHandler downloadHandler { get; set; } = new DownloadHandler();
 		public bool isDone => job != null && job.done;
 		public bool isNetworkError => isDone && job.networkError;
+		public bool isHttpError => isDone && !job.networkError && job.error != null;
 		public string error => isDone ? job.error : null;
 
 		public UnityWebRequestAsyncOperation SendWebRequest()
