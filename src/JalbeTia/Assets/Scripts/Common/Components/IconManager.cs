@@ -465,7 +465,10 @@ public static class IconRenderInstantiator
 			UnityEngine.Object.Destroy(result.GetComponent<GymMembersManager>());
 		}
 		GymType gt = result.GetComponent<GymType>();
-		UnityEngine.Object.Destroy(gt.enviromentGO);
+		if (gt != null)
+		{
+			UnityEngine.Object.Destroy(gt.enviromentGO);
+		}
 		return result;
 	}
 
@@ -476,6 +479,7 @@ public static class IconRenderInstantiator
 		{
 			result = MMABundleLoader.GetItem(0);
 			if(result==null) return null;
+			result = UnityEngine.Object.Instantiate(result) as GameObject;
 		}
 		else
 		{
