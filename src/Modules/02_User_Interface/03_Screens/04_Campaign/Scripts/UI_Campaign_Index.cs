@@ -101,6 +101,8 @@ public class Campaign_Index: GridScreen
         delegate (short code)
         {
             Log.e("[Campaign_Index] GetCampaignFightersRequest failed {0}", (Common.Operations.CustomErrorCode)code);
+            Singleton<PopupSystem>.Instance.HideLoadingAnimation(-0.001f);
+            OperationErrorHandler.SimpleMessageShowPopup(code);
         },
         null);
     }
