@@ -123,7 +123,7 @@ public class NavigationBundlesHelper
             // Already loaded the fighter additional DTO, no need to ask it again
 
             FighterInformation fighterInfo = (FighterInformation)ScreensManager.Instance.OpenNewBundleScreens(fighterScreens, true, false, closeCurrent, true, NewScreenCreatedDelegate);
-            fighterInfo.Init(currentFighter, true, true );
+            fighterInfo.Init(currentFighter, true, allowExternalActions );
 
             if (actionCompleteLoaded != null)
             {
