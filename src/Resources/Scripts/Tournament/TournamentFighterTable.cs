@@ -34,10 +34,11 @@ public class TournamentFighterTable : FightersTable
             CustomNetwork.Operations.UserFightersOp.SendRequest((UserFightersResponse response) =>
             {
                 Singleton<GymManager>.Instance.Gym.RefreshFighters(response);
-                StartCoroutine(ScreenElementsManager.PopulateTournamentFighters(fighterGrid, fighterItem, Singleton<GymManager>.Instance.Gym.AllFighters, FighterSelectAction, FighterTickSelectAction, GetFighterElements));
+                StartCoroutine(ScreenElementsManager.PopulateTournamentFighters(fighterGrid, fighterItem, Singleton<GymManager>.Instance.Gym.OwnedFighters, FighterSelectAction, FighterTickSelectAction, GetFighterElements));
                 Singleton<PopupSystem>.Instance.HideLoadingAnimation();
             }, new UserFightersRequest(), (errorCode) =>
             {
+                Singleton<PopupSystem>.Instance.HideLoadingAnimation();
                 OperationErrorHandler.SimpleMessageShowPopup(errorCode);
             });
         }
