@@ -96,7 +96,7 @@ public class UI_Fighter_Animation : MonoBehaviour
 				this.index = -1;
 				this.interrupt = false;
 			}
-			if (this.actionNames != null)
+			if (this.actionNames != null && this.actionNames.Length > 0)
 			{
 				this.SendAnimNextMove();
 				this.UpdateQueue();
