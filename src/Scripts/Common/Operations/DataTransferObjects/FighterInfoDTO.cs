@@ -93,11 +93,11 @@ namespace Common.Operations.DataTransferObjects
 
         public static string GetWeightClassSecondString(this FighterInfoDTO fighterInfoDTO)
         {
-            return string.Format("{0}lb ({1}kg)", fighterInfoDTO.Weight, fighterInfoDTO.Weight);
+            return string.Format("{0}lb ({1}kg)", (int)Math.Round(fighterInfoDTO.Weight * 2.20462f), fighterInfoDTO.Weight);
         }
         public static string GetWeightClassString(this FighterInfoDTO fighterInfoDTO)
         {
-            return string.Format("{0}: {1}lb ({2}kg)", fighterInfoDTO.WeightClass(), fighterInfoDTO.Weight, fighterInfoDTO.Weight);
+            return string.Format("{0}: {1}lb ({2}kg)", fighterInfoDTO.WeightClass(), (int)Math.Round(fighterInfoDTO.Weight * 2.20462f), fighterInfoDTO.Weight);
         }
 
         public static bool isMale(this FighterInfoDTO fighterInfoDTO)
