@@ -13,6 +13,8 @@ public class InfiniteTableScreen : MMAScreen {
 
     protected bool gotAllTheData = false;
 
+    private int lastRequestedStartPlace = -1;
+
     public override void Init()
     {
         if (isInited) return;
@@ -20,6 +22,7 @@ public class InfiniteTableScreen : MMAScreen {
         chatviewManager.itemDatas.Clear();
         chatviewManager.OnChangedVisibleBounds += ChangedTableVisibleBounds;
 
+        lastRequestedStartPlace = 0;
         GetData(0, getDataCount, TableDataReceived);
 
         base.Init();
@@ -53,8 +56,10 @@ public class InfiniteTableScreen : MMAScreen {
 
     protected void ChangedTableVisibleBounds(int minIndex, int maxIndex)
     {
-        if (!gotAllTheData && chatviewManager.itemDatas.Count - maxIndex < updateDataBounds)
+        if (!gotAllTheData && chatviewManager.itemDatas.Count - maxIndex < updateDataBounds
+            && chatviewManager.itemDatas.Count != lastRequestedStartPlace)
         {
+            lastRequestedStartPlace = chatviewManager.itemDatas.Count;
             GetData(chatviewManager.itemDatas.Count, getDataCount, TableDataReceived);
         }
     }
