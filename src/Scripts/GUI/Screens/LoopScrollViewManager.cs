@@ -60,8 +60,8 @@ public class LoopScrollViewManager : MonoBehaviour
         while (mChildren.Count < itemDatas.Count)
         {
             GameObject item = NGUITools.AddChild(mGrid.gameObject, itemPrefab);
-            if (itemComponent != null)
-                item.GetComponent(itemComponent);
+            if (itemComponent != null && item.GetComponent(itemComponent) == null)
+                item.AddComponent(itemComponent);
             mChildren.Add(item.GetComponent<UIWidget>());
             if (OnPrefabTableInstantiated != null)
                 OnPrefabTableInstantiated(item);
