@@ -61,7 +61,7 @@ public class GVSG_WidgetHandler : MonoBehaviour {
 		PlayerWidgetsGrid.enabled = true;
 		OpponentsWidgetsGrid.enabled = true;
 		
-		for(int i = 0; i < 7; i++) StartCoroutine(playerFightersWidgets[i].UpdateYPos(true));
+		foreach(GymVSGymFighterWidget widget in playerFightersWidgets) StartCoroutine(widget.UpdateYPos(true));
 		foreach(GymVSGymFighterWidget widget in opponentFightersWidgets) StartCoroutine(widget.UpdateYPos(false));
 	}
 
