@@ -13,7 +13,7 @@ namespace Common.Models.StorageModels.GridStorageItems
         public string Name { get { return Get<string>(Index.SKIN_TYPE_GRSI.NAME); } }
     }
 
-    [Grid(GridKey = Network.Services.InStore.SKIN_GSI)]
+    [Grid(GridKey = Network.Services.InStore.SKIN_TYPE_GSI)]
     public class SkinTypeGSI : ByteStaticGSI<NameTypeGRSI>
     {
         public override byte GridKey { get { return Network.Services.InStore.SKIN_TYPE_GSI; } }
