@@ -58,8 +58,8 @@ public class Energybar : MonoBehaviour
 		isTweening = true;
 		float fillRatio = energyBar.value;
 		float costX = fillRatio * barWidth;
-		float y = costTransform.position.y;
-		float z = costTransform.position.z;
+		float y = costTransform.localPosition.y;
+		float z = costTransform.localPosition.z;
 		costTransform.localPosition = new Vector3(costX - 1f, y, z);
 	}
 
