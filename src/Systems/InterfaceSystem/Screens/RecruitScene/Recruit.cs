@@ -288,8 +288,11 @@ public class Recruit : InfiniteGridScreen
 
     void CharacterCustomization()
     {
+        FighterInfo templateData = TemplateFighterData;
+        if (templateData == null)
+            return;
         CharacterCustomization rosterScreen = (CharacterCustomization)Singleton<ScreensManager>.Instance.OpenNewBundleScreen(MMAScreen_Type.Roster_CharacterCustomization, true, true, true, true);
-        rosterScreen.Init(TemplateFighterData.fighterSimpleDTO, rosterFull);
+        rosterScreen.Init(templateData.fighterSimpleDTO, rosterFull);
     }
     private void RecruitFighter()
     {
