@@ -94,7 +94,7 @@ public class TournamentBuilder : Singleton<TournamentBuilder>
 
                     if (parent2 == null)
                     {
-                        parent2 = parentItems[1];
+                        parent2 = parentItems.Find(o => o != parent1);
                     }
 
                     parentItems.Remove(parent1);
