@@ -160,7 +160,7 @@ public class GymDesignScreen : MMAScreen {
       if (!selectedInventoryItem.GetItem().isLanded) {
         theFinalItem = selectedInventoryItem.GetBoughtItem().GymSceneItem;
       } else {
-        if (!SetNewItemPosition(theFinalItem, true)) {
+        if (!SetNewItemPosition(selectedInventoryItem.GetItem(), true)) {
           ClearSelection(true);
         }
       }
