@@ -127,6 +127,8 @@ public class GymMember : MonoBehaviour
         currentWalkingPathIndex = 0;
         currentCheckpointLerp = 0f;
         targetMovingSpeedValue = currentTargetMovingSpeed = UnityEngine.Random.Range(targetMovingSpeed.x, targetMovingSpeed.y);
+        if (movingPath.Count > 1)
+            currentTargetMovingSpeed = AdjustMovingSpeed(movingPath[0], movingPath[1], targetMovingSpeedValue);
 
         CurrentState = movingState;
         return true;
