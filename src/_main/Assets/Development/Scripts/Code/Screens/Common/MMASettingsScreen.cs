@@ -271,6 +271,7 @@ public class MMASettingsScreen : MMAScreen {
 						}
 					},
 					(short errorCode) => {
+						Singleton<PopupSystem>.Instance.HideLoadingAnimation();
 						OperationErrorHandler.SimpleMessageShowPopup(errorCode, () => {
 							if (loginResult != null) loginResult(false);
 						});
