@@ -113,12 +113,13 @@ namespace Obravel.Storage
                     return _baseValues;
                 }
 
-                _baseValues = new Dictionary<StorageKey, GridRowStorageItem>(Values.Count);
+                var baseValues = new Dictionary<StorageKey, GridRowStorageItem>(Values.Count);
                 foreach (var kv in Values)
                 {
-                    _baseValues.Add(GetStorageKey(kv.Key), kv.Value);
+                    baseValues.Add(GetStorageKey(kv.Key), kv.Value);
                 }
-                return _baseValues;
+                _baseValues = baseValues;
+                return baseValues;
             }
         }
 
