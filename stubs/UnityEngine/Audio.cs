@@ -8,7 +8,7 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip { get; set; }
-		public bool isPlaying => false;
+		public bool isPlaying { get; private set; }
 		public bool loop { get; set; }
 		public bool playOnAwake { get; set; } = true;
 		public float pitch { get; set; } = 1f;
@@ -19,7 +19,8 @@ namespace UnityEngine
 		public float maxDistance { get; set; } = 500f;
 		public Audio.AudioMixerGroup outputAudioMixerGroup { get; set; }
 		public void PlayOneShot(AudioClip clip) { }
-		public void Stop() { }
+		public void Play() { isPlaying = true; }
+		public void Stop() { isPlaying = false; }
 	}
 
 	public class AudioListener : Behaviour { }

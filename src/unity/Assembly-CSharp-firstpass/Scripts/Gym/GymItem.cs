@@ -143,7 +143,10 @@ public class GymItem : MonoBehaviour
                 {
                     selHeight = modelObject.GetComponent<MeshFilter>().mesh.bounds.size.y;
                 }              
-                noWaySign.transform.Translate(0, 0, - selHeight - (1.0f / selHeight));
+                if (selHeight > 0)
+                {
+                    noWaySign.transform.Translate(0, 0, - selHeight - (1.0f / selHeight));
+                }
             }
             return noWaySign;
         }
@@ -401,6 +404,8 @@ public class GymItem : MonoBehaviour
                 audioSource = gameObject.AddComponent<AudioSource>();
                 SetAudioSource();
             }
+            if (!audioSource.isPlaying)
+                audioSource.Play();
         }
         else
         {
