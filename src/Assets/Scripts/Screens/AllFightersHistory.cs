@@ -37,6 +37,7 @@ public class AllFightersHistory : InfiniteGridScreen
                 noHistoryLabel.gameObject.SetActive(scrollViewManager.itemDatas.Count == 0);
         }, new FightHistoryRequest(null, (short)startPlace, (byte)count), errorCode =>
         {
+            Singleton<PopupSystem>.Instance.HideLoadingAnimation();
             OperationErrorHandler.OnlyWriteLogs(errorCode);
         });
     }
