@@ -361,7 +361,7 @@ public class FriendsIndex : InfiniteGridScreen
 
         List<object> data = new List<object>();
         List<object> loaded = tabsPanel.CurrentSelectedTab == (int)FriendTabs.Pending ? loadedPending : loadedFriends;
-        for (int i = startPlace; i <= startPlace + count; i++)
+        for (int i = startPlace; i < startPlace + count; i++)
         {
             if (loaded.Count > i)
             {
