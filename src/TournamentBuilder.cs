@@ -89,7 +89,7 @@ public class TournamentBuilder : Singleton<TournamentBuilder>
                     // if no parents found: byes on next round, module needs parents
                     if (parent1 == null)
                     {
-                        parent1 = parentItems[0];
+                        parent1 = parentItems.Find(o => o != parent2);
                     }
 
                     if (parent2 == null)
