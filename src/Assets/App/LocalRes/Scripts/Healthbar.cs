@@ -105,14 +105,14 @@ public class Healthbar : MonoBehaviour {
 
         flashFxSprite.width = (int)(dmgBar.value * barWidth) + 150; // magic value
 
-        flashFx.transform.localPosition = new Vector3(barWidth * (hpBar.value + (dmgBar.value - 1) / 2), flashFx.transform.position.y, flashFx.transform.position.z);
+        flashFx.transform.localPosition = new Vector3(barWidth * (hpBar.value + (dmgBar.value - 1) / 2), flashFx.transform.localPosition.y, flashFx.transform.localPosition.z);
         flashFx.GetComponent<UITweener>().ResetToBeginning();
         flashFx.GetComponent<UITweener>().PlayForward();
 
         LeanTween.value(gameObject, UpdateDmgCallback, dmgBar.value, 0, 0.5f).setEase(LeanTweenType.easeOutExpo).setDelay(0.2f).setOnComplete(OnTweenComplete);
         isTweening = true;
 
-        dmgTransform.localPosition = new Vector3(hpBar.value * barWidth, dmgBar.transform.position.y , dmgBar.transform.position.z);
+        dmgTransform.localPosition = new Vector3(hpBar.value * barWidth, dmgBar.transform.localPosition.y , dmgBar.transform.localPosition.z);
         if (stars != null && thumb != null)
         {
             stars.localPosition = thumb.transform.localPosition;
