@@ -130,6 +130,20 @@ public class TrainingTests : StorageFixture
             Assert.Contains("itemName \"Speed Bag\"", screens[4]);
             Assert.Contains("goldLabel \"5,050\"", screens[5]);
         }
+        // One of two speed bags sold: the other is counted alone when the gym is put away into the inventory.
+        using (var game = new Game().Player(p =>
+        {
+            p["GymItems"]["items"].AsArray().Add(JsonNode.Parse("{ \"Id\": 204, \"StorageItemId\": 3 }"));
+            p["Trainings"]["items"].AsArray().Clear();
+        }))
+        {
+            string log = game.Run("click " + Main + "designButton", "wait 2", "call " + Design + "/inventory/grid/inventoryItemPrefab OnPressItem",
+                "call " + Design + " SellItem", "wait 1", "call " + Popup + " YesBtnClicked", "wait 2", "call " + Popup + " OkBtnClicked",
+                "call " + Design + " RemoveAllPrompt", "wait 1", "call " + Popup + " YesBtnClicked", "wait 1", "screen " + Design + "/inventory");
+            Assert.Contains("[GameServer] SellGymItem (21) {114: 203}", log);
+            Assert.DoesNotContain("Exception", log);
+            Assert.Contains("inventoryItemPrefab[3]/copyLabel\n", log.Split("--- screen ---")[2]);
+        }
     }
 
     [Fact]
