@@ -13,7 +13,7 @@ public class GymType : MonoBehaviour
         Low
     }
 
-    private static WelmeNexMap defaultCubemap;
+    private static CubeMap defaultCubemap;
 
     [SerializeField]
     public GameObject enviromentGO;
@@ -51,7 +51,7 @@ public class GymType : MonoBehaviour
 
     public Transform goldStashLocation;
 
-    public List<WelmeNexMap> CubeMaps;
+    public List<CubeMap> CubeMaps;
 
     public List<long> ItemsInGym = new List<long>();
 
@@ -69,12 +69,12 @@ public class GymType : MonoBehaviour
 
     #endregion
 
-    public static WelmeNexMap DefaultCubemap
+    public static CubeMap DefaultCubemap
     {
         get
         {
             if (defaultCubemap == null)
-                defaultCubemap = Resources.Load<WelmeNexMap>("Items/Stuff/defaultCubemap");
+                defaultCubemap = Resources.Load<CubeMap>("Items/Stuff/defaultCubemap");
 
             return defaultCubemap;
         }
@@ -298,7 +298,7 @@ public class GymType : MonoBehaviour
         var cubemapPosition = boughtItem.GymSceneItem.transform.position;
         var closestCubemap = GetCubemap(cubemapPosition);
 
-        WelmeNexMap cubeMap = null;
+        CubeMap cubeMap = null;
 
         if (closestCubemap != null)
             cubeMap = closestCubemap;
@@ -533,7 +533,7 @@ public class GymType : MonoBehaviour
     /// </summary>
     /// <param name="checkPosition"></param>
     /// <returns>A Gym cubemap, or null if no line was found</returns>
-    public WelmeNexMap GetCubemap(Vector3 checkPosition)
+    public CubeMap GetCubemap(Vector3 checkPosition)
     {
         if (CubeMaps == null || CubeMaps.Count == 0)
         {
@@ -545,7 +545,7 @@ public class GymType : MonoBehaviour
         }
         else
         {
-            WelmeNexMap closestCubeMap = null;
+            CubeMap closestCubeMap = null;
             float minDistance = float.MaxValue;
 
             // Start looping the object lines

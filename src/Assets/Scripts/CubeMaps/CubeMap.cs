@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-public class WelmeNexMap : MonoBehaviour {
+public class CubeMap : MonoBehaviour {
     public Cubemap Cubemap;
     [SerializeField] private bool CacheBounds = false;
     private Bounds? bounds = null;

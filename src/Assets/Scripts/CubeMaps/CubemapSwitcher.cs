@@ -48,7 +48,7 @@ public class CubeMapSwitcher : MonoBehaviour
     float updateMaterialTime = 0;
     long updateMaterialStartTime;
 
-    WelmeNexMap currentCubeMap,
+    CubeMap currentCubeMap,
         previousCubeMap;
 
 
