@@ -181,6 +181,7 @@ public class FightsTests : StorageFixture
             Assert.Contains("[GameServer] StartGymVsGymChallenge (32) {65: [101, 102, 301, 302, 303, 304, 305], 38: 9, 85: 1} -> 0 {29: 77}", log);
             Assert.Matches(@"StartGymVsGymFight \(33\) \{47: 70\d, 29: 77, 92: 101\} -> 0 \{60: 1,", log);
             Assert.Contains(Fight + "/opponentScoreLabel \"1\"", screens[4]);
+            Assert.Contains(Fight + "/PlayerWidgetsGrid/fighterWidgetPrefab[1]/fighterData/decPercentage \"40%\"", screens[4]);
             Assert.Equal(4, log.Split("29: 77, 92: 102} -> 0 {60: 0,").Length - 1);
             Assert.Contains(Fight + "/playerScoreLabel \"4\"", screens[5]);
             Assert.Contains("Fight_Gym_Result/gold \"+100\"", screens[5]);

@@ -77,7 +77,7 @@ public class GymVSGymFighterWidget : MonoBehaviour
 		fighterData.Name.text = fighter.fighterSimpleDTO.FighterInfo().FirstName;
 		fighterData.KotkoPercentage.text = string.Format("{0}%", Math.Round(fighter.GetKOWinsPercentage() * 100));
 		fighterData.SubPercentage.text = string.Format("{0}%", Math.Round(fighter.GetSubmissionsWinsPercentage() * 100));
-		fighterData.DecPercentage.text = string.Format("{0}%", Math.Round(fighter.fighterSimpleDTO.GetWinsPercentage() * 100));
+		fighterData.DecPercentage.text = string.Format("{0}%", Math.Round(fighter.GetPointsWinsPercentage() * 100));
 		fighterData.WinsPercentage.text = string.Format("{0}%", Math.Round(fighter.fighterSimpleDTO.GetWinsPercentage() * 100));
 		winsSlider.Init(fighter.fighterSimpleDTO.GetWinsPercentage());
 		fighterData.Record.text = fighter.fighterSimpleDTO.GetProfessionalRecordString();
