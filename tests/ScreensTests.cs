@@ -1,4 +1,5 @@
 // Screens opened through ScreensManager in the scene the program's start builds, their labels filled by the screens' own code.
+using System.Collections.Generic;
 using System.Linq;
 using Common.Enums;
 using Common.Models.StorageModels.GridStorageItems;
@@ -92,6 +93,8 @@ public class ScreensTests : StorageFixture
         MMAScreen first = _screens.OpenNewBundleScreens(new[] { MMAScreen_Type.Shop_Facilities, MMAScreen_Type.Shop_EquipmentCategories });
         MMAScreen second = first.BundleScreens.ScreensAll[1];
         Assert.Equal(0, second.transform.Find("Grid").childCount);
+        var opened = new List<MMAScreen>();
+        _screens.OnScreenOpened += opened.Add;
 
         // As TouchInput reports a horizontal drag to the left
         _screens.OnTouchBegin(new Vector2(900, 300));
@@ -99,6 +102,7 @@ public class ScreensTests : StorageFixture
         _screens.OnTouchEnd(new Vector2(100, 300));
         Player.Frame();
         Assert.Same(second, _screens.CurrentScreen);
+        Assert.Contains(second, opened);
         Assert.False(first.gameObject.activeSelf);
         Assert.Equal(new[] { "Gloves", "Shorts" }, second.transform.Find("Grid").Cast<Transform>().Select(t => Label(t, "nameLabel")));
 

@@ -195,8 +195,8 @@ public class ScreensManager : Singleton<ScreensManager>
 
 	private void AddEvents(MMABundleScreens newBundle)
 	{
-		newBundle.OnScreenOpened += OnScreenOpened;
-		newBundle.OnScreenClosed += OnScreenClosed;
+		newBundle.OnScreenOpened += screen => { if (OnScreenOpened != null) OnScreenOpened(screen); };
+		newBundle.OnScreenClosed += screen => { if (OnScreenClosed != null) OnScreenClosed(screen); };
 	}
 
 	/// <summary>
