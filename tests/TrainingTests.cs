@@ -161,6 +161,17 @@ public class TrainingTests : StorageFixture
             Assert.Contains("CollectIcon_Prefab[2]/howMuch \"+100\"", screens[3]);
             Assert.Contains("CollectGoldStash_Prefab/howMuch \"+500\"", screens[3]);
         }
+
+        // An icon over the gym scales with the world camera's zoom: twice the orthographic size, twice the scale.
+        Player.Reset();
+        var camera = new GameObject("worldUIcam").AddComponent<Camera>();
+        camera.orthographic = true;
+        var icon = new GameObject("CollectIcon").AddComponent<ScaleToCamera>();
+        icon.theCamera = camera;
+        Player.Frame();
+        camera.orthographicSize = 10f;
+        Player.Frame();
+        Assert.Equal(2f, icon.transform.localScale.x);
     }
 
     [Fact]

@@ -48,8 +48,8 @@ public class ScaleToCamera : MonoBehaviour {
         if (theCamera.orthographic) {
 			float dfCameraDelta = Mathf.Abs (orthoCurr - theCamera.orthographicSize);
 			if (dfCameraDelta>0.1f) {
-				transform.localScale = scaleOrg  * orthoCurr / orthoOrg;
 				orthoCurr = theCamera.orthographicSize;
+				transform.localScale = scaleOrg  * orthoCurr / orthoOrg;
 			}
 		} else {
 			float newScale = (theCamera.transform.position - transform.position).magnitude * scaleKoef;
