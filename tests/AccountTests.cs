@@ -3,6 +3,8 @@
 // they rest on, through the game's own classes.
 using System.Linq;
 using System.Text.Json.Nodes;
+using System.Threading;
+using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
@@ -77,6 +79,15 @@ public class AccountTests : StorageFixture
             Assert.Matches(@"Photon\.Authenticate \(230\) \{[^\n]*216: 1\|", screens[2]);
             Assert.Contains("gamePlayButtonLabel \"Game/Connection/Disconnected\"", screens[3]);
         }
+
+        // Asked for the player's name before signing in, Google signs in first and then gives the name (replies handled one at a time, as on
+        // the game's main thread).
+        string name = null;
+        var google = new GoogleCredential();
+        google.Init(null);
+        var mainThread = new ConcurrentExclusiveSchedulerPair().ExclusiveScheduler;
+        Task.Factory.StartNew(() => google.GetUserName(userName => name = userName), CancellationToken.None, TaskCreationOptions.None, mainThread);
+        Assert.True(SpinWait.SpinUntil(() => name != null, 10000));
     }
 
     [Fact]

@@ -160,9 +160,9 @@ public class GoogleCredential : ICredential
             }
             else
             {
+                IsLoggedIn = true;
                 if (AuthFinishedCallback != null)
                     AuthFinishedCallback(true);
-                IsLoggedIn = true;
                 Log.e("[GoogleCredential] Succeed - " + Auth);
             }
         }
